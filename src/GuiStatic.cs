@@ -1,0 +1,8 @@
+using UnityEngine;
+ 
+/// <summary>
+/// Empty component; holds no state or behaviour.
+/// </summary>
+public class GuiStatic : MonoBehaviour
+{
+}
