@@ -174,7 +174,7 @@ public class BalanceManager : MonoBehaviour {
 			
 			// achievement for tutorial challenge
 			if (Time.time - startTime >= 7) {
-				GameCenterInterface.instance.QueueAchievement("Stop_Hammer_Time.cr7");
+				GameCenterInterface.instance.QueueAchievement("Stop_Hammer_Time.peldavex");
 			}
 			float moveAmount = 0.00f;
 			if (tiltRight)

@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class CharacterManager : MonoBehaviour {
 	
-	Character ronaldo, bakemono, ladyDye, junior, sonny, elLobo, catioGuillory, fromaggio;
+	Character jalrania, bakemono, ladyDye, junior, sonny, elLobo, catioGuillory, fromaggio;
 	
 	public Character[] characters = new Character[8];
 	// Use this for initialization
@@ -16,11 +16,11 @@ public class CharacterManager : MonoBehaviour {
 	/// Must run before either lookup, since the array slots stay null until then.
 	/// </summary>
 	public void Init(){
-		ronaldo = new Character("Ronaldo", 25, "Portugal", EPLAYER.E_P_ALL);
+		jalrania = new Character("Jalrania", 25, "Portugal", EPLAYER.E_P_ALL);
 		// Every character gets a one-shot clip at volume 0.5, stored as the hype fail sound even
 		// where the path names a hype clip.
 		SoundEffect HFailSFX = new SoundEffect("hype/male_fail", null, ESOUNDEFFECTTYPE.E_D_ONESHOT,gameObject, 0.5f );
-		ronaldo.AddHypeFailSF(HFailSFX);
+		jalrania.AddHypeFailSF(HFailSFX);
 		
 		bakemono = new Character("Bakemono", 22, "Japan", EPLAYER.E_P_BAKEMONO);
 		SoundEffect bakeSFX = new SoundEffect("hype/male_hype2", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, gameObject, 0.5f);
@@ -52,7 +52,7 @@ public class CharacterManager : MonoBehaviour {
 		fromaggio.AddHypeFailSF(fromaggioSFX);
 		
 		// Slot order here is the index order used for the roster.
-		characters[0] = ronaldo;
+		characters[0] = jalrania;
 		characters[1] = bakemono;
 		characters[2] = ladyDye;
 		characters[3] = junior;

@@ -1,3 +1,5 @@
+public delegate void ProviderDelegate();
+
 /// <summary>
 /// Base for input sources; a source that takes input switches InputCenter to its input type.
 /// </summary>

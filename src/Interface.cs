@@ -196,12 +196,12 @@ public class Interface : MonoBehaviour
     GameObject[] bodyparts;
 
     /// <summary>
-    /// InitRonaldo must run first; until then the arrays are null and these loops throw. Within
+    /// InitJalrania must run first; until then the arrays are null and these loops throw. Within
     /// each category, only the item whose position equals the selected index is enabled. An index
     /// outside the array disables every item in that category. The football index is not applied
     /// here.
     /// </summary>
-    public void DressRonaldo()
+    public void DressJalrania()
     {
         // This counter tracks the position in the current array and is reset before each category.
         var y=0;
@@ -320,7 +320,7 @@ public class Interface : MonoBehaviour
         }
     }
 
-    public void InitRonaldo()
+    public void InitJalrania()
     {
         // This object must exist before the Find calls below. Index 0 of earings and glassesstyles
         // resolves to it, so choosing 0 enables an empty object and shows no earrings or glasses.
@@ -331,78 +331,78 @@ public class Interface : MonoBehaviour
         earings = new GameObject[7];
 
         earings[0] = GameObject.Find("Empty");
-        earings[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos01");
-        earings[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos02");
-        earings[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos03");
-        earings[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos04");
-        earings[5] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos05");
-        earings[6] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/brincos06");
+        earings[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos01");
+        earings[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos02");
+        earings[3] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos03");
+        earings[4] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos04");
+        earings[5] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos05");
+        earings[6] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/brincos06");
 
         //init Hair Styles
         hairstyles = new GameObject[5];
 
-        hairstyles[0] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/cabelo1");
-        hairstyles[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/cabelo2");
-        hairstyles[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/cabelo3");
-        hairstyles[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/cabelo4");
-        hairstyles[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/cabelo5");
+        hairstyles[0] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/cabelo1");
+        hairstyles[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/cabelo2");
+        hairstyles[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/cabelo3");
+        hairstyles[3] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/cabelo4");
+        hairstyles[4] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/cabelo5");
 
         //init Shirts
         shirtstyles = new GameObject[15];
 
-        shirtstyles[0] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/canvas_shirt");
-        shirtstyles[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/canvas_shirt2");
-        shirtstyles[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/canvas_shirt3");
-        shirtstyles[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/jacket");
-        shirtstyles[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/jacket2");
-        shirtstyles[5] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/pullover");
-        shirtstyles[6] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shirt");
-        shirtstyles[7] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shirt 2");
-        shirtstyles[8] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shirt 3");
-        shirtstyles[9] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shirt 4");
-        shirtstyles[10] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shirt 5");
-        shirtstyles[11] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/pullover2");
-        shirtstyles[12] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/pullover3");
-        shirtstyles[13] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/pullover4");
-        shirtstyles[14] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/pullover5");
+        shirtstyles[0] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/canvas_shirt");
+        shirtstyles[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/canvas_shirt2");
+        shirtstyles[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/canvas_shirt3");
+        shirtstyles[3] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/jacket");
+        shirtstyles[4] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/jacket2");
+        shirtstyles[5] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/pullover");
+        shirtstyles[6] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shirt");
+        shirtstyles[7] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shirt 2");
+        shirtstyles[8] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shirt 3");
+        shirtstyles[9] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shirt 4");
+        shirtstyles[10] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shirt 5");
+        shirtstyles[11] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/pullover2");
+        shirtstyles[12] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/pullover3");
+        shirtstyles[13] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/pullover4");
+        shirtstyles[14] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/pullover5");
 
         //init Boots
         bootstyles = new GameObject[6];
 
-        bootstyles[0] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot1");
-        bootstyles[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot2");
-        bootstyles[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot3");
-        bootstyles[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot4");
-        bootstyles[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot5");
-        bootstyles[5] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/boot6");
+        bootstyles[0] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot1");
+        bootstyles[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot2");
+        bootstyles[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot3");
+        bootstyles[3] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot4");
+        bootstyles[4] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot5");
+        bootstyles[5] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/boot6");
         
         //init Glasses
         glassesstyles = new GameObject[3];
 
         glassesstyles[0] = GameObject.Find("Empty");
-        glassesstyles[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/glasses1");
-        glassesstyles[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/glasses2");
+        glassesstyles[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/glasses1");
+        glassesstyles[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/glasses2");
 
         //init shorts
         shortsstyles = new GameObject[5];
 
-        shortsstyles[0] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/trousers");
-        shortsstyles[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/trousers2");
-        shortsstyles[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shorts1");
-        shortsstyles[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shorts2");
-        shortsstyles[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/clothes/shorts3");
+        shortsstyles[0] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/trousers");
+        shortsstyles[1] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/trousers2");
+        shortsstyles[2] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shorts1");
+        shortsstyles[3] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shorts2");
+        shortsstyles[4] = GameObject.Find("Jalrania/Player/jalrania_body/clothes/shorts3");
 
         bodyparts = new GameObject[5];
 
         //body parts
-        bodyparts[0] = GameObject.Find("Ronaldo/Player/ronaldo_body/hips1");
-        bodyparts[1] = GameObject.Find("Ronaldo/Player/ronaldo_body/legs");
-        bodyparts[2] = GameObject.Find("Ronaldo/Player/ronaldo_body/feet1");
-        bodyparts[3] = GameObject.Find("Ronaldo/Player/ronaldo_body/arms1");
-        bodyparts[4] = GameObject.Find("Ronaldo/Player/ronaldo_body/torso3");
+        bodyparts[0] = GameObject.Find("Jalrania/Player/jalrania_body/hips1");
+        bodyparts[1] = GameObject.Find("Jalrania/Player/jalrania_body/legs");
+        bodyparts[2] = GameObject.Find("Jalrania/Player/jalrania_body/feet1");
+        bodyparts[3] = GameObject.Find("Jalrania/Player/jalrania_body/arms1");
+        bodyparts[4] = GameObject.Find("Jalrania/Player/jalrania_body/torso3");
 
         // This hides hips, legs, feet and torso3. bodyparts[3] is left alone here, because
-        // DressRonaldo turns it on or off depending on the shirt.
+        // DressJalrania turns it on or off depending on the shirt.
         bodyparts[0].SetActiveRecursively(false);
         bodyparts[1].SetActiveRecursively(false);
         bodyparts[2].SetActiveRecursively(false);
@@ -486,80 +486,80 @@ public class Interface : MonoBehaviour
                 case 0:
 
                     if (ranksAchieved >= 1)
-                        GameCenterInterface.instance.GainAchievement("First_steps_in_England.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("First_steps_in_England.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 2)
-                        GameCenterInterface.instance.GainAchievement("Twice_in_England.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Twice_in_England.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 3)
-                        GameCenterInterface.instance.GainAchievement("One_to_go_in_England.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("One_to_go_in_England.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 4)
-                        GameCenterInterface.instance.GainAchievement("Big_in_England.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Big_in_England.peldavex", 100.0f, silent);
 
                     break;
 
                 case 1:
 
                     if (ranksAchieved >= 1)
-                        GameCenterInterface.instance.GainAchievement("First_steps_in_France.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("First_steps_in_France.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 2)
-                        GameCenterInterface.instance.GainAchievement("Twice_in_France.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Twice_in_France.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 3)
-                        GameCenterInterface.instance.GainAchievement("One_to_go_in_France.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("One_to_go_in_France.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 4)
-                        GameCenterInterface.instance.GainAchievement("Big_in_France.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Big_in_France.peldavex", 100.0f, silent);
 
                     break;
 
                 case 2:
 
                     if (ranksAchieved >= 1)
-                        GameCenterInterface.instance.GainAchievement("First_steps_in_Japan.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("First_steps_in_Japan.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 2)
-                        GameCenterInterface.instance.GainAchievement("Twice_in_Japan.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Twice_in_Japan.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 3)
-                        GameCenterInterface.instance.GainAchievement("One_to_go_in_Japan.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("One_to_go_in_Japan.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 4)
-                        GameCenterInterface.instance.GainAchievement("Big_in_Japan.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Big_in_Japan.peldavex", 100.0f, silent);
 
                     break;
 
                 case 3:
 
                     if (ranksAchieved >= 1)
-                        GameCenterInterface.instance.GainAchievement("First_steps_in_Spain.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("First_steps_in_Spain.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 2)
-                        GameCenterInterface.instance.GainAchievement("Twice_in_Spain.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Twice_in_Spain.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 3)
-                        GameCenterInterface.instance.GainAchievement("One_to_go_in_Spain.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("One_to_go_in_Spain.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 4)
-                        GameCenterInterface.instance.GainAchievement("Big_in_Spain.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Big_in_Spain.peldavex", 100.0f, silent);
 
                     break;
 
                 case 4:
 
                     if (ranksAchieved >= 1)
-                        GameCenterInterface.instance.GainAchievement("First_steps_in_USA.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("First_steps_in_USA.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 2)
-                        GameCenterInterface.instance.GainAchievement("Twice_in_the_USA.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Twice_in_the_USA.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 3)
-                        GameCenterInterface.instance.GainAchievement("One_to_go_in_the_USA.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("One_to_go_in_the_USA.peldavex", 100.0f, silent);
 
                     if (ranksAchieved >= 4)
-                        GameCenterInterface.instance.GainAchievement("Big_in_the_USA.cr7", 100.0f, silent);
+                        GameCenterInterface.instance.GainAchievement("Big_in_the_USA.peldavex", 100.0f, silent);
 
                     break;
             }
@@ -569,7 +569,7 @@ public class Interface : MonoBehaviour
         // five stages looped over above.
         if (levelMgr.HasRankInAllStages(ERANKINGS.E_R_S))
         {
-            GameCenterInterface.instance.GainAchievement("CR7.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("CR7.peldavex", 100.0f, silent);
         }
 
         
@@ -577,66 +577,66 @@ public class Interface : MonoBehaviour
         // the achievement.
         if (levelMgr.GetLevelByNumber(25).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("Dye_Hard.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Dye_Hard.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.GetLevelByNumber(26).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("French_Fries.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("French_Fries.peldavex", 100.0f, silent);
         }
 
         
         if (levelMgr.GetLevelByNumber(27).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("Not_Afraid_of_Monsters.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Not_Afraid_of_Monsters.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.GetLevelByNumber(28).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("Running_With_the_Wolves.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Running_With_the_Wolves.peldavex", 100.0f, silent);
         }
 
         
         if (levelMgr.GetLevelByNumber(29).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("This_is_My_Hood.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("This_is_My_Hood.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.GetLevelByNumber(1).GetScore() > 0)
         {
-            GameCenterInterface.instance.GainAchievement("Learning_With_the_Best.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Learning_With_the_Best.peldavex", 100.0f, silent);
         }
 
 
         // Stage 7 is checked here in addition to stages 0 to 4 below.
         if (levelMgr.CompletedAllLevelsForStage(7))
         {
-            GameCenterInterface.instance.GainAchievement("All_Star.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("All_Star.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.CompletedAllLevelsForStage(4)) // Stage 4 = USA
         {
-            GameCenterInterface.instance.GainAchievement("United_States_of_Whatever.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("United_States_of_Whatever.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.CompletedAllLevelsForStage(3)) // Stage 3 = Spain
         {
-            GameCenterInterface.instance.GainAchievement("Ole.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Ole.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.CompletedAllLevelsForStage(2)) // Stage 2 = Japan
         {
-            GameCenterInterface.instance.GainAchievement("Biodroid_Technology.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Biodroid_Technology.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.CompletedAllLevelsForStage(1)) // Stage 1 = France
         {
-            GameCenterInterface.instance.GainAchievement("From_Paris_With_Love.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("From_Paris_With_Love.peldavex", 100.0f, silent);
         }
 
         if (levelMgr.CompletedAllLevelsForStage(0)) // Stage 0 = England
         {
-            GameCenterInterface.instance.GainAchievement("Crashing_the_Tea_Party.cr7", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Crashing_the_Tea_Party.peldavex", 100.0f, silent);
         }
 
         // This runs after every check, so all achievements gained in this pass are shown together.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 public delegate void BindingDelegate(); // Bindings have no instance, they will never need instance data
 public delegate void FocusableEventDelegate(IFocusable focusable);
+public delegate void FocusableInputEventDelegate(IFocusable focusable, InputEventCode inputEvent);
 
 /// <summary>
 /// Base focus node: holds child focusables, a binding table and focus events, and passes input to

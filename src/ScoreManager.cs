@@ -228,7 +228,7 @@ public class ScoreManager : MonoBehaviour {
 	
 	void Update () 
 	{
-		if (gameManager.currentState != EGAMESTATES.E_G_INSTRUCTIONS && gameManager.gameMode != EGAMEMODES.E_G_TUTORIAL)
+		if (!gameManager.IsInWalkThrough() && gameManager.gameMode != EGAMEMODES.E_G_TUTORIAL)
 		{
 			opponentScoreText.GetComponent<MeshRenderer>().enabled = true;
 		}

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public delegate void TapButtonDelegate(BeatObject o);
+
 /// <summary>
 /// One button per key. The GameObject name must parse as an integer, or Awake throws
 /// FormatException.

@@ -243,7 +243,7 @@ public class Trophy : MonoBehaviour
         _Achievement currentA = GameCenterInterface.instance.GetAchievements(false, SelectedIndex);
 
         PanelPoints.text = currentA._points.ToString();
-        PanelText.text = StringUtil.lineWrap(currentA._CompletedText, 30);
+        PanelText.text = StringUtil.lineWrap(currentA._CompletedText, 30, false);
 
         // An empty clothing ID is turned into "Nothing" before it reaches the reward item; the
         // stored achievement keeps the change.

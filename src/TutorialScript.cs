@@ -5,6 +5,7 @@ using ptMaskVO;
 
 public delegate bool SimpleBoolDelegate(bool val);
 public delegate bool SimpleColorDelegate(Color c);
+public delegate void SimpleDirectionDelegate(EDIRECTION direction);
 
 /// <summary>
 /// Drives the tutorial from the song's playback time: each time window in Update sets up one

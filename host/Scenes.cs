@@ -1,0 +1,70 @@
+// The host's scene list (build order and names) and a builder per scene: the objects the scripts look up, as blank placeholders.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+	/// <summary>The venues of EndResults' scene table, in the order of ESCENES.</summary>
+	public static readonly string[] Locations = {
+		"Barcelona", "Boxes", "London Night", "LXs", "LX Factory", "Madrid", "Montmartre", "Paris Night", "Santa Monica",
+		"San Francisco", "Skatepark", "Tokyo", "Old Tokyo", "Skatepark Tutorial", "Rome", "Veneza", "Favela", "Rio de Janeiro",
+	};
+
+	public static string[] Names()
+	{
+		var names = new List<string> { "Intro", "0Frontend", "0Frontend_old" };
+		names.AddRange(Locations);
+		foreach (string l in Locations) names.Add(l + " Battle");
+		return names.ToArray();
+	}
+
+	public static void Build(int index, string name)
+	{
+		if (name == "Intro") Intro();
+	}
+
+	static void Intro()
+	{
+		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		GameObject intro = Make("Intro", typeof(GUITexture), typeof(Intro));
+		var script = intro.GetComponent<Intro>();
+		script.Splash0 = Blank("Splash0");
+		script.Splash1 = Blank("Splash1");
+		script.Splash2 = Blank("Splash2");
+		script.Splash3 = Blank("Splash3");
+	}
+
+	// ---- helpers for the builders ----
+
+	/// <summary>A blank placeholder texture of a fixed size, where the art is missing.</summary>
+	public static Texture Blank(string name)
+	{
+		return new Texture2D(1024, 768) { name = name };
+	}
+
+	/// <summary>Makes the object at a path such as "GUI/Buttons/2" (parents made as needed) with these components.</summary>
+	public static GameObject Make(string path, params Type[] components)
+	{
+		GameObject go = null;
+		foreach (string part in path.Split('/'))
+		{
+			Transform child = go == null ? null : go.transform.FindChild(part);
+			if (go == null)
+			{
+				go = Engine.AllObjects().Find(o => o.name == part && o.transform.parent == null);
+				if (go == null) go = new GameObject(part);
+				continue;
+			}
+			if (child == null)
+			{
+				var made = new GameObject(part);
+				made.transform.parent = go.transform;
+				child = made.transform;
+			}
+			go = child.gameObject;
+		}
+		foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
+		return go;
+	}
+}

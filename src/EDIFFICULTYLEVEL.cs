@@ -1,0 +1,6 @@
+public enum EDIFFICULTYLEVEL {
+	E_DL_EASY,
+	E_DL_MEDIUM,
+	E_DL_HARD,
+	E_DL_ELITE
+}

@@ -1,0 +1,5 @@
+public enum EINPUTTYPES {
+	E_I_SWIPE,
+	E_I_DOUBLE_SWIPE,
+	E_I_HOLD
+}

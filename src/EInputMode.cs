@@ -1,0 +1,4 @@
+public enum EInputMode {
+	E_IM_INACTIVE,
+	E_IM_TAP
+}

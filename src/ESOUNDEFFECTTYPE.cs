@@ -1,0 +1,4 @@
+public enum ESOUNDEFFECTTYPE {
+	E_D_ONESHOT,
+	E_D_LOOP
+}

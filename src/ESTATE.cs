@@ -1,0 +1,6 @@
+public enum ESTATE {
+	E_S_IDLE,
+	E_S_IDLE_BALL,
+	E_S_PLAYING,
+	E_S_ENDED
+}

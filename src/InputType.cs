@@ -1,0 +1,8 @@
+/// <summary>
+/// The kind of device an input came from.
+/// </summary>
+public enum InputType {
+	TOUCH,
+	KEYBOARD,
+	PAD
+}

@@ -1,0 +1,10 @@
+// Stand-in for Prime31's GameCenterScore: one leaderboard entry as plain data.
+
+public class GameCenterScore
+{
+	public string category;
+	public string playerId;
+	public string alias;
+	public long value;
+	public int rank;
+}

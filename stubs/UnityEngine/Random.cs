@@ -1,0 +1,54 @@
+// Stand-in for UnityEngine's Random (the engine is not available).
+namespace UnityEngine
+{
+	public sealed class Random
+	{
+		private static int s_Seed = 0;
+		private static System.Random s_Rng = new System.Random(0);
+
+		// Seeded with 0 by default so runs are repeatable until a seed is set.
+		public static int seed
+		{
+			get { return s_Seed; }
+			set
+			{
+				s_Seed = value;
+				s_Rng = new System.Random(value);
+			}
+		}
+
+		// A float in 0..1 (both ends included).
+		public static float value
+		{
+			get { return (float)(s_Rng.Next(0, 16777217) / 16777216.0); }
+		}
+
+		// A float between min and max (both ends included).
+		public static float Range(float min, float max)
+		{
+			return min + (max - min) * value;
+		}
+
+		// An int from min up to but not including max; min when max <= min.
+		public static int Range(int min, int max)
+		{
+			if (max <= min)
+				return min;
+			return s_Rng.Next(min, max);
+		}
+
+		// A random point inside (or on) a sphere of radius 1.
+		public static Vector3 insideUnitSphere
+		{
+			get
+			{
+				while (true)
+				{
+					Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+					if (p.sqrMagnitude <= 1f)
+						return p;
+				}
+			}
+		}
+	}
+}
