@@ -14,6 +14,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static object pendingLevel;
 		static int loading;
+		static int scopeStart;
 
 		class Invocation { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
@@ -29,8 +30,8 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
 
-		/// <summary>Every object of the scene, active or not (prefabs and destroyed objects left out).</summary>
-		public static List<GameObject> AllObjects() { return new List<GameObject>(objects); }
+		/// <summary>Every object of the scene, active or not (inside MakePrefab: the prefab's objects only).</summary>
+		public static List<GameObject> AllObjects() { return objects.GetRange(scopeStart, objects.Count - scopeStart); }
 
 		internal static void Register(GameObject root, bool hierarchy)
 		{
@@ -42,11 +43,13 @@ namespace UnityEngine
 		public static T MakePrefab<T>(Func<T> make)
 		{
 			loading++;
-			int before = objects.Count;
+			int before = objects.Count, outerScope = scopeStart;
+			scopeStart = before;
 			try { return make(); }
 			finally
 			{
 				for (int i = objects.Count - 1; i >= before; i--) { objects[i].registered = false; objects.RemoveAt(i); }
+				scopeStart = outerScope;
 				loading--;
 			}
 		}
@@ -304,6 +307,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear();
+			scopeStart = 0;
 			coroutines.Clear();
 			invocations.Clear();
 			pendingDestroy.Clear();
