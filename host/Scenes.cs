@@ -21,6 +21,7 @@ public static class Scenes
 
 	public static void Build(int index, string name)
 	{
+		InputSetup.Add();
 		if (name == "Intro") Intro();
 	}
 

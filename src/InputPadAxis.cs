@@ -57,10 +57,9 @@ public class InputPadAxis : InputProvider
 
     private bool AxisLocked(float current, ref float prev)
     {
-        // Locked while current and the stored prev give a product below -threshold, that is, while
-        // the stick is still held in the direction that fired. With threshold 0.5, a push of 0.9
-        // stores prev as -0.9.
-        if (current * prev < -threshold)
+        // Locked while the stick is still held past the threshold in the direction that fired
+        // (current and the stored prev have opposite signs).
+        if (current * prev < 0 && AboveThreshold(current))
             return true;
 
         // The lock clears once the stick eases back.
