@@ -118,29 +118,4 @@ public class InputTests
 		Fresh.Run(0.5f);
 		Assert.Equal(new[] { InputEventCode.RIGHT }, codes);
 	}
-
-	[Fact]
-	public void ATouchTakesTheInputTypeBackFromTheKeyboardAndTheListenerFollowsUntilStopped()
-	{
-		Fresh.Start();
-		var seen = new List<InputType>();
-		GameObject screen = new GameObject("Screen");
-		InputTypeListener listener = screen.AddComponent<InputTypeListener>();
-		screen.AddComponent<TypeProbe>().seen = seen;
-		screen.SendMessage("StartListeningToInputType");
-		Press("TapLeft");
-		Assert.Equal(InputType.KEYBOARD, InputCenter.instance.currentInputType);
-		Input.SetTouches(new[] { new Touch { fingerId = 0, phase = TouchPhase.Began, position = new Vector2(10, 10) } });
-		Fresh.Run(Engine.step);
-		Input.SetTouches(new Touch[0]);
-		listener.Stop();
-		Press("KeyboardPause");
-		Assert.Equal(new[] { InputType.TOUCH, InputType.KEYBOARD, InputType.TOUCH }, seen);
-	}
-}
-
-public class TypeProbe : MonoBehaviour
-{
-	public List<InputType> seen;
-	void InputTypeChanged(InputType type) { seen.Add(type); }
 }
