@@ -16,12 +16,15 @@ public static class Scenes
 		var names = new List<string> { "Intro", "0Frontend", "0Frontend_old" };
 		names.AddRange(Locations);
 		foreach (string l in Locations) names.Add(l + " Battle");
+		names.Add("Tools"); // host-only: the dev scripts no shipped scene holds (Tools.Bench)
 		return names.ToArray();
 	}
 
 	public static void Build(int index, string name)
 	{
 		if (name == "Intro") Intro();
+		if (name == "0Frontend_old") Tools.FrontEnd(); // last for this scene: reuses the GuiController and InputController a builder before made
+		if (name == "Tools") Tools.Bench();
 	}
 
 	static void Intro()
