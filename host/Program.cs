@@ -117,6 +117,7 @@ public static class Host
 				Input.SetMouseButton(l.Length > 4 && l[4] == "down");
 				break;
 			case "screen": output(Screen()); break;
+			case "load": Application.LoadLevel(string.Join(" ", l, 2, l.Length - 2)); break;
 			case "quit": Engine.Quit(); return false;
 			default: Debug.LogWarning("Host: unknown script verb " + l[1]); break;
 		}
