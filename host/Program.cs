@@ -37,6 +37,7 @@ public static class Host
 		fingers.Clear();
 		Engine.levels = Scenes.Names();
 		Engine.buildScene = Scenes.Build;
+		Resources.prefabs = Scenes.Prefab;
 		Engine.LoadLevelNow(0);
 	}
 

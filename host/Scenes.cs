@@ -21,6 +21,7 @@ public static class Scenes
 
 	public static void Build(int index, string name)
 	{
+		if (index > 0) Services.Make();
 		if (name == "Intro") Intro();
 	}
 
@@ -33,6 +34,12 @@ public static class Scenes
 		script.Splash1 = Blank("Splash1");
 		script.Splash2 = Blank("Splash2");
 		script.Splash3 = Blank("Splash3");
+	}
+
+	/// <summary>The placeholder prefab that Resources.Load(path) returns, or null when the path is no prefab.</summary>
+	public static UnityEngine.Object Prefab(string path)
+	{
+		return Services.Prefab(path);
 	}
 
 	// ---- helpers for the builders ----

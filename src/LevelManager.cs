@@ -91,19 +91,19 @@ public class LevelManager : MonoBehaviour {
         Level lvl19_s_4_vis = new Level(19, 4, true, false, EGAMEMODES.E_G_HYPE_ENDURANCE, EDIFFICULTYLEVEL.E_DL_HARD, ESCENES.E_S_SANTA_MONICA, EPLAYER.E_P_SONNY, songManager.GetSongByTitle("Emergency Broadcast"));
         Level lvl20_s_4_vis = new Level(20, 4, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_SAN_FRANCISCO, EPLAYER.E_P_SONNY, songManager.GetSongByTitle("Above And Beyond"));
 
-        Level lvl21_s_5_hid = new Level(21, 5, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_ROME, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Keep It Large"));
-        Level lvl22_s_5_hid = new Level(22, 5, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_VENEZA, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Dat Kick"));
+        Level lvl21_s_5_hid = new Level(21, 5, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_ROME, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Keep It Large"));
+        Level lvl22_s_5_hid = new Level(22, 5, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_VENEZA, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Dat Kick"));
 
-        Level lvl23_s_6_hid = new Level(23, 6, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_FAVELA, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Something Good"));
-        Level lvl24_s_6_hid = new Level(24, 6, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_RIO_DE_JANEIRO, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Bling Bling In The Club"));
+        Level lvl23_s_6_hid = new Level(23, 6, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_FAVELA, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Something Good"));
+        Level lvl24_s_6_hid = new Level(24, 6, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_RIO_DE_JANEIRO, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Bling Bling In The Club"));
 
-        Level lvl25_s_7_hid = new Level(25, 7, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_MEDIUM, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_LADY_DYE, songManager.GetSongByTitle("Tonights The Night"));
-        Level lvl26_s_7_hid = new Level(26, 7, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_HARD, ESCENES.E_S_LXS, EPLAYER.E_P_CATIO_GUILLORY, songManager.GetSongByTitle("Street Bounce"));
-        Level lvl27_s_7_hid = new Level(27, 7, true, false, EGAMEMODES.E_G_FREESTYLE_SHOWDOWN, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_BAKEMONO, songManager.GetSongByTitle("The Bohemian Boogie"));
-        Level lvl28_s_7_hid = new Level(28, 7, true, false, EGAMEMODES.E_G_FREESTYLE_SHOWDOWN, EDIFFICULTYLEVEL.E_DL_HARD, ESCENES.E_S_LXS, EPLAYER.E_P_EL_LOBO, songManager.GetSongByTitle("Hip-Hop Is Back"));
-        Level lvl29_s_7_hid = new Level(29, 7, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_BOXES, EPLAYER.E_P_SONNY, songManager.GetSongByTitle("Above And Beyond"));
-        Level lvl30_s_7_hid = new Level(30, 7, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Dat Kick"));
-        Level lvl31_s_7_hid = new Level(31, 7, true, false, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_BOXES, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Show Time"));
+        Level lvl25_s_7_hid = new Level(25, 7, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_MEDIUM, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_LADY_DYE, songManager.GetSongByTitle("Tonights The Night"));
+        Level lvl26_s_7_hid = new Level(26, 7, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_HARD, ESCENES.E_S_LXS, EPLAYER.E_P_CATIO_GUILLORY, songManager.GetSongByTitle("Street Bounce"));
+        Level lvl27_s_7_hid = new Level(27, 7, true, true, EGAMEMODES.E_G_FREESTYLE_SHOWDOWN, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_BAKEMONO, songManager.GetSongByTitle("The Bohemian Boogie"));
+        Level lvl28_s_7_hid = new Level(28, 7, true, true, EGAMEMODES.E_G_FREESTYLE_SHOWDOWN, EDIFFICULTYLEVEL.E_DL_HARD, ESCENES.E_S_LXS, EPLAYER.E_P_EL_LOBO, songManager.GetSongByTitle("Hip-Hop Is Back"));
+        Level lvl29_s_7_hid = new Level(29, 7, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_BOXES, EPLAYER.E_P_SONNY, songManager.GetSongByTitle("Above And Beyond"));
+        Level lvl30_s_7_hid = new Level(30, 7, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_LX_FACTORY, EPLAYER.E_P_JUNIOR, songManager.GetSongByTitle("Dat Kick"));
+        Level lvl31_s_7_hid = new Level(31, 7, true, true, EGAMEMODES.E_G_FREESTYLE_BATTLE, EDIFFICULTYLEVEL.E_DL_ELITE, ESCENES.E_S_BOXES, EPLAYER.E_P_FROMAGGIO, songManager.GetSongByTitle("Show Time"));
 		
         // Insertion order matters: GetNumberUnlockedLevelsByIndex and the foreach lookups walk
         // this list in order, so levels are added by ascending number.

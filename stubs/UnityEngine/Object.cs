@@ -11,7 +11,12 @@ namespace UnityEngine
 		string objectName = "";
 		internal bool destroyed;
 
-		public string name { get { return objectName; } set { objectName = value ?? ""; } }
+		/// <summary>A component's name is its game object's, as in the engine.</summary>
+		public string name
+		{
+			get { var c = this as Component; return c != null && c.gameObject != null ? c.gameObject.name : objectName; }
+			set { var c = this as Component; if (c != null && c.gameObject != null) c.gameObject.name = value; else objectName = value ?? ""; }
+		}
 
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
