@@ -119,6 +119,7 @@ public static class Host
 				break;
 			case "screen": output(Screen()); break;
 			case "load": Application.LoadLevel(string.Join(" ", l, 2, l.Length - 2)); break;
+			case "level": Match.Play(int.Parse(l[2])); break;
 			case "quit": Engine.Quit(); return false;
 			default: Debug.LogWarning("Host: unknown script verb " + l[1]); break;
 		}

@@ -27,6 +27,7 @@ public static class Scenes
 		if (name == "Intro") Intro();
 		if (name == "0Frontend_old") Tools.FrontEnd(); // last for this scene: reuses the GuiController and InputController a builder before made
 		if (name == "Tools") Tools.Bench();
+		if (Array.IndexOf(Locations, name) >= 0 || name.EndsWith(" Battle")) Match.Build(name);
 	}
 
 	static void Intro()
@@ -43,7 +44,7 @@ public static class Scenes
 	/// <summary>The placeholder prefab that Resources.Load(path) returns, or null when the path is no prefab.</summary>
 	public static UnityEngine.Object Prefab(string path)
 	{
-		return Services.Prefab(path);
+		return Services.Prefab(path) ?? Match.Prefab(path);
 	}
 
 	// ---- helpers for the builders ----

@@ -9,7 +9,7 @@ public static class Services
 	/// </summary>
 	public static void Make()
 	{
-		Scenes.Make("Interface", typeof(Interface));
+		Scenes.Make("CKInterface", typeof(Interface));
 		Scenes.Make("SongManager", typeof(SongManager));
 		Scenes.Make("LanguageManager", typeof(LanguageManager));
 		Scenes.Make("LevelManager", typeof(LevelManager));

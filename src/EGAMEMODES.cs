@@ -10,7 +10,9 @@ public enum EGAMEMODES {
 	E_G_TUTORIAL = 4,
 	E_G_FREESTYLE_SHOWDOWN = 5,
 	E_GM_NORMAL = 6,
-	E_G_CAREER = 7,
-	E_G_CLASSIC_MODE = 8,
-	E_G_JUGGLE_BATTLE = 9
+	// The attention meter's mode under its older names: the hype endurance walkthrough shows the
+	// meter, taps feed it, and the song's end wins it.
+	E_G_CAREER = E_G_HYPE_ENDURANCE,
+	E_G_CLASSIC_MODE = E_G_HYPE_ENDURANCE,
+	E_G_JUGGLE_BATTLE = E_G_HYPE_ENDURANCE
 }

@@ -39,11 +39,14 @@ namespace UnityEngine
 		public float weight { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public float normalizedTime { get { return length > 0f ? time / length : 1f; } set { time = value * length; } }
+
+		/// <summary>A clone's own state of the same clip (Instantiate): the clip and its events stay shared.</summary>
+		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
 	public sealed class Animation : Behaviour, IEnumerable
 	{
-		readonly List<AnimationState> states = new List<AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();
 		AnimationState current;
 		readonly Queue<AnimationState> queued = new Queue<AnimationState>();
 		public WrapMode wrapMode;

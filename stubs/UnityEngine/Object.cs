@@ -108,6 +108,7 @@ namespace UnityEngine
 			object mapped;
 			if (value is Object && map.TryGetValue(value, out mapped)) return mapped;
 			if (value is Material) return ((Material)value).Copy();
+			if (value is AnimationState) { if (!map.TryGetValue(value, out mapped)) map[value] = mapped = ((AnimationState)value).Copy(); return mapped; }
 			if (value is Array)
 			{
 				var array = (Array)((Array)value).Clone();
