@@ -10,7 +10,9 @@ public static class Match
 	// renderer), T (a text: TextMesh and a renderer), C (a box collider, so a tap on it hits), h (a sprite
 	// hidden at the start), #Tag, A=a,b (the sprite's animations) or a component's type name.
 	// GUI layout: GUICamera looks along +z from (0,1.6,0), orthographic, so x -2.4..2.4 and y 0..3.2 fill
-	// the 480x320 screen (screen x = (x/2.4+1)*240, screen y = y*100): tap buttons at (50,27) and (430,27).
+	// the 480x320 screen (screen x = (x/2.4+1)*240, screen y = y*100): tap buttons at (50,27) and (430,27),
+	// pause at (460,300), pause menu Stop (120,160), Restart (240,160), Resume (360,160); the restart/quit menu
+	// slides it 1.8 right, so Resume leaves the screen and Stop (300,160), Restart (420,160) stay; Yes (160,120).
 	const string SceneTable = @"
 GameManager|GameManager
 CharacterManager|CharacterManager
@@ -96,9 +98,9 @@ Interface/PauzeMenu|PauzeMenu PauseFocus @0,1.6,2
 Interface/PauzeMenu/Background|S h
 Interface/PauzeMenu/grayBG|S h
 Interface/PauzeMenu/Menu|@0,1.6,2
-Interface/PauzeMenu/Menu/MenuResume|S C @-1.2,1.6,2
+Interface/PauzeMenu/Menu/MenuResume|S C @1.2,1.6,2
 Interface/PauzeMenu/Menu/MenuRestart|S C @0,1.6,2
-Interface/PauzeMenu/Menu/MenuStop|S C @1.2,1.6,2
+Interface/PauzeMenu/Menu/MenuStop|S C @-1.2,1.6,2
 Interface/PauzeMenu/Menu/MenuTricks|S @0,2.6,2
 Interface/PauzeMenu/ConfirmStop|@0,1.6,2
 Interface/PauzeMenu/ConfirmStop/MenuStop|S @0,2.2,2
@@ -235,6 +237,8 @@ TutorialFocus|TutorialFocus";
 			Get<TapButton>(b).comboCounter = counter;
 		}
 		Get<ScoreManager>("ScoreManager").combos = Combos();
+		Get<HypeManager>("HypeManager").hypeLevel = 0f; // hype rises from empty, as after a restart
+
 		var alert = Get<TimeLeftAlert>("TimeLeftNotify");
 		alert.twenty = Get<PackedSprite>("TimeLeftNotify/twenty");
 		alert.ten = Get<PackedSprite>("TimeLeftNotify/ten");
@@ -293,7 +297,7 @@ TutorialFocus|TutorialFocus";
 		var root = new GameObject(name);
 		GameObject model = Child(root, human ? "Player" : "PlayerAI");
 		model.AddComponent<Animation>();
-		model.AddComponent<AnimManager>();
+		model.AddComponent<AnimManager>().maxTimePerTurn = 20f; // a showdown turn
 		Child(model, "Root/Hips/Spine/Spine1/Spine2");
 		foreach (string entry in Clips.Split(','))
 		{

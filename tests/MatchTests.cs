@@ -4,16 +4,17 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A match played from the host as a player plays it: the level select's pick (the host's
-/// "level" line), touches on the screen, the pad and keyboard buttons.</summary>
+/// "level" line), touches on the screen, the keyboard buttons.</summary>
 static class Play
 {
-	public static readonly Vector2 Left = new Vector2(50, 27), Right = new Vector2(430, 27), Pause = new Vector2(460, 300), Middle = new Vector2(240, 160);
+	public static readonly Vector2 Left = new Vector2(50, 27), Right = new Vector2(430, 27), Pause = new Vector2(460, 300),
+		Empty = new Vector2(240, 200), Stop = new Vector2(120, 160), Restart = new Vector2(240, 160), Resume = new Vector2(360, 160), Yes = new Vector2(160, 120);
 
 	public static GameManager Game { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 	public static BeatManager Beats { get { return GameObject.Find("BeatManager").GetComponent<BeatManager>(); } }
 	public static ScoreManager Score { get { return GameObject.Find("ScoreManager").GetComponent<ScoreManager>(); } }
 
-	/// <summary>Picks the level (its walkthrough seen before unless asked), runs the countdown and taps to start.</summary>
+	/// <summary>Picks the level and, when its walkthrough was seen before, runs the countdown and taps to start.</summary>
 	public static void Level(int number, bool walkthroughSeen = true)
 	{
 		Fresh.Start();
@@ -22,25 +23,29 @@ static class Play
 		Engine.Step();
 		if (!walkthroughSeen) return;
 		Until(() => Game.beginScreenMode, 10);
-		Tap(Middle);
+		Tap(Empty);
 		Until(() => Game.currentState == ESTATE.E_S_PLAYING, 3);
 	}
 
-	/// <summary>Steps until the condition holds; false when the seconds run out first.</summary>
-	public static bool Until(Func<bool> done, float seconds)
+	/// <summary>Steps until the condition holds (false when the seconds run out). A player who keeps
+	/// playing touches the screen now and then; a touch on no button only tells the game so.</summary>
+	public static bool Until(Func<bool> done, float seconds, bool playing = false)
 	{
-		float end = Time.realtimeSinceStartup + seconds;
+		float end = Time.realtimeSinceStartup + seconds, touch = Time.realtimeSinceStartup + 3f;
 		while (!done())
 		{
 			if (Time.realtimeSinceStartup > end) return false;
+			if (playing && Time.realtimeSinceStartup > touch) { Tap(Empty); touch += 3f; }
 			Engine.Step();
 		}
 		return true;
 	}
 
-	public static void Touch(int finger, TouchPhase phase, Vector2 at)
+	public static void Touch(int finger, TouchPhase phase, params Vector2[] at)
 	{
-		Input.SetTouches(new[] { new Touch { fingerId = finger, phase = phase, position = at, tapCount = 1 } });
+		var touches = new Touch[at.Length];
+		for (int i = 0; i < at.Length; i++) touches[i] = new Touch { fingerId = finger + i, phase = phase, position = at[i], tapCount = 1 };
+		Input.SetTouches(touches);
 		Engine.Step();
 	}
 
@@ -51,7 +56,26 @@ static class Play
 		Input.SetTouches(new Touch[0]);
 	}
 
-	/// <summary>The next beat of a tap button (keys 2 and 5), the sooner of the two.</summary>
+	/// <summary>A finger (two at once when two starts are given) moved 150 pixels that way.</summary>
+	public static void Swipe(Vector2 by, params Vector2[] from)
+	{
+		Touch(0, TouchPhase.Began, from);
+		var to = new Vector2[from.Length];
+		for (int i = 0; i < from.Length; i++) to[i] = from[i] + by;
+		Touch(0, TouchPhase.Moved, to);
+		Touch(0, TouchPhase.Ended, to);
+		Input.SetTouches(new Touch[0]);
+	}
+
+	public static void Press(string button, float seconds = 0.05f)
+	{
+		Input.SetButton(button, true);
+		Until(() => false, seconds);
+		Input.SetButton(button, false);
+		Engine.Step();
+	}
+
+	/// <summary>The next beat on a tap button (keys 2 and 5), the sooner of the two.</summary>
 	public static BeatObject NextBeat()
 	{
 		BeatObject left = Beats.NextBeatForKey(2), right = Beats.NextBeatForKey(5);
@@ -62,9 +86,8 @@ static class Play
 	public static BeatObject TapBeat(float early)
 	{
 		BeatObject beat = NextBeat();
-		int key = beat.getKey();
-		Until(() => Beats.timeToBeat(beat) <= early, 60);
-		Tap(key == 2 ? Left : Right);
+		Until(() => Beats.timeToBeat(beat) <= early, 60, true);
+		Tap(beat.getKey() == 2 ? Left : Right);
 		return beat;
 	}
 
@@ -75,6 +98,8 @@ static class Play
 	}
 
 	public static string Text(string path) { return GameObject.Find(path).GetComponent<TextMesh>().text; }
+
+	public static bool Popup { get { return GameObject.FindGameObjectsWithTag("AchievementPopup").Length > 0; } }
 }
 
 public class MatchTests
@@ -94,14 +119,135 @@ public class MatchTests
 		Assert.Equal(2, Play.Score.GetLongestStreak());
 		Play.Until(() => Play.Beats.timeToBeat(early) < 0f, 2);
 		BeatObject missed = Play.NextBeat();
-		Play.Until(() => Play.Beats.timeToBeat(missed) < -0.5f, 60);
+		Play.Until(() => Play.Beats.timeToBeat(missed) < -0.5f, 60, true);
 		Assert.Equal(1, Play.Score.GetTotalMisses());
-		bool ended = Play.Until(() => Play.Game.endResultsMode, 200);
-		Assert.True(ended);
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
+		Assert.True(Play.Until(() => Play.Popup, 3)); // won without a balance or a hype trick: Tap_Dancing
+		Assert.False(Play.Game.endResultsMode);
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 10));
+		Assert.False(Play.Popup);
 		Assert.Equal(Play.Score.GetScore().ToString(), Play.Text("EndResults/EndResultsScreen/resultTexts/scoreText"));
 		Assert.Equal("2", Play.Text("EndResults/EndResultsScreen/resultTexts/streakText"));
 		Assert.True(Play.Shown("EndResults/EndResultsScreen/rankingD"));
+		Assert.Equal("Newbie", Play.Text("EndResults/EndResultsScreen/resultTexts/rankText"));
 		Assert.Equal((int)Play.Score.GetScore(), PlayerPrefs.GetInt("BestScoreLevel2", -1));
 		Assert.Equal(0, PlayerPrefs.GetInt("Locked3", 1));
+	}
+
+	[Fact]
+	public void HypeEnduranceMeterFallsRisesWithTapsAndLosesWhenEmpty()
+	{
+		Play.Level(5);
+		var meter = GameObject.Find("Interface/AttentionMeter").GetComponent<AttentionMeter>();
+		Assert.True(Play.Until(() => meter.attention < 100f, 20, true));
+		BeatObject beat = Play.NextBeat();
+		Play.Until(() => Play.Beats.timeToBeat(beat) < 0.05f, 60, true);
+		float before = meter.attention;
+		Play.Tap(beat.getKey() == 2 ? Play.Left : Play.Right);
+		Assert.Equal(before + 2f, meter.attention);
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 60, true));
+		Assert.Equal(0f, meter.attention);
+		Assert.True(Play.Until(() => Play.Game.IsPauzed(), 10));
+		Assert.True(Play.Shown("Interface/PauzeMenu/Background"));
+	}
+
+	[Fact]
+	public void DontDropTheBallBalancesByKeysLosesOnTheThirdDropThenRestarts()
+	{
+		Play.Level(3);
+		Play.Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 10);
+		Play.Until(() => false, 0.5f);
+		for (int i = 0; i < 12; i++) Play.Press("TapLeft"); // a balance needs 12 taps on the buttons first
+		Input.SetButton("TapLeft", true);
+		Input.SetButton("TapRight", true);
+		var balance = GameObject.Find("BalanceManager").GetComponent<BalanceManager>();
+		Assert.True(Play.Until(balance.IsBalancing, 10));
+		Input.SetButton("TapLeft", false);
+		Input.SetButton("TapRight", false);
+		float start = Time.time;
+		while (balance.IsBalancing() && Time.time - start < 8f)
+		{
+			Input.SetAxis("KeyboardBalanceAxis", balance.indicator.transform.localPosition.x > 0f ? 1f : -1f);
+			Engine.Step();
+		}
+		Input.SetAxis("KeyboardBalanceAxis", 0f);
+		Assert.True(Time.time - start >= 7f); // kept up for 7 s: Stop_Hammer_Time, shown when the match ends
+		Assert.True(Play.Until(() => Play.Score.GetTotalDrops() == 2, 120));
+		Assert.False(GameObject.Find("Interface/Balls").GetComponent<DontDropGui>().emptyBalls[1].IsHidden()); // two balls gone
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 60));
+		Assert.Equal(3, Play.Score.GetTotalDrops());
+		Assert.True(Play.Until(() => Play.Popup, 1));
+		Assert.False(Play.Game.IsPauzed());
+		Assert.True(Play.Until(() => Play.Game.IsPauzed(), 10));
+		Assert.False(Play.Popup);
+		Assert.True(GameObject.Find("Interface/PauzeMenu").GetComponent<PauseFocus>().disableResume);
+		Play.Until(() => false, 1);
+		Play.Tap(new Vector2(420, 160)); // restart, in the menu slid right
+		Play.Until(() => false, 1);
+		Play.Tap(Play.Yes);
+		Assert.False(Play.Game.IsPauzed());
+		Assert.Equal(0, Play.Score.GetTotalDrops());
+		Assert.Null(GameObject.Find("Lose"));
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING, 5));
+	}
+
+	[Fact]
+	public void FreestyleBattleAgainstTheComputerEndsWithTheHigherScoreWinning()
+	{
+		Play.Level(4);
+		for (int i = 0; i < 3; i++) Play.TapBeat(0f);
+		Assert.True(Play.Score.GetScore() >= 150f);
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
+		Assert.True(Play.Score.GetOpponentScore() > Play.Score.GetScore());
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 2));
+		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel4", -1)); // no win kept
+	}
+
+	[Fact]
+	public void FreestyleShowdownPassesTheBallBetweenTurns()
+	{
+		Play.Level(6);
+		GameObject human = GameObject.Find("Jalrania/Player"), rival = GameObject.Find("Catio Guillory/PlayerAI");
+		Play.TapBeat(0f);
+		Assert.Same(human, Play.Game.currentPlayer);
+		Assert.Equal(0f, Play.Score.GetOpponentScore());
+		Assert.True(Play.Until(() => Play.Game.currentPlayer == rival, 40, true));
+		Assert.True(GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden());
+		Assert.True(Play.Until(() => Play.Score.GetOpponentScore() > 0f, 10, true));
+		Assert.True(Play.Until(() => Play.Game.currentPlayer == human, 40, true));
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 2));
+	}
+
+	[Fact]
+	public void TutorialTeachesHoldHypeAndGesturesThenTalksAndWins()
+	{
+		Play.Level(1);
+		var tutorial = GameObject.Find("TutorialScript").GetComponent<TutorialScript>();
+		Assert.True(Play.Until(() => tutorial.freeze, 70)); // the hold lesson waits
+		Play.Touch(0, TouchPhase.Began, Play.Left, Play.Right);
+		Play.Touch(0, TouchPhase.Stationary, Play.Left, Play.Right); // both thumbs stay on the buttons
+		Assert.True(Play.Until(() => !tutorial.freeze, 3));
+		Play.Touch(0, TouchPhase.Ended, Play.Left, Play.Right);
+		Input.SetTouches(new Touch[0]);
+		Assert.True(Play.Until(() => GameObject.Find("BalanceManager").GetComponent<BalanceManager>().IsBalancing(), 10));
+		Assert.True(Play.Until(() => tutorial.freeze, 40)); // the hype lesson: both thumbs swipe up
+		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
+		Assert.True(Play.Until(() => tutorial.freeze && GameObject.Find("GestureExample") != null, 3));
+		var arrows = new List<string>();
+		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(arrow.name);
+		Assert.Equal(4, arrows.Count);
+		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
+		foreach (string arrow in arrows)
+		{
+			Play.Swipe(by[arrow], new Vector2(240, 160));
+			Play.Until(() => false, 0.1f);
+		}
+		Assert.False(tutorial.freeze);
+		Assert.True(Play.Until(() => GameObject.Find("Interface/HypetrickBG").GetComponent<PackedSprite>().IsHidden() == false, 3));
+		string talk = StringUtil.lineWrap(LanguageManager.instance.GetTranslatedString("Tutorial", "points"), 100, true);
+		Assert.True(Play.Until(() => Play.Text("TutorialScript/tutText") == talk, 120)); // the final talk
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 30));
+		Assert.True(PlayerPrefs.GetInt("BestScoreLevel1", -1) >= 0);
 	}
 }
