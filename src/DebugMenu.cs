@@ -315,7 +315,7 @@ public class DebugMenu : MonoBehaviour {
 			NewLevel = "LXs";
 			break;
 		case 4:
-			NewLevel = "LXs";
+			NewLevel = "LX Factory";
 			break;
 		case 5:
 			NewLevel = "Madrid";

@@ -176,7 +176,7 @@ public class Options : MonoBehaviour
 	public void TapGraphics()
 	{
 		if(CurrentScreen == null || CurrentScreen.name != "Graphics(Clone)")
-			LanguagePrefab.gameObject.name = "Graphics";
+			GraphicsPrefab.gameObject.name = "Graphics";
 		
 		ChangeOptionsScreen(GraphicsPrefab);
 	}

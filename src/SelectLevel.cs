@@ -94,9 +94,7 @@ public class SelectLevel : MonoBehaviour
 
 		SelectedIndex = Preferences.GetInt("StageNumber", 0);
 
-		// Clamps to Stages.Length, not Length-1, so a stored value one past the end would still
-		// index past Handles below.
-		SelectedIndex = Mathf.Clamp(SelectedIndex,0,Stages.Length);
+		SelectedIndex = Mathf.Clamp(SelectedIndex,0,Stages.Length-1);
 
 		OldSelectedIndex = SelectedIndex;
 		// Mod is scaled before MaxY and the stage positions are derived from it, so every row and

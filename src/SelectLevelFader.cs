@@ -76,11 +76,11 @@ public class SelectLevelFader : MonoBehaviour
 			Lock.Hide(true);
 		}
 		
-		Text.text.ToUpper();
+		Text.text = Text.text.ToUpper();
 		
-		RankText.text.ToUpper();
-		ScoreText.text.ToUpper();
-		BallText.text.ToUpper();
+		RankText.text = RankText.text.ToUpper();
+		ScoreText.text = ScoreText.text.ToUpper();
+		BallText.text = BallText.text.ToUpper();
 		
 		// An active object named DotsUp must exist, or Find returns null.
 		dotsUp = GameObject.Find("DotsUp").GetComponent<PackedSprite>() as PackedSprite;
