@@ -24,6 +24,7 @@ public static class Scenes
 	{
 		InputSetup.Add();
 		if (name == "Intro") Intro();
+		if (name == "0Frontend" || name == "0Frontend_old") FrontEnd.Build(name);
 		if (name == "0Frontend_old") Tools.FrontEnd(); // last for this scene: reuses the GuiController and InputController a builder before made
 		if (name == "Tools") Tools.Bench();
 	}

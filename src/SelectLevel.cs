@@ -412,12 +412,11 @@ public class SelectLevel : MonoBehaviour
 
 	public void TapPlay()
 	{
-		SelectLevelStageSlide.disableLevelSelect = true;
         wiggleArrows = false;
-        // Interface.selectedLevel is set by the level slide. Locked levels do nothing, but level
-        // selection still stays frozen afterwards.
+        // Interface.selectedLevel is set by the level slide. Locked levels do nothing.
         if (!Interface.selectedLevel.Islocked())
         {
+            SelectLevelStageSlide.disableLevelSelect = true;
 
             for (int i = 0; i < Handles.Length; i++)
             {

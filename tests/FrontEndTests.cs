@@ -1,0 +1,165 @@
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The front-end jobs, run from the host with its input script. Touch positions are screen pixels of
+/// the 480x320 screen (the GUI camera sees x - 240, y - 160): menu column x 90, Back (60, 30).
+/// </summary>
+public class FrontEndTests
+{
+	/// <summary>Runs the script in a scene (a fresh save with the language chosen and these preferences) and returns what each "screen" line printed.</summary>
+	static string[] Play(string script, string scene = "0Frontend_old", params string[] prefs)
+	{
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		Screen.SetResolution(480, 320, true);
+		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.SetInt("LanguageIndex", 0);
+		foreach (string p in prefs) PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
+		var seen = new StringBuilder();
+		Host.Run(Host.ReadScript(new StringReader("0 load " + scene + "\n" + script.Replace(";", "\n"))), -1f, s => seen.Append(s));
+		return seen.ToString().Split(new[] { "--- screen" }, StringSplitOptions.RemoveEmptyEntries);
+	}
+
+	/// <summary>Keyboard presses from a time, half a second apart: "Down Select" gives KeyboardDown then KeyboardSelect.</summary>
+	static string Keys(float t, string keys)
+	{
+		var sb = new StringBuilder();
+		foreach (string k in keys.Split(' '))
+		{
+			sb.Append(t + " down Keyboard" + k + ";" + (t + 0.1f) + " up Keyboard" + k + ";");
+			t += 0.5f;
+		}
+		return sb.ToString();
+	}
+
+	[Fact]
+	public void MainMenuReachesEachScreenAndBackByTouchAndByKeys()
+	{
+		// screen, its tap on the main menu, the keys that open it, the keys that leave it
+		var screens = new[] {
+			new[] { "RandomStart", "90 220", "Select", "Cancel" }, new[] { "SelectLevel", "90 180", "Down Select", "Cancel" },
+			new[] { "Customize", "90 140", "Down Down Select", "Cancel" }, new[] { "Trophys", "90 100", "Down Down Down Select", "Cancel" },
+			new[] { "Options", "390 100", "Left Select", "Cancel" }, new[] { "Leaderboard", "390 260", null, null } };
+		// Keys first: a screen left by touch keeps its focus on the focus stack.
+		var script = new StringBuilder();
+		var expected = new System.Collections.Generic.List<string>();
+		float t = 1f;
+		foreach (string[] s in screens)
+			if (s[2] != null)
+			{
+				float k = t + s[2].Split(' ').Length * 0.5f;
+				script.Append(Keys(t, s[2]) + (k + 2.5f) + " screen;" + Keys(k + 3, s[3]) + (k + 5.5f) + " screen;");
+				expected.Add(s[0]);
+				t = k + 6;
+			}
+		foreach (string[] s in screens)
+		{
+			script.Append(t + " tap " + s[1] + ";" + (t + 2.5f) + " screen;" + (t + 3) + " tap 60 30;" + (t + 5.5f) + " screen;");
+			expected.Add(s[0]);
+			t += 6;
+		}
+		string[] seen = Play(script.ToString(), "0Frontend_old", "Locked2=0");
+		for (int i = 0; i < expected.Count; i++)
+		{
+			Assert.Contains("FrontendController/" + expected[i] + "(Clone)", seen[2 * i]);
+			Assert.DoesNotContain("MainMenu(Clone)", seen[2 * i]);
+			Assert.Contains("FrontendController/MainMenu(Clone)/Menu/Tour", seen[2 * i + 1]);
+			Assert.DoesNotContain(expected[i] + "(Clone)", seen[2 * i + 1]);
+		}
+	}
+
+	[Fact]
+	public void WorldTourShowsLevelsRefusesALockedOneAndPlaysAnUnlockedOne()
+	{
+		// Tour by touch; a drag right of x 140 scrolls the levels (two pixels of drag a pixel of list, 260 a level).
+		string[] seen = Play("1 tap 90 180;3 screen;4 swipe 300 100 300 230 0.5;5.5 screen;6 tap 360 30;" + Keys(6.5f, "Select")
+			+ "7.5 swipe 300 230 300 100 0.5;9 screen;9.5 tap 360 30;10.5 screen;13 screen", "0Frontend_old", "BestScoreLevel1=1234", "BestRankLevel1=3");
+		const string tile = "\ntext FrontendController/SelectLevel(Clone)/Stage0Levels/Handle/Location(Clone)/";
+		Assert.Contains("LeftGrid/Handle/Stage0: STAGE 1", seen[0]);
+		Assert.Contains(tile + "Text: SKATEPARK" + tile + "BallText: ", seen[0]);
+		Assert.Contains(tile + "ScoreText: SCORE 1234" + tile + "RankText: RANK A\n", seen[0]);
+		Assert.Contains("Location(Clone)/Lock" + tile + "Text: LONDON NIGHT" + tile, seen[0]);
+		Assert.Contains(tile + "ScoreText: SCORE N/A" + tile + "RankText: RANK N/A\n", seen[0]);
+		Assert.DoesNotContain("Loading(Clone)", seen[2]);
+		Assert.Contains("Loading(Clone)/LoadingText: LOADING", seen[3]);
+		Assert.Equal("Skatepark Tutorial", Application.loadedLevelName);
+		Assert.Equal(1, Interface.selectedLevel.GetNumber());
+	}
+
+	[Fact]
+	public void ShufflePicksAnUnlockedLevelAndPlaysIt()
+	{
+		string[] seen = Play("1 tap 90 220;2 screen;" + Keys(2.5f, "Shuffle") + "4 screen;4.5 tap 360 30;5.5 screen;8 screen", "0Frontend_old", "Locked2=0", "Locked3=0", "Locked4=0", "Locked5=0");
+		Level picked = Interface.selectedLevel;
+		Assert.False(picked.Islocked());
+		Assert.InRange(picked.GetNumber(), 2, 5);
+		Assert.Contains("RandomStart(Clone)/SceneText: " + picked.GetSceneString(), seen[1]);
+		Assert.Contains("Loading(Clone)/LoadingText: LOADING", seen[2]);
+		Assert.Equal(Scenes.Locations[(int)picked.GetScene()], Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void OptionsCreditsScrollAndTheLanguageChangesTheTexts()
+	{
+		// Credits by touch; then Languages by keys: down to Portuguese, select (the options' texts are made again).
+		string[] seen = Play("1 tap 390 100;2 tap 90 220;3 screen;" + Keys(6, "Down Select Down Select") + "10 screen;11 tap 90 220;13 screen");
+		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/EN/Credits")).text.Split('\n')[0], seen[0]);
+		Assert.Contains("Options(Clone)/Menu/Credits: " + Translated("PT", "credits"), seen[1]);
+		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/PT/Credits")).text.Split('\n')[0], seen[2]);
+		Assert.True(GameObject.Find("Credits(Clone)/Handle").transform.position.y > -200f + 10f);
+	}
+
+	static string Translated(string language, string key)
+	{
+		foreach (string entry in ((TextAsset)Resources.Load("strings/" + language + "/MenuTexts")).text.Split(';'))
+			if (entry.Split('_')[0].Trim() == key) return entry.Split('_')[1].Trim().ToUpper();
+		return null;
+	}
+
+	[Fact]
+	public void OptionsGraphicsChangeResolutionAndFullscreenAndQualityIsSaved()
+	{
+		// Quality by touch: the knob dragged to 0.8. Graphics by keys: right (next resolution), down, right (fullscreen off), select: the front end starts again.
+		string[] seen = Play("1 tap 390 100;2 tap 90 100;3 swipe 300 60 400 60 0.3;4 screen;5 tap 90 140;" + Keys(6, "Right Down Right") + "8 screen;" + Keys(8.5f, "Select") + "10 screen");
+		Assert.Contains("Quality(Clone)/Handle/Label: Quality: extreme", seen[0]);
+		Assert.Equal((int)Interface._Quality.VeryHigh, PlayerPrefs.GetInt("Quality"));
+		Assert.Contains("Graphics(Clone)/ResoltionText: 1024x768", seen[1]);
+		Assert.Contains("MainMenu(Clone)", seen[2]);
+		Assert.Equal(1024, Screen.width);
+		Assert.False(Screen.fullScreen);
+		Assert.Equal(1, PlayerPrefs.GetInt("Fullscreen"));
+	}
+
+	[Fact]
+	public void OptionsCheatsUnlockEverythingAndResetTheSave()
+	{
+		Play("1 tap 390 100;2 tap 180 60", "0Frontend_old", "BestScoreLevel1=500");
+		Assert.Equal(LevelManager.instance.GetLevelCount(), LevelManager.instance.GetNumberUnlockedLevels());
+		Play("1 tap 390 100;2 tap 180 60;3 tap 90 60", "0Frontend_old", "BestScoreLevel1=500");
+		Assert.Equal(1, LevelManager.instance.GetNumberUnlockedLevels());
+		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel1", -1));
+	}
+
+	[Fact]
+	public void QuitAsksAndQuitsByKeysAndTouch()
+	{
+		string[] seen = Play(Keys(1, "Cancel") + "2 screen;" + Keys(2.5f, "Select") + "3 screen;" + Keys(3.5f, "Cancel") + "4 tap 180 40");
+		Assert.Contains("text QuitGameMenu/Yes: YES\ntext QuitGameMenu/No: NO", seen[0]);
+		Assert.DoesNotContain("QuitGameMenu", seen[1]);
+		Assert.Contains("Application.Quit", Debug.lines[Debug.lines.Count - 2]);
+	}
+
+	[Fact]
+	public void DebugMenuLoadsTheChosenLocationModeAndPlayer()
+	{
+		// Location 5 (LX Factory), mode 1 (hype endurance) wants a player: the second.
+		string[] seen = Play("1 tap 360 260;2 tap 40 260;3 tap 120 260;3.5 screen;6 screen", "0Frontend");
+		Assert.Contains("DebugMenu(Clone)/Loading: LOADING", seen[0]);
+		Assert.Equal("LX Factory", Application.loadedLevelName);
+		Assert.Equal(EGAMEMODES.E_G_HYPE_ENDURANCE, Interface.GetMode());
+		Assert.Equal(1, Interface.Character);
+	}
+}
