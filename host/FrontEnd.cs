@@ -25,7 +25,7 @@ public static class FrontEnd
 			"Lowerdots: sprite", "DotsUp: sprite", "Spinner: sprite",
 			"QuitGameMenu: QuitMenu QuitMenuFocus | yes=QuitGameMenu/Yes no=QuitGameMenu/No",
 			"QuitGameMenu/Yes@-60,-120: text button #YES", "QuitGameMenu/No@60,-120: text button #NO",
-			"FrontendController: FrontendController AudioSource | LevelMgr=LevelManager Spinner=Spinner LeftPanelStuff=Lowerdots,DotsUp"
+			"FrontendController: FrontendController AudioSource | Spinner=Spinner LeftPanelStuff=Lowerdots,DotsUp"
 				+ " DefaultCameraPos=FrontendController/CameraPos DefaultCameraTarget=FrontendController/CameraTarget",
 			"FrontendController/CameraPos@" + (debug ? "5000" : "0") + ",0,-20", "FrontendController/CameraTarget@" + (debug ? "5000" : "0") + ",0,0");
 		((GuiController)Object.FindObjectOfType(typeof(GuiController))).GuiObjectPreFab = Tools.GuiObjectPrefab();
@@ -73,11 +73,11 @@ public static class FrontEnd
 
 	static GameObject Customize()
 	{
-		GameObject item = Prefab("ClothingItem", "ClothingItem: ClothingItem", "Image: sprite", "lockSprite: sprite");
-		Tools.Images(item.GetComponent<ClothingItem>().Image, ClothingImages());
+		GameObject item = Prefab("ClothingItem", "ClothingItem: ClothingItem", "itemSprite: sprite", "lockSprite: sprite");
+		Tools.Images(item.GetComponent<ClothingItem>().itemSprite, ClothingImages());
 		var lines = new List<string> { "Customize: Customize CustomizeFocus | Items=" + string.Join(",", Slides), "Back@-180,-130: text button #BACK" };
 		foreach (string cell in Cells) lines.Add("Menu/" + cell + ": text button #" + cell.Split('@')[0].ToUpper());
-		for (int i = 0; i < Slides.Length; i++) lines.Add(Slides[i] + ": CustomizeSlide | Mod=40 Type=" + i);
+		foreach (string slide in Slides) lines.Add(slide + ": CustomizeSlide | Mod=40 Type=" + slide);
 		GameObject screen = Prefab("Customize", lines.ToArray());
 		foreach (CustomizeSlide slide in screen.GetComponentsInChildren<CustomizeSlide>()) slide.ClothingPrefab = item.GetComponent<ClothingItem>();
 		return screen;
@@ -101,11 +101,11 @@ public static class FrontEnd
 	{
 		GameObject screen = Prefab("Trophys", "Trophys: Trophy TrophysFocus | Mod=40 SlideXLimit=140 Handle=LeftGrid/Handle",
 			"LeftGrid/Handle", "PanelHandle/PanelPoints@100,40: text", "PanelHandle/PanelText@100,0: text", "PanelHandle/grayOverlay: sprite",
-			"PanelHandle/PanelReward@100,-60: ClothingItem", "PanelHandle/PanelReward/Image: sprite", "PanelHandle/PanelReward/lockSprite: sprite",
+			"PanelHandle/PanelReward@100,-60: ClothingItem", "PanelHandle/PanelReward/itemSprite: sprite", "PanelHandle/PanelReward/lockSprite: sprite",
 			"AchievementPoints@100,120: text", "pointsText@60,120: text", "rewardText@60,-60: text", "CameraPosition@0,4,-14", "CameraTarget@0,2,0",
 			"Back@-180,-130: text button #BACK");
 		screen.GetComponent<Trophy>().TextPrefab = ListText();
-		Tools.Images(screen.GetComponent<Trophy>().PanelReward.Image, ClothingImages());
+		Tools.Images(screen.GetComponent<Trophy>().PanelReward.itemSprite, ClothingImages());
 		return screen;
 	}
 
@@ -113,7 +113,7 @@ public static class FrontEnd
 	{
 		GameObject screen = Prefab("Leaderboard", "Leaderboard: Leaderboard | Mod=40 SlideXLimit=140 Handle=LeftGrid/Handle Ranks=PanelHandle/Rank{0-4}",
 			"LeftGrid/Handle", "PanelHandle/PanelPoints: text", "PanelHandle/PanelText: text", "PanelHandle/PanelReward: ClothingItem",
-			"PanelHandle/PanelReward/Image: sprite", "PanelHandle/PanelReward/lockSprite: sprite", "CameraPosition@0,4,-14", "CameraTarget@0,2,0",
+			"PanelHandle/PanelReward/itemSprite: sprite", "PanelHandle/PanelReward/lockSprite: sprite", "CameraPosition@0,4,-14", "CameraTarget@0,2,0",
 			"PanelHandle/Rank0@100,80: text", "PanelHandle/Rank1@100,50: text", "PanelHandle/Rank2@100,20: text", "PanelHandle/Rank3@100,-10: text",
 			"PanelHandle/Rank4@100,-40: text", "Back@-180,-130: text button #BACK");
 		screen.GetComponent<Leaderboard>().TextPrefab = ListText();
@@ -126,7 +126,7 @@ public static class FrontEnd
 			"Options: Options OptionsFocus | ShowCheats=true creditsText=Menu/Credits languagesText=Menu/Languages graphicsText=Menu/Graphics"
 				+ " credits=Menu/Credits languages=Menu/Languages graphics=Menu/Graphics",
 			"CameraPosition@0,2,-8", "CameraTarget@0,1,0", "Back@-180,-130: text button #BACK" };
-		foreach (string b in new[] { "Credits@-150,60", "Languages@-150,20", "Graphics@-150,-20", "Quality@-150,-60", "CheatReset@-150,-100", "CheatUnlockLevels@-60,-100" })
+		foreach (string b in new[] { "Credits@-150,60", "Languages@-150,20", "Graphics@-150,-20", "Quality@-150,-60", "CheatReset@-150,-100", "CheatUnlockLevels@-60,-140", "CheatGainCredits@30,-140", "CheatScore@120,-140" })
 			lines.Add("Menu/" + b + ": text button #" + b.Split('@')[0].ToUpper());
 		GameObject screen = Prefab("Options", lines.ToArray());
 		var options = screen.GetComponent<Options>();

@@ -6,21 +6,21 @@ using UnityEngine;
 /// </summary>
 public class ClothingItem : MonoBehaviour
 {
-	public PackedSprite Image;
+	public PackedSprite itemSprite;
 	public PackedSprite lockSprite;
 	
 	public void SetItem (string imageName, bool locked)
 	{
-		Image.Hide(false);
-		Image.DoAnim(imageName);
+		itemSprite.Hide(false);
+		itemSprite.DoAnim(imageName);
 		lockSprite.Hide(!locked);
 	}
 	
 	public void SetColorAlpha (float alpha)
 	{
-		Color c = Image.color;
+		Color c = itemSprite.color;
 		c.a = alpha;
-		Image.SetColor(c);
+		itemSprite.SetColor(c);
 		
 		c = lockSprite.color;
 		c.a = alpha;
@@ -33,7 +33,7 @@ public class ClothingItem : MonoBehaviour
 	public void SetTrophyItem (string clothingId)
 	{
 		lockSprite.Hide(true);
-		Image.Hide(clothingId == "Nothing");
-		Image.DoAnim(clothingId);
+		itemSprite.Hide(clothingId == "Nothing");
+		itemSprite.DoAnim(clothingId);
 	}
 }

@@ -24,7 +24,10 @@ public class FrontendController : MonoBehaviour
 	public Transform DefaultCameraTarget;
 	public float CameraSpeed = 2;
 	
-	public LevelManager LevelMgr;
+	public LevelManager LevelMgr
+	{
+		get { return LevelManager.instance; }
+	}
 	public SelectLevelFader LoactionPrefab;
 	
 	public AudioClip EnterMenuSound;
@@ -154,17 +157,18 @@ public class FrontendController : MonoBehaviour
 	};
 	
 	/// <summary>
-	/// The spinner shows while any request is waiting: each SpinnerOn waits for its SpinnerOff.
+	/// The spinner shows while a request waits: each SpinnerOn is matched by a SpinnerOff, which may
+	/// come first when the answer is at hand.
 	/// </summary>
 	public void SpinnerOn ()
 	{
 		SpinnerCount++;
-		Spinner.SetActiveRecursively(true);
+		Spinner.SetActiveRecursively(SpinnerCount > 0);
 	}
 	
 	public void SpinnerOff ()
 	{
-		SpinnerCount = Mathf.Max(0, SpinnerCount - 1);
+		SpinnerCount--;
 		Spinner.SetActiveRecursively(SpinnerCount > 0);
 	}
 	

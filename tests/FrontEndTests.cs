@@ -102,6 +102,21 @@ public class FrontEndTests
 	}
 
 	[Fact]
+	public void CustomizeSavesAChosenItemAndSkipsALockedOne()
+	{
+		// Keys: the shirts list (focus starts there) one down, on locked shirts1; back keeps shirts0.
+		Play(Keys(1, "Down Select") + Keys(3, "SDown Cancel"), "0Frontend_old", "ClothingLockedshirts2=0");
+		Assert.Equal(0, PlayerPrefs.GetInt("SelectedShirtIndex"));
+		// Touch: the list dragged up a row, onto shirts1, moves on to the free shirts2 when let go; the hair tapped slides in.
+		string[] seen = Play("1 tap 90 140;2.5 screen;3 swipe 200 100 200 145 0.6;4.5 tap 280 220;5 tap 60 30", "0Frontend_old", "ClothingLockedshirts2=0");
+		Assert.Contains("Customize(Clone)/Shirts/ClothingItem(Clone)/lockSprite", seen[0]);
+		Assert.Equal(2, PlayerPrefs.GetInt("SelectedShirtIndex"));
+		Assert.Equal(2, Interface.SelectedShirtIndex);
+		Assert.Equal(0f, GameObject.Find("Hair").transform.localPosition.x);
+		Assert.Equal(1000f, GameObject.Find("Shirts").transform.localPosition.x);
+	}
+
+	[Fact]
 	public void OptionsCreditsScrollAndTheLanguageChangesTheTexts()
 	{
 		// Credits by touch; then Languages by keys: down to Portuguese, select (the options' texts are made again).
@@ -136,9 +151,9 @@ public class FrontEndTests
 	[Fact]
 	public void OptionsCheatsUnlockEverythingAndResetTheSave()
 	{
-		Play("1 tap 390 100;2 tap 180 60", "0Frontend_old", "BestScoreLevel1=500");
+		Play("1 tap 390 100;2 tap 180 20", "0Frontend_old", "BestScoreLevel1=500");
 		Assert.Equal(LevelManager.instance.GetLevelCount(), LevelManager.instance.GetNumberUnlockedLevels());
-		Play("1 tap 390 100;2 tap 180 60;3 tap 90 60", "0Frontend_old", "BestScoreLevel1=500");
+		Play("1 tap 390 100;2 tap 180 20;3 tap 90 60", "0Frontend_old", "BestScoreLevel1=500");
 		Assert.Equal(1, LevelManager.instance.GetNumberUnlockedLevels());
 		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel1", -1));
 	}
