@@ -21,7 +21,6 @@ public static class FrontEnd
 			"Main Camera@" + (debug ? "5000" : "0") + ",0,-20: Camera tag=MainCamera",
 			"GuiController: GuiController tag=GuiController | NumObjects=0 GuiCamera=GuiController/GuiCamera",
 			"GuiController/GuiCamera@0,0,-100: Camera | orthographic=true",
-			"Interface: Interface", "LanguageManager: LanguageManager", "SongManager: SongManager", "LevelManager: LevelManager",
 			"Lowerdots: sprite", "DotsUp: sprite", "Spinner: sprite",
 			"QuitGameMenu: QuitMenu QuitMenuFocus | yes=QuitGameMenu/Yes no=QuitGameMenu/No",
 			"QuitGameMenu/Yes@-60,-120: text button #YES", "QuitGameMenu/No@60,-120: text button #NO",
