@@ -93,7 +93,7 @@ public static class FrontEnd
 	/// <summary>The list text prefab of the trophies and the leaderboard: a text with a marker sprite.</summary>
 	static GameObject ListText()
 	{
-		return Prefab("ListText", "ListText: text", "ListText/Marker@-20,0: sprite PackedSpriteIcon");
+		return Prefab("ListText", "ListText: text", "Marker@-20,0: sprite PackedSpriteIcon");
 	}
 
 	static GameObject Trophies()
@@ -169,7 +169,7 @@ public static class FrontEnd
 		return "@" + (-200 + (i - 1) % 5 * 80) + "," + (100 - (i - 1) / 5 * 40);
 	}
 
-	/// <summary>The game-mode fairy in front of the scene camera (x 5000): venues, then modes, then players, 5 units apart.</summary>
+	/// <summary>The game-mode fairy in front of the scene camera (x 5000), below the debug menu's buttons: venues, then modes, then players.</summary>
 	static void Fairy()
 	{
 		var lines = new List<string> { "GameModeFairy: GameModeFairy", "InputManager: InputManager", "Progress: GUIText" };
@@ -178,7 +178,7 @@ public static class FrontEnd
 			new[] { "Players", "Bakemono", "Lady Dye", "Junior", "Sonny", "El Lobo" } };
 		for (int r = 0; r < rows.Length; r++)
 			for (int c = 1; c < rows[r].Length; c++)
-				lines.Add(rows[r][0] + "/" + rows[r][c] + "@" + (4985 + c * 5) + "," + (5 - r * 5) + ": sprite button" + (r > 0 ? " hidden" : "") + " | size=4,4,1");
+				lines.Add(rows[r][0] + "/" + rows[r][c] + "@" + (4985 + c * 5) + "," + (-2 - r * 4) + ": sprite button" + (r > 0 ? " hidden" : "") + " | size=3,3,1");
 		Objects(null, lines.ToArray());
 	}
 

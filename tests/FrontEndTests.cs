@@ -159,6 +159,50 @@ public class FrontEndTests
 	}
 
 	[Fact]
+	public void TrophiesListTheAchievementsWithPointsAndRewards()
+	{
+		// The options' cheat gains the first achievement (10 points, shirts1); then trophies by touch, one down by keys.
+		string[] seen = Play("1 tap 390 100;2 tap 270 20;3 tap 60 30;6 tap 90 100;8 screen;" + Keys(8.5f, "Down") + "10 screen");
+		_Achievement first = GameCenterInterface.instance.GetAchievements(false, 0), second = GameCenterInterface.instance.GetAchievements(false, 1);
+		Assert.Contains("ListText(Clone): " + first._name.ToUpper() + "\nsprite FrontendController/Trophys(Clone)/LeftGrid/Handle/ListText(Clone)/Marker", seen[0]);
+		Assert.Contains("ListText(Clone): " + second._name.ToUpper() + "\ntext", seen[0]);
+		int points = 0;
+		for (int i = 0; i < GameCenterInterface.instance.GetNumAchievements(); i++)
+			if (GameCenterInterface.instance.GetAchievements(false, i)._completed) points += GameCenterInterface.instance.GetAchievements(false, i)._points;
+		Assert.Contains("Trophys(Clone)/AchievementPoints: " + points + "\n", seen[0]);
+		Assert.Contains("PanelPoints: 10\n", seen[0]);
+		Assert.DoesNotContain("lockSprite", seen[0]);
+		PackedSprite reward = GameObject.Find("PanelReward/itemSprite").GetComponent<PackedSprite>();
+		Assert.Equal(second._ClothingID, reward.animations[reward.CurAnimIndex].name);
+		Assert.Contains("PanelPoints: " + second._points + "\n", seen[1]);
+		Assert.Contains("PanelReward/lockSprite", seen[1]);
+	}
+
+	[Fact]
+	public void LeaderboardShowsTheTopScoresOfALevel()
+	{
+		// By touch; a drag up left of x 140 moves to the next level's board.
+		string[] seen = Play("1 tap 390 260;3 screen;3.5 swipe 60 100 60 145 0.6;6 screen", "0Frontend_old", "GameCenter Level1.peldavex=4321", "GameCenter Level2.peldavex=99");
+		Assert.Contains("LeftGrid/Handle/ListText(Clone): " + GameCenterInterface.instance.GetLeaderBoard(false, 0)._name, seen[0]);
+		Assert.Contains("PanelHandle/Rank0: Player 4321\ntext FrontendController/Leaderboard(Clone)/PanelHandle/Rank1: --- 0", seen[0]);
+		Assert.Contains("PanelHandle/Rank0: Player 99\n", seen[1]);
+		Assert.DoesNotContain("Spinner", seen[0] + seen[1]);
+	}
+
+	[Fact]
+	public void GameModeFairyPicksAModeAndAPlayerAndLoadsTheLevel()
+	{
+		// In front of the scene camera: Barcelona, then Battle, which asks for a player: Bakemono.
+		string[] seen = Play("1 tap 101 132;2 tap 101 77;2.5 screen;3 tap 101 21", "0Frontend");
+		Assert.Contains("sprite Players/Bakemono", seen[0]);
+		Assert.DoesNotContain("sprite Modes/", seen[0]);
+		Assert.Equal("Barcelona Battle", Application.loadedLevelName);
+		var fairy = GameObject.Find("GameModeFairy").GetComponent<GameModeFairy>();
+		Assert.Equal(EGAMEMODES.E_G_FREESTYLE_BATTLE, fairy.GetMode());
+		Assert.Equal("Bakemono", fairy.GetPlayer());
+	}
+
+	[Fact]
 	public void QuitAsksAndQuitsByKeysAndTouch()
 	{
 		string[] seen = Play(Keys(1, "Cancel") + "2 screen;" + Keys(2.5f, "Select") + "3 screen;" + Keys(3.5f, "Cancel") + "4 tap 180 40");

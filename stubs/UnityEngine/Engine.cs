@@ -271,11 +271,12 @@ namespace UnityEngine
 			{
 				if (!b.started) { b.started = true; Messages.Call(b, "Start", null); }
 			});
-			ForEachBehaviour(b => Messages.Call(b, "FixedUpdate", null));
-			ForEachBehaviour(b => Messages.Call(b, "Update", null));
+			// A script made during the Start pass waits for its own Start (next frame) before its first update.
+			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "FixedUpdate", null); });
+			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "Update", null); });
 			RunInvocations();
 			RunCoroutines();
-			ForEachBehaviour(b => Messages.Call(b, "LateUpdate", null));
+			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "LateUpdate", null); });
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeSelf) foreach (Component c in go.components.ToArray()) if (!c.destroyed) c.Tick(Time.deltaTime);
 			RunDestroys();
