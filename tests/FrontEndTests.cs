@@ -72,6 +72,32 @@ public class FrontEndTests
 	}
 
 	[Fact]
+	public void SceneCameraGoesToAScreensViewAndBackToTheDefault()
+	{
+		Play("1 tap 90 180;3 screen");
+		Vector3 view = GameObject.Find("SelectLevel(Clone)/CameraPosition").transform.position;
+		Assert.True(Vector3.Distance(Camera.main.transform.position, view) < 1f);
+		Play("1 tap 90 180;3 tap 60 30;6 screen");
+		Assert.True(Vector3.Distance(Camera.main.transform.position, FrontendController.instance.DefaultCameraPos.position) < 1f);
+	}
+
+	[Fact]
+	public void SpinnerShowsUntilEachRequestIsAnsweredInEitherOrder()
+	{
+		Play("");
+		FrontendController fe = FrontendController.instance;
+		fe.SpinnerOff();
+		fe.SpinnerOn();
+		Assert.False(fe.Spinner.active);
+		fe.SpinnerOn();
+		fe.SpinnerOn();
+		fe.SpinnerOff();
+		Assert.True(fe.Spinner.active);
+		fe.SpinnerReset();
+		Assert.False(fe.Spinner.active);
+	}
+
+	[Fact]
 	public void WorldTourShowsLevelsRefusesALockedOneAndPlaysAnUnlockedOne()
 	{
 		// Tour by touch; a drag right of x 140 scrolls the levels (two pixels of drag a pixel of list, 260 a level).
