@@ -25,6 +25,7 @@ public static class Scenes
 		InputSetup.Add();
 		if (index > 0) Services.Make();
 		if (name == "Intro") Intro();
+		if (name == "0Frontend" || name == "0Frontend_old") FrontEnd.Build(name);
 		if (name == "0Frontend_old") Tools.FrontEnd(); // last for this scene: reuses the GuiController and InputController a builder before made
 		if (name == "Tools") Tools.Bench();
 		if (Array.IndexOf(Locations, name) >= 0 || name.EndsWith(" Battle")) Match.Build(name);

@@ -1,29 +1,39 @@
 using UnityEngine;
 
 /// <summary>
-/// A wardrobe item on screen: its picture (the animation of itemSprite named after the item's
-/// image) with a lock over it.
+/// One clothing picture (the sprite's animation of that name) with its lock, in the customize
+/// lists and as an achievement's reward.
 /// </summary>
-public class ClothingItem : MonoBehaviour {
-
+public class ClothingItem : MonoBehaviour
+{
 	public PackedSprite itemSprite;
 	public PackedSprite lockSprite;
-
-	public void SetItem(string imageName, bool locked) {
-		itemSprite.PlayAnim(imageName);
+	
+	public void SetItem (string imageName, bool locked)
+	{
+		itemSprite.Hide(false);
+		itemSprite.DoAnim(imageName);
 		lockSprite.Hide(!locked);
 	}
-
-	/// <summary>
-	/// The reward of an achievement ("Nothing" has a blank picture); the caller shows the lock
-	/// again when the achievement is not gained.
-	/// </summary>
-	public void SetTrophyItem(string clothingId) {
-		SetItem(clothingId, false);
+	
+	public void SetColorAlpha (float alpha)
+	{
+		Color c = itemSprite.color;
+		c.a = alpha;
+		itemSprite.SetColor(c);
+		
+		c = lockSprite.color;
+		c.a = alpha;
+		lockSprite.SetColor(c);
 	}
-
-	public void SetColorAlpha(float alpha) {
-		itemSprite.SetColor(new Color(1, 1, 1, alpha));
-		lockSprite.SetColor(new Color(1, 1, 1, alpha));
+	
+	/// <summary>
+	/// The reward of an achievement: the clothing's picture, or none for "Nothing".
+	/// </summary>
+	public void SetTrophyItem (string clothingId)
+	{
+		lockSprite.Hide(true);
+		itemSprite.Hide(clothingId == "Nothing");
+		itemSprite.DoAnim(clothingId);
 	}
 }
