@@ -52,6 +52,8 @@ public class FrontendController : MonoBehaviour
 	void Awake ()
 	{
 		_instance = this;
+		// A match is left with time stopped (its pause menu, restart/quit menu or results); the menus run again.
+		Time.timeScale = 1f;
 	}
 	
 	void Start ()

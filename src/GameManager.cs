@@ -321,7 +321,7 @@ public class GameManager : MonoBehaviour {
 			animManager.Reset();
 		}
 		
-		if (gameMode == EGAMEMODES.E_G_TUTORIAL) {
+		if (gameMode == EGAMEMODES.E_G_JUGGLE_BATTLE) {
 			AttentionMeter attentionMeter = UnityEngine.GameObject.Find("AttentionMeter").GetComponent<AttentionMeter>();
 			attentionMeter.Reset();
 		}

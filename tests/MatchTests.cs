@@ -53,7 +53,7 @@ static class Play
 	{
 		Touch(0, TouchPhase.Began, at);
 		Touch(0, TouchPhase.Ended, at);
-		Input.SetTouches(new Touch[0]);
+		Touch(0, TouchPhase.Ended); // a frame with no finger: the next touch is a new one
 	}
 
 	/// <summary>A finger (two at once when two starts are given) moved 150 pixels that way.</summary>
@@ -64,7 +64,7 @@ static class Play
 		for (int i = 0; i < from.Length; i++) to[i] = from[i] + by;
 		Touch(0, TouchPhase.Moved, to);
 		Touch(0, TouchPhase.Ended, to);
-		Input.SetTouches(new Touch[0]);
+		Touch(0, TouchPhase.Ended);
 	}
 
 	public static void Press(string button, float seconds = 0.05f)
@@ -229,7 +229,7 @@ public class MatchTests
 		Play.Touch(0, TouchPhase.Stationary, Play.Left, Play.Right); // both thumbs stay on the buttons
 		Assert.True(Play.Until(() => !tutorial.freeze, 3));
 		Play.Touch(0, TouchPhase.Ended, Play.Left, Play.Right);
-		Input.SetTouches(new Touch[0]);
+		Play.Touch(0, TouchPhase.Ended);
 		Assert.True(Play.Until(() => GameObject.Find("BalanceManager").GetComponent<BalanceManager>().IsBalancing(), 10));
 		Assert.True(Play.Until(() => tutorial.freeze, 40)); // the hype lesson: both thumbs swipe up
 		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
@@ -249,5 +249,116 @@ public class MatchTests
 		Assert.True(Play.Until(() => Play.Text("TutorialScript/tutText") == talk, 120)); // the final talk
 		Assert.True(Play.Until(() => Play.Game.endResultsMode, 30));
 		Assert.True(PlayerPrefs.GetInt("BestScoreLevel1", -1) >= 0);
+	}
+
+	[Fact]
+	public void PauseResumesRestartsAndQuitsToTheFrontEnd()
+	{
+		Play.Level(2);
+		Play.TapBeat(0f);
+		Play.Tap(Play.Pause);
+		Assert.True(Play.Game.IsPauzed());
+		float song = Play.Beats.song.time;
+		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100)); // nothing while paused
+		Play.Until(() => false, 1);
+		Assert.Equal(song, Play.Beats.song.time);
+		Play.Tap(Play.Resume);
+		Assert.False(Play.Game.IsPauzed());
+		Assert.True(Play.Until(() => Play.Beats.song.time > song + 0.5f, 1));
+		Play.Press("KeyboardPause");
+		Assert.True(Play.Game.IsPauzed());
+		Play.Press("KeyboardRight"); // resume, restart, stop: restart
+		Play.Press("KeyboardSelect");
+		Play.Press("KeyboardSelect"); // yes
+		Assert.False(Play.Game.IsPauzed());
+		Assert.Equal(0f, Play.Score.GetScore());
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Shown("Interface/Pauze"), 10));
+		Play.Tap(Play.Pause);
+		Play.Until(() => false, 1);
+		Play.Tap(Play.Stop);
+		Play.Until(() => false, 1);
+		Play.Tap(Play.Yes);
+		Assert.Equal("0Frontend_old", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void FirstTutorialWalkthroughShowsWhereToTapThenStartsTheCountdown()
+	{
+		Play.Level(1, false);
+		Assert.True(Play.Until(() => GameObject.Find("Walkthrough") != null, 1));
+		Assert.False(TutorialFocus.pkWalkthrough.active);
+		Assert.True(Play.Until(() => TutorialFocus.pkWalkthrough.active, 3)); // the pad and keyboard hints too
+		Assert.True(Play.Shown("Walkthrough/Tutorial/TapHere/Text"));
+		Play.Tap(Play.Right);
+		Assert.True(Play.Shown("Walkthrough/Tutorial/NotYet/Cross"));
+		Assert.False(TutorialFocus.pkLeft.active);
+		Play.Tap(Play.Right); // too soon: nothing
+		Assert.True(Play.Until(() => Play.Shown("Walkthrough/Tutorial/TapNow/Text"), 6));
+		Play.Tap(Play.Right);
+		Assert.Null(GameObject.Find("Walkthrough"));
+		Assert.False(TutorialFocus.pkWalkthrough.active);
+		Assert.True(Play.Until(() => Play.Game.beginScreenMode, 6));
+	}
+
+	[Fact]
+	public void ContinueFromTheResultsPlaysTheNextLevel()
+	{
+		Play.Level(2);
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 200, true));
+		Play.Until(() => false, 1);
+		Assert.Equal(0f, Time.timeScale);
+		Play.Tap(Play.Right); // continue
+		Assert.Equal("Something Good", Play.Text("NextLevelInfo/texts/songTitle"));
+		Assert.True(Play.Until(() => Application.loadedLevelName == "Skatepark", 2));
+		Assert.Equal(3, Interface.selectedLevel.GetNumber());
+		Assert.Equal(EGAMEMODES.E_G_DONT_DROP_THE_BALL, Interface.GetMode());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Play.Until(() => GameObject.Find("Walkthrough") != null, 1)); // level 3 for the first time
+	}
+
+	[Fact]
+	public void HypeFromAStreakThenBothThumbsUpAndTheShownGestureMakeAHypeTrick()
+	{
+		Play.Level(2);
+		for (int i = 0; i < 5; i++) Play.TapBeat(0f);
+		Assert.Equal(15f, Play.Score.getHype()); // hype comes from the fifth success in a row on
+		while (Play.Score.getHype() < 100f) Play.TapBeat(0f);
+		Play.Until(() => false, 0.5f);
+		float score = Play.Score.GetScore();
+		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
+		Assert.True(Play.Until(() => GameObject.Find("GestureExample") != null, 2));
+		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
+		var arrows = new List<string>();
+		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(arrow.name);
+		foreach (string arrow in arrows) Play.Swipe(by[arrow], new Vector2(240, 160));
+		Assert.True(Play.Until(() => Play.Shown("Interface/HypetrickBG"), 3));
+		Assert.NotEqual("", Play.Text("Interface/HypetrickBG/text"));
+		Assert.True(Play.Score.GetScore() >= score + 600f); // twice the trick's points
+		Assert.Equal(0f, Play.Score.getHype());
+	}
+
+	[Fact]
+	public void BattleWonWhenTheHumanEndsAhead()
+	{
+		Play.Level(4);
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
+		Play.Score.score = Play.Score.GetOpponentScore() + 1f; // decided half a second after the last kick
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20));
+		Assert.Null(GameObject.Find("Lose"));
+		Assert.Equal((int)Play.Score.score, PlayerPrefs.GetInt("BestScoreLevel4", -1));
+	}
+
+	[Fact]
+	public void TutorialRestartsFromItsPauseMenu()
+	{
+		Play.Level(1);
+		Play.Until(() => Play.Beats.song.time > 10f, 20);
+		Play.Press("KeyboardPause");
+		Play.Press("KeyboardRight");
+		Play.Press("KeyboardSelect");
+		Play.Press("KeyboardSelect");
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Beats.song.time < 2f, 5));
 	}
 }
