@@ -199,7 +199,8 @@ TutorialFocus|TutorialFocus";
 		+ "clothes/boot6,clothes/glasses1,clothes/glasses2,clothes/trousers,clothes/trousers2,clothes/shorts1,clothes/shorts2,clothes/shorts3,"
 		+ "hips1,legs,feet1,arms1,torso3";
 
-	// The translated prefabs (TranslatedTextures/<LANG>/...): the children the game hides, shows and moves, all sprites.
+	// The translated prefabs (TranslatedTextures/<LANG>/...): the children the game hides, shows and moves, sprites
+	// but for the groups (ending in /).
 	static readonly Dictionary<string, string> Translated = new Dictionary<string, string> {
 		{ "Game/Results", "perfect,good,tooearly,toolate,missed" },
 		{ "Game/Score", "" },
@@ -208,7 +209,7 @@ TutorialFocus|TutorialFocus";
 		{ "Walkthroughs/DontDropTheBall", "arrow,chances,lose,missLose" },
 		{ "Walkthroughs/HypeEndurance", "arrow,empty,fill,full,meter" },
 		{ "Walkthroughs/TimeAttack", "Arrow,Arrow2,Score,Timer,Warning" },
-		{ "Walkthroughs/Tutorial", "TapHere,TapHere/Text,NotYet,NotYet/Indicator,NotYet/Indicator/Arrow,NotYet/Indicator/Text,NotYet/Cross,TooEarly,TooEarly/Text,TapNow,TapNow/Text,TapNow/Arrow" },
+		{ "Walkthroughs/Tutorial", "TapHere/,TapHere/Text,NotYet/,NotYet/Indicator,NotYet/Indicator/Arrow,NotYet/Indicator/Text,NotYet/Cross,TooEarly/,TooEarly/Text,TapNow/,TapNow/Text,TapNow/Arrow" },
 	};
 
 	static readonly List<UnityEngine.Object> made = new List<UnityEngine.Object>();
@@ -336,7 +337,9 @@ TutorialFocus|TutorialFocus";
 		// The root is a sprite only when it is the whole picture; otherwise it only holds the parts.
 		var root = new GameObject(name);
 		if (children.Length == 0) Sprite(root);
-		foreach (string c in children.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)) Sprite(Child(root, c));
+		foreach (string c in children.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			if (c.EndsWith("/")) Child(root, c.TrimEnd('/'));
+			else Sprite(Child(root, c));
 		return root;
 	}
 

@@ -151,6 +151,7 @@ public static class Host
 		foreach (KeyValuePair<int, Vector2> f in fingers)
 			if (!done.Contains(f.Key))
 				touches.Add(new Touch { fingerId = f.Key, phase = TouchPhase.Stationary, position = f.Value, deltaTime = Engine.step, tapCount = 1 });
+		touches.Sort((a, b) => a.fingerId.CompareTo(b.fingerId)); // each finger keeps its place in Input.touches
 		Input.SetTouches(touches);
 	}
 
