@@ -20,7 +20,7 @@ Main Camera|Camera SmoothLookAtC CameraMove #MainCamera @0,1.6,-6
 GUICamera|Camera @0,1.6,0
 BeatManager|AudioSource BeatManager
 TimeLeft|T @1.6,3,5
-TimeBG|S @1.6,3,5.1
+TimeBG|S h @1.6,3,5.1
 GUI|GUIScript
 GUI/2|S C TapButton @-1.9,0.27,5
 GUI/2/ASlider|S A=0,1,2,3,4,5
