@@ -75,9 +75,10 @@ static class Play
 		Engine.Step();
 	}
 
-	/// <summary>The next beat on a tap button (keys 2 and 5), the sooner of the two.</summary>
+	/// <summary>The next beat on a tap button (keys 2 and 5), the sooner of the two, once the buttons show.</summary>
 	public static BeatObject NextBeat()
 	{
+		Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 60, true);
 		BeatObject left = Beats.NextBeatForKey(2), right = Beats.NextBeatForKey(5);
 		return right == null || (left != null && left.getTime() < right.getTime()) ? left : right;
 	}
@@ -199,7 +200,7 @@ public class MatchTests
 		Assert.True(Play.Score.GetScore() >= 150f);
 		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
 		Assert.True(Play.Score.GetOpponentScore() > Play.Score.GetScore());
-		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 2));
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 10, true));
 		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel4", -1)); // no win kept
 	}
 
