@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// What the player has bought in the store. Purchases are made and restored by the phone's billing
-/// service, which is not here: its stand-in answers that nothing is paid for.
+/// What the player has bought in the store. Purchases come from the phone's billing service, which
+/// is not here, so nothing is ever bought.
 /// </summary>
 public class StoreController
 {
@@ -15,10 +15,7 @@ public class StoreController
 		get
 		{
 			if(_instance == null)
-			{
 				_instance = new StoreController();
-				_instance.Purchased.AddRange(RestorePurchases());
-			}
 			return _instance;
 		}
 	}
@@ -29,13 +26,5 @@ public class StoreController
 	public void Reset ()
 	{
 		Purchased.Clear();
-	}
-	
-	/// <summary>
-	/// Billing service stand-in: no purchase is paid.
-	/// </summary>
-	static string[] RestorePurchases ()
-	{
-		return new string[0];
 	}
 }
