@@ -178,9 +178,9 @@ public class EndResults : MonoBehaviour
 	private void PauzeG()
 	{
 		// Any achievement popup is swiped away before the time scale is set to zero.
-		if (GameObject.Find("InGameAchievementPopup (Clone)") != null)
+		if (GameObject.Find("InGameAchievementPopup(Clone)") != null)
 		{
-			GameObject.Find("InGameAchievementPopup (Clone)").GetComponent<AchievementPopup>().SwipeAway();
+			GameObject.Find("InGameAchievementPopup(Clone)").GetComponent<AchievementPopup>().SwipeAway();
 		}	
 		
 		grayBG.Hide(false);
