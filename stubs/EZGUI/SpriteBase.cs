@@ -10,9 +10,4 @@ public class SpriteBase : SpriteRoot
 	{
 		get { return curAnimIndex; }
 	}
-
-	public int CurFrameIndex
-	{
-		get { return curFrame; }
-	}
 }

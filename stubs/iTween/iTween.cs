@@ -73,17 +73,7 @@ public class iTween : MonoBehaviour
 
 	public static void MoveBy(GameObject target, Vector3 amount, float time)
 	{
-		MoveBy(target, Args("amount", amount, time));
-	}
-
-	public static void MoveBy(GameObject target, Hashtable args)
-	{
-		Launch(target, Kind.Move, true, args);
-	}
-
-	public static void RotateBy(GameObject target, Vector3 amount, float time)
-	{
-		RotateBy(target, Args("amount", amount, time));
+		Launch(target, Kind.Move, true, Args("amount", amount, time));
 	}
 
 	public static void RotateBy(GameObject target, Hashtable args)
@@ -103,12 +93,7 @@ public class iTween : MonoBehaviour
 
 	public static void ShakeScale(GameObject target, Vector3 amount, float time)
 	{
-		ShakeScale(target, Args("amount", amount, time));
-	}
-
-	public static void ShakeScale(GameObject target, Hashtable args)
-	{
-		Launch(target, Kind.Shake, false, args);
+		Launch(target, Kind.Shake, false, Args("amount", amount, time));
 	}
 
 	public static void ColorTo(GameObject target, Color color, float time)
