@@ -83,11 +83,12 @@ static class Play
 		return right == null || (left != null && left.getTime() < right.getTime()) ? left : right;
 	}
 
-	/// <summary>Waits until the next button beat is the given seconds away, then taps its button.</summary>
+	/// <summary>Waits until the next button beat is the given seconds away, then taps its button (the
+	/// touch lands about 0.05 s later, in the steps that make it).</summary>
 	public static BeatObject TapBeat(float early)
 	{
 		BeatObject beat = NextBeat();
-		Until(() => Beats.timeToBeat(beat) <= early, 60, true);
+		Until(() => Beats.timeToBeat(beat) <= early + 0.05f, 60, true);
 		Tap(beat.getKey() == 2 ? Left : Right);
 		return beat;
 	}
@@ -114,7 +115,7 @@ public class MatchTests
 		Assert.Equal(50f, Play.Score.GetScore());
 		Play.TapBeat(0.15f);
 		Assert.True(Play.Shown("Interface/Results(Clone)/good"));
-		BeatObject early = Play.TapBeat(0.6f);
+		BeatObject early = Play.TapBeat(0.35f);
 		Assert.True(Play.Shown("Interface/Results(Clone)/tooearly"));
 		Assert.Equal(90f, Play.Score.GetScore());
 		Assert.Equal(2, Play.Score.GetLongestStreak());
@@ -343,9 +344,9 @@ public class MatchTests
 	public void BattleWonWhenTheHumanEndsAhead()
 	{
 		Play.Level(4);
-		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_ENDED, 200, true));
-		Play.Score.score = Play.Score.GetOpponentScore() + 1f; // decided half a second after the last kick
-		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20));
+		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
+		Assert.True(Play.Score.GetScore() > Play.Score.GetOpponentScore());
 		Assert.Null(GameObject.Find("Lose"));
 		Assert.Equal((int)Play.Score.score, PlayerPrefs.GetInt("BestScoreLevel4", -1));
 	}

@@ -317,6 +317,7 @@ namespace UnityEngine
 			loadedLevelName = "";
 			quitRequested = false;
 			Time.Reset();
+			Random.seed = 0;
 			Input.Reset();
 		}
 	}
