@@ -188,4 +188,15 @@ public class ToolsTests
 			Screen.height = 320;
 		}
 	}
+
+	[Fact]
+	public void SpeakerAndLightsPlayOnTheBeats()
+	{
+		Play.Level(2);
+		BeatObject beat = Play.NextBeat();
+		Play.Until(() => Play.Beats.timeToBeat(beat) <= 0f, 60, true);
+		Engine.Step();
+		Assert.True(GameObject.Find("Speaker").animation.IsPlaying("Speaker"));
+		Assert.True(GameObject.Find("Lights").animation.IsPlaying(beat.getKey() == 2 ? "left" : "right"));
+	}
 }
