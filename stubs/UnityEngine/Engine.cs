@@ -271,17 +271,22 @@ namespace UnityEngine
 			{
 				if (!b.started) { b.started = true; Messages.Call(b, "Start", null); }
 			});
-			// A script made during the Start pass waits for its own Start (next frame) before its first update.
-			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "FixedUpdate", null); });
-			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "Update", null); });
+			CallStarted("FixedUpdate");
+			CallStarted("Update");
 			RunInvocations();
 			RunCoroutines();
-			ForEachBehaviour(b => { if (b.started) Messages.Call(b, "LateUpdate", null); });
+			CallStarted("LateUpdate");
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeSelf) foreach (Component c in go.components.ToArray()) if (!c.destroyed) c.Tick(Time.deltaTime);
 			RunDestroys();
 			Input.EndFrame();
 			if (pendingLevel != null) { object l = pendingLevel; pendingLevel = null; LoadLevelNow(l); }
+		}
+
+		/// <summary>A script made during the Start pass waits for its own Start (next frame) before its first update.</summary>
+		static void CallStarted(string message)
+		{
+			ForEachBehaviour(b => { if (b.started) Messages.Call(b, message, null); });
 		}
 
 		static void ForEachBehaviour(Action<MonoBehaviour> action)

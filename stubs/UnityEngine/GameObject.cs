@@ -74,7 +74,6 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			if (registered) Engine.AwakenComponent(c);
 			return c;

@@ -73,7 +73,6 @@ namespace UnityEngine
 				Component copy;
 				if (c is Transform) copy = go.transform;
 				else { copy = (Component)Activator.CreateInstance(c.GetType(), true); copy.gameObject = go; go.components.Add(copy); }
-				copy.name = c.name;
 				map[c] = copy;
 			}
 			Transform t = go.transform;
