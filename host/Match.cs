@@ -296,20 +296,20 @@ TutorialFocus|TutorialFocus";
 	{
 		bool human = name == "Jalrania";
 		var root = new GameObject(name);
-		GameObject model = Child(root, human ? "Player" : "PlayerAI");
+		GameObject model = Scenes.Child(root, human ? "Player" : "PlayerAI");
 		model.AddComponent<Animation>();
 		model.AddComponent<AnimManager>().maxTimePerTurn = 20f; // a showdown turn
-		Child(model, "Root/Hips/Spine/Spine1/Spine2");
+		Scenes.Child(model, "Root/Hips/Spine/Spine1/Spine2");
 		foreach (string entry in Clips.Split(','))
 		{
 			string clip = Clip(model.animation, entry, 1f);
-			Child(model, "locators/" + clip).transform.localPosition = new Vector3(0f, clip == "idle_foot_on_ball" ? 0.1f : 0.5f, 0.3f);
+			Scenes.Child(model, "locators/" + clip).transform.localPosition = new Vector3(0f, clip == "idle_foot_on_ball" ? 0.1f : 0.5f, 0.3f);
 		}
 		if (human)
-			foreach (string part in Clothes.Split(',')) Child(model, "jalrania_body/" + part).AddComponent<SkinnedMeshRenderer>();
+			foreach (string part in Clothes.Split(',')) Scenes.Child(model, "jalrania_body/" + part).AddComponent<SkinnedMeshRenderer>();
 		string opp = human ? "" : "Opp";
-		Child(root, "ShadowCameraTransform" + opp);
-		Child(root, "ShadowProjectorTransform" + opp);
+		Scenes.Child(root, "ShadowCameraTransform" + opp);
+		Scenes.Child(root, "ShadowProjectorTransform" + opp);
 		return root;
 	}
 
@@ -318,15 +318,15 @@ TutorialFocus|TutorialFocus";
 		var root = new GameObject("anim_wings");
 		Clip(root.AddComponent<Animation>(), "wings=4.5", 1f);
 		root.AddComponent<wings>();
-		foreach (string part in new[] { "wingL", "wingR" }) Child(root, part).AddComponent<MeshRenderer>();
-		foreach (string part in new[] { "ground_wave", "ground_wave2" }) Child(root, part).AddComponent<SkinnedMeshRenderer>();
+		foreach (string part in new[] { "wingL", "wingR" }) Scenes.Child(root, part).AddComponent<MeshRenderer>();
+		foreach (string part in new[] { "ground_wave", "ground_wave2" }) Scenes.Child(root, part).AddComponent<SkinnedMeshRenderer>();
 		return root;
 	}
 
 	static GameObject Shadow(string name)
 	{
 		var root = new GameObject(name);
-		Transform blob = Child(root, "Blob").transform, cam = Child(root, "Cam").transform;
+		Transform blob = Scenes.Child(root, "Blob").transform, cam = Scenes.Child(root, "Cam").transform;
 		if (name == "ShadowFull") { var s = root.AddComponent<shadowController>(); s.Blob = blob; s.Cam = cam; }
 		else { var s = root.AddComponent<shadowControllerOpp>(); s.Blob = blob; s.Cam = cam; }
 		return root;
@@ -338,8 +338,8 @@ TutorialFocus|TutorialFocus";
 		var root = new GameObject(name);
 		if (children.Length == 0) Sprite(root);
 		foreach (string c in children.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-			if (c.EndsWith("/")) Child(root, c.TrimEnd('/'));
-			else Sprite(Child(root, c));
+			if (c.EndsWith("/")) Scenes.Child(root, c.TrimEnd('/'));
+			else Sprite(Scenes.Child(root, c));
 		return root;
 	}
 
@@ -407,22 +407,4 @@ TutorialFocus|TutorialFocus";
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
-
-	/// <summary>The child at a path under a root (made as needed); for prefabs, which are not in the scene.</summary>
-	static GameObject Child(GameObject root, string path)
-	{
-		GameObject go = root;
-		foreach (string part in path.Split('/'))
-		{
-			Transform child = go.transform.FindChild(part);
-			if (child == null)
-			{
-				var made = new GameObject(part);
-				made.transform.parent = go.transform;
-				child = made.transform;
-			}
-			go = child.gameObject;
-		}
-		return go;
-	}
 }

@@ -59,16 +59,20 @@ public static class Scenes
 	/// <summary>Makes the object at a path such as "GUI/Buttons/2" (parents made as needed) with these components.</summary>
 	public static GameObject Make(string path, params Type[] components)
 	{
-		GameObject go = null;
+		string[] parts = path.Split(new[] { '/' }, 2);
+		GameObject go = Engine.AllObjects().Find(o => o.name == parts[0] && o.transform.parent == null) ?? new GameObject(parts[0]);
+		if (parts.Length > 1) go = Child(go, parts[1]);
+		foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>The object at a path under a root, children made as needed.</summary>
+	public static GameObject Child(GameObject root, string path)
+	{
+		GameObject go = root;
 		foreach (string part in path.Split('/'))
 		{
-			Transform child = go == null ? null : go.transform.FindChild(part);
-			if (go == null)
-			{
-				go = Engine.AllObjects().Find(o => o.name == part && o.transform.parent == null);
-				if (go == null) go = new GameObject(part);
-				continue;
-			}
+			Transform child = go.transform.FindChild(part);
 			if (child == null)
 			{
 				var made = new GameObject(part);
@@ -77,7 +81,6 @@ public static class Scenes
 			}
 			go = child.gameObject;
 		}
-		foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
 		return go;
 	}
 }
