@@ -1,4 +1,4 @@
-// Stand-in for SpriteManager 2's SpriteRoot: holds a sprite's hidden state, colour, size and camera.
+// Stand-in for SpriteManager 2's SpriteRoot: holds a sprite's hidden state, colour and size.
 using UnityEngine;
 
 public class SpriteRoot : MonoBehaviour
@@ -9,7 +9,6 @@ public class SpriteRoot : MonoBehaviour
 	public Color color = Color.white;
 	public float width;
 	public float height;
-	public Camera renderCamera;
 
 	protected bool m_hidden = false;
 
@@ -46,6 +45,5 @@ public class SpriteRoot : MonoBehaviour
 
 	public void SetCamera(Camera c)
 	{
-		renderCamera = c;
 	}
 }

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public enum GameCenterLeaderboardTimeScope
 {
-	Today,
-	Week,
 	AllTime
 }
 
@@ -45,7 +43,7 @@ public class GameCenterBinding
 		var scores = new List<GameCenterScore>();
 		int best = PlayerPrefs.GetInt("GameCenter " + leaderboardId, -1);
 		if (best >= 0 && start <= 1 && end >= 1)
-			scores.Add(new GameCenterScore { category = leaderboardId, playerId = "local", alias = "Player", value = best, rank = 1 });
+			scores.Add(new GameCenterScore { alias = "Player", value = best, rank = 1 });
 		return scores;
 	}
 }

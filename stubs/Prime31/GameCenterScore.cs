@@ -2,8 +2,6 @@
 
 public class GameCenterScore
 {
-	public string category;
-	public string playerId;
 	public string alias;
 	public long value;
 	public int rank;

@@ -4,17 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum QueueMode { PlayNow = 2 }
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2 }
 
 	public sealed class AnimationEvent
 	{
 		public float time { get; set; }
 		public string functionName { get; set; }
 		public string stringParameter { get; set; }
-		public float floatParameter { get; set; }
-		public int intParameter { get; set; }
 		public Object objectReferenceParameter { get; set; }
 	}
 
@@ -26,19 +24,13 @@ namespace UnityEngine
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 	}
 
-	public class TrackedReference { }
-
-	public sealed class AnimationState : TrackedReference
+	public sealed class AnimationState
 	{
 		public AnimationClip clip { get; internal set; }
 		public string name { get; internal set; }
 		public float length { get { return clip.length; } }
 		public float time { get; set; }
-		public float speed { get; set; }
-		public bool enabled { get; set; }
-		public float weight { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public float normalizedTime { get { return length > 0f ? time / length : 1f; } set { time = value * length; } }
 
 		/// <summary>A clone's own state of the same clip (Instantiate): the clip and its events stay shared.</summary>
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
@@ -49,17 +41,14 @@ namespace UnityEngine
 		List<AnimationState> states = new List<AnimationState>();
 		AnimationState current;
 		readonly Queue<AnimationState> queued = new Queue<AnimationState>();
-		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			states.RemoveAll(s => s.name == newName);
-			states.Add(new AnimationState { clip = clip, name = newName, speed = 1f, weight = 1f, wrapMode = clip.wrapMode });
+			states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
 		}
 
 		public AnimationClip clip { get { return states.Count > 0 ? states[0].clip : null; } }
-		public int GetClipCount() { return states.Count; }
 
 		public AnimationState this[string name]
 		{
@@ -84,16 +73,13 @@ namespace UnityEngine
 
 		void Start(AnimationState s)
 		{
-			if (current != null) current.enabled = false;
 			current = s;
 			s.time = 0f;
-			s.enabled = true;
 			Fire(s, -1f, 0f);
 		}
 
 		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Blend(string animation) { }
 
 		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
 		{
@@ -104,11 +90,8 @@ namespace UnityEngine
 			return s;
 		}
 
-		public AnimationState PlayQueued(string animation, QueueMode queue) { return CrossFadeQueued(animation, 0f, queue); }
-
 		public void Stop()
 		{
-			if (current != null) current.enabled = false;
 			current = null;
 			queued.Clear();
 		}
@@ -137,14 +120,11 @@ namespace UnityEngine
 			if (current == null || !enabled) return;
 			AnimationState s = current;
 			float before = s.time;
-			s.time += dt * s.speed;
+			s.time += dt;
 			float length = s.length;
 			Fire(s, before, Mathf.Min(s.time, length));
 			if (current != s || s.time < length) return;
-			WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-			if (mode == WrapMode.Loop && length > 0f) { s.time -= length; Fire(s, -1f, s.time); return; }
-			if (mode == WrapMode.ClampForever) { s.time = length; return; }
-			s.enabled = false;
+			if (s.wrapMode == WrapMode.Loop && length > 0f) { s.time -= length; Fire(s, -1f, s.time); return; }
 			current = null;
 			if (queued.Count > 0) Start(queued.Dequeue());
 		}
@@ -156,8 +136,6 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public float volume = 1f;
-		public float pitch = 1f;
-		public bool mute { get; set; }
 		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 
@@ -178,7 +156,7 @@ namespace UnityEngine
 		internal override void Tick(float dt)
 		{
 			if (!isPlaying || clip == null) return;
-			position += dt * pitch;
+			position += dt;
 			if (position < clip.length) return;
 			if (loop && clip.length > 0f) position %= clip.length;
 			else { position = 0f; isPlaying = false; }

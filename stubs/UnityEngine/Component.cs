@@ -82,13 +82,8 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
-		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -114,9 +109,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -130,6 +122,5 @@ namespace UnityEngine
 	public sealed class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static int loading;
 		static int scopeStart;
 
-		class Invocation { public MonoBehaviour owner; public string method; public float time; public float repeat; }
+		class Invocation { public MonoBehaviour owner; public string method; public float time; }
 
 		/// <summary>The host's scene list, in build order.</summary>
 		public static string[] levels = new string[0];
@@ -145,7 +145,7 @@ namespace UnityEngine
 		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
 		{
 			foreach (Coroutine co in coroutines)
-				if (co.owner == owner && (methodName == null || co.methodName == methodName)) co.done = true;
+				if (co.owner == owner && co.methodName == methodName) co.done = true;
 		}
 
 		static void RunCoroutines()
@@ -160,19 +160,9 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void Invoke(MonoBehaviour owner, string method, float time)
 		{
-			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + time, repeat = repeat });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invocations.Exists(i => i.owner == owner && i.method == method);
+			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + time });
 		}
 
 		static void RunInvocations()
@@ -181,7 +171,7 @@ namespace UnityEngine
 			{
 				if (i.owner.destroyed) { invocations.Remove(i); continue; }
 				if (i.time > Time.time + 1e-5f) continue;
-				if (i.repeat > 0f) i.time += i.repeat; else invocations.Remove(i);
+				invocations.Remove(i);
 				if (i.owner.gameObject.activeSelf) Messages.Call(i.owner, i.method, null);
 			}
 		}

@@ -46,8 +46,6 @@ namespace UnityEngine
 			set { SetActive(value); }
 		}
 
-		public bool activeInHierarchy { get { return activeSelf && !destroyed; } }
-
 		internal void SetActive(bool value)
 		{
 			if (activeSelf == value) return;
@@ -62,8 +60,6 @@ namespace UnityEngine
 			SetActive(state);
 			foreach (Transform child in new List<Transform>(transform.children)) child.gameObject.SetActiveRecursively(state);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component
 		{

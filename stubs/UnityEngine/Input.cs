@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		public static string inputString { get; private set; }
 		public static DeviceOrientation deviceOrientation { get; set; }
-		public static Vector3 acceleration { get; set; }
 
 		// ---- what the host sets ----
 
@@ -77,13 +76,10 @@ namespace UnityEngine
 		public static bool GetButtonUp(string buttonName) { return !Button(buttons, buttonName) && Button(lastButtons, buttonName); }
 
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
 
-		public static bool anyKey { get { return keys.Count > 0 || mouse; } }
 		public static bool anyKeyDown
 		{
 			get
@@ -95,7 +91,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !lastMouse; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouse && lastMouse; }
 
 		public static int touchCount { get { return touchList.Count; } }

@@ -94,8 +94,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
-					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-					if (!engineType && !serialized) continue;
+					if (!engineType && !f.IsPublic) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
@@ -145,20 +144,12 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return Engine.FindAll(type, false).ToArray();
-		}
-
 		public static Object FindObjectOfType(Type type)
 		{
 			List<Object> all = Engine.FindAll(type, false);
 			return all.Count > 0 ? all[0] : null;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 

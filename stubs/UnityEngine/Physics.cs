@@ -6,12 +6,8 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
-		public Shader replacementShader;
 
 		public static Camera main
 		{
@@ -30,7 +26,7 @@ namespace UnityEngine
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; }
+		public void SetReplacementShader(Shader shader, string replacementTag) { }
 
 		/// <summary>Half the view's height at one unit of distance (perspective) or in world units (orthographic).</summary>
 		float HalfHeight { get { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
@@ -59,7 +55,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider

@@ -36,19 +36,5 @@ namespace UnityEngine
 				return min;
 			return s_Rng.Next(min, max);
 		}
-
-		// A random point inside (or on) a sphere of radius 1.
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				while (true)
-				{
-					Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					if (p.sqrMagnitude <= 1f)
-						return p;
-				}
-			}
-		}
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-		public bool HasProperty(string propertyName) { return colors.ContainsKey(propertyName); }
 
 		internal Material Copy() { return new Material(this); }
 	}
@@ -24,31 +23,24 @@ namespace UnityEngine
 	{
 		Material mat;
 		public bool enabled = true;
-		public bool isVisible { get { return enabled && gameObject.activeSelf; } }
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
 		public Material sharedMaterial { get { return material; } set { mat = value; } }
-		public Material[] materials { get { return new Material[] { material }; } }
 	}
 
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public bool updateWhenOffscreen { get; set; } }
 	public sealed class TrailRenderer : Renderer { public float time { get; set; } }
 	public sealed class ParticleRenderer : Renderer { public float maxParticleSize { get; set; } }
-	public sealed class LineRenderer : Renderer { }
 
 	public sealed class MeshFilter : Component
 	{
 		Mesh m;
 		public Mesh mesh { get { return m ?? (m = new Mesh()); } set { m = value; } }
-		public Mesh sharedMesh { get { return mesh; } set { m = value; } }
 	}
 
 	public sealed class ParticleEmitter : Component
 	{
 		public bool enabled = true;
-		public bool emit = true;
-		public float minEmission { get; set; }
-		public float maxEmission { get; set; }
 	}
 
 	public sealed class ParticleAnimator : Component
@@ -59,7 +51,7 @@ namespace UnityEngine
 
 	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
+	public enum TextAlignment { Left = 0 }
 
 	public sealed class TextMesh : Component
 	{
@@ -67,7 +59,6 @@ namespace UnityEngine
 		public Font font { get; set; }
 		public TextAnchor anchor { get; set; }
 		public TextAlignment alignment { get; set; }
-		public float characterSize { get; set; }
 	}
 
 	public class GUIElement : Behaviour { }
@@ -93,7 +84,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool freezeRotation { get; set; }
-		public bool isKinematic { get; set; }
 		public Vector3 velocity { get; set; }
 	}
 }

@@ -10,25 +10,22 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public sealed class AudioClip : Object
 	{
 		public float length { get; set; }
-		public int frequency { get; set; }
-		public int channels { get; set; }
 
 		/// <summary>Reads a PCM WAV file's header: its length is the data size over the byte rate.</summary>
 		internal static AudioClip FromWav(string name, byte[] data)
 		{
-			var clip = new AudioClip { name = name, channels = 1 };
+			var clip = new AudioClip { name = name };
 			int pos = 12, byteRate = 1;
 			while (pos + 8 <= data.Length)
 			{
 				string id = Encoding.ASCII.GetString(data, pos, 4);
 				int size = BitConverter.ToInt32(data, pos + 4);
-				if (id == "fmt ") { clip.channels = BitConverter.ToInt16(data, pos + 10); clip.frequency = BitConverter.ToInt32(data, pos + 12); byteRate = BitConverter.ToInt32(data, pos + 16); }
+				if (id == "fmt ") byteRate = BitConverter.ToInt32(data, pos + 16);
 				if (id == "data") { clip.length = (float)size / Math.Max(1, byteRate); break; }
 				pos += 8 + size + (size & 1);
 			}
@@ -138,14 +135,7 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { string v; float f; return Values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Set(key, (value ?? "").Replace('\n', ' ').Replace('\t', ' ')); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 }

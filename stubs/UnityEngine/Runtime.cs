@@ -10,8 +10,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float fixedDeltaTime { get { return Engine.step; } set { Engine.step = value; } }
-		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Mathf.Max(0f, value); } }
 
 		internal static void Advance(float step)
@@ -19,10 +17,9 @@ namespace UnityEngine
 			realtimeSinceStartup += step;
 			deltaTime = step * scale;
 			time += deltaTime;
-			frameCount++;
 		}
 
-		internal static void Reset() { scale = 1f; time = deltaTime = realtimeSinceStartup = 0f; frameCount = 0; }
+		internal static void Reset() { scale = 1f; time = deltaTime = realtimeSinceStartup = 0f; }
 	}
 
 	public sealed class Application
@@ -32,7 +29,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; }
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
-		public static int levelCount { get { return Engine.levels.Length; } }
 
 		public static void LoadLevel(int index) { Engine.QueueLoad(index); }
 		public static void LoadLevel(string name) { Engine.QueueLoad(name); }
@@ -69,19 +65,17 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
 		public static void Break() { Write("", "Debug.Break"); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public struct Resolution
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 
-	public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
+	public enum DeviceOrientation { Unknown = 0, LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public sealed class Screen
 	{
@@ -96,8 +90,8 @@ namespace UnityEngine
 			get
 			{
 				return new Resolution[] {
-					new Resolution { width = 480, height = 320, refreshRate = 60 },
-					new Resolution { width = 1024, height = 768, refreshRate = 60 },
+					new Resolution { width = 480, height = 320 },
+					new Resolution { width = 1024, height = 768 },
 				};
 			}
 		}
@@ -114,6 +108,5 @@ namespace UnityEngine
 	{
 		public static int graphicsMemorySize { get { return 256; } }
 		public static string graphicsDeviceName { get { return "Host stand-in"; } }
-		public static string deviceModel { get { return "Host"; } }
 	}
 }

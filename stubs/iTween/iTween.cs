@@ -11,19 +11,16 @@ public class iTween : MonoBehaviour
 	{
 		linear,
 		spring,
-		easeInQuad, easeOutQuad, easeInOutQuad,
-		easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInSine, easeOutSine, easeInOutSine,
-		easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInBack, easeOutBack, easeInOutBack,
-		easeInBounce, easeOutBounce, easeInOutBounce
+		easeOutQuad, easeInOutQuad,
+		easeInExpo, easeOutExpo,
+		easeInBack, easeOutBack,
+		easeOutBounce
 	}
 
 	public enum LoopType
 	{
 		none,
-		loop,
-		pingPong
+		loop
 	}
 
 	// What a tween drives. A new tween replaces a running one of the same kind on the object.
@@ -51,9 +48,7 @@ public class iTween : MonoBehaviour
 	float lastRealTime;
 	EaseType easeType = EaseType.easeOutExpo;
 	LoopType loopType = LoopType.none;
-	bool isLocal;
 	bool begun;
-	bool reverse;
 	bool finished;
 	Vector3 fromV;
 	Vector3 toV;
@@ -156,7 +151,6 @@ public class iTween : MonoBehaviour
 		duration = a.ContainsKey("time") ? ToFloat(a["time"]) : 1f;
 		delay = a.ContainsKey("delay") ? ToFloat(a["delay"]) : 0f;
 		ignoreTimeScale = a.ContainsKey("ignoretimescale") && Convert.ToBoolean(a["ignoretimescale"], CultureInfo.InvariantCulture);
-		isLocal = a.ContainsKey("islocal") && Convert.ToBoolean(a["islocal"], CultureInfo.InvariantCulture);
 		if (a.ContainsKey("easetype"))
 			easeType = ToEnum(a["easetype"], EaseType.easeOutExpo);
 		if (a.ContainsKey("looptype"))
@@ -194,7 +188,7 @@ public class iTween : MonoBehaviour
 		elapsed += dt;
 		if (elapsed < duration)
 		{
-			Apply(reverse ? 1f - elapsed / duration : elapsed / duration);
+			Apply(elapsed / duration);
 			return;
 		}
 		if (loopType == LoopType.none)
@@ -206,9 +200,7 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		elapsed %= duration;
-		if (loopType == LoopType.pingPong)
-			reverse = !reverse;
-		Apply(reverse ? 1f - elapsed / duration : elapsed / duration);
+		Apply(elapsed / duration);
 	}
 
 	// Takes the start values when the tween really starts, after any delay.
@@ -219,7 +211,7 @@ public class iTween : MonoBehaviour
 		switch (kind)
 		{
 		case Kind.Move:
-			fromV = isLocal ? tr.localPosition : tr.position;
+			fromV = tr.position;
 			toV = by ? fromV + GetVector("amount", Vector3.zero) : GetVector("position", fromV);
 			break;
 		case Kind.Scale:
@@ -260,10 +252,7 @@ public class iTween : MonoBehaviour
 		{
 		case Kind.Move:
 			Vector3 pos = fromV + (toV - fromV) * p;
-			if (isLocal)
-				tr.localPosition = pos;
-			else
-				tr.position = pos;
+			tr.position = pos;
 			value = pos;
 			break;
 		case Kind.Scale:
@@ -395,44 +384,20 @@ public class iTween : MonoBehaviour
 		case EaseType.spring:
 			// A damped swing that overshoots and settles on the end.
 			return 1f - Mathf.Cos(t * Mathf.PI * 4.5f) * Mathf.Exp(-6f * t);
-		case EaseType.easeInQuad:
-			return t * t;
 		case EaseType.easeOutQuad:
 			return t * (2f - t);
 		case EaseType.easeInOutQuad:
 			return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-		case EaseType.easeInCubic:
-			return t * t * t;
-		case EaseType.easeOutCubic:
-			return 1f - (1f - t) * (1f - t) * (1f - t);
-		case EaseType.easeInOutCubic:
-			return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
-		case EaseType.easeInSine:
-			return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-		case EaseType.easeOutSine:
-			return Mathf.Sin(t * Mathf.PI / 2f);
-		case EaseType.easeInOutSine:
-			return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
 		case EaseType.easeInExpo:
 			return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
 		case EaseType.easeOutExpo:
 			return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-		case EaseType.easeInOutExpo:
-			if (t <= 0f || t >= 1f)
-				return t <= 0f ? 0f : 1f;
-			return t < 0.5f ? Mathf.Pow(2f, 20f * t - 10f) / 2f : 1f - Mathf.Pow(2f, 10f - 20f * t) / 2f;
 		case EaseType.easeInBack:
 			return t * t * ((back + 1f) * t - back);
 		case EaseType.easeOutBack:
 			return 1f - Ease(EaseType.easeInBack, 1f - t);
-		case EaseType.easeInOutBack:
-			return t < 0.5f ? Ease(EaseType.easeInBack, 2f * t) / 2f : 0.5f + Ease(EaseType.easeOutBack, 2f * t - 1f) / 2f;
-		case EaseType.easeInBounce:
-			return 1f - Bounce(1f - t);
 		case EaseType.easeOutBounce:
 			return Bounce(t);
-		case EaseType.easeInOutBounce:
-			return t < 0.5f ? (1f - Bounce(1f - 2f * t)) / 2f : 0.5f + Bounce(2f * t - 1f) / 2f;
 		default:
 			return t;
 		}
