@@ -1,19 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts listening to the input type once the organizer's adjust passes are done, until Stop.
+/// Gets the organizer's StartListeningToInputType and the language screen's Stop; nothing here
+/// reads the input type, so both do nothing.
 /// </summary>
 public class InputTypeListener : MonoBehaviour
 {
-    private bool listening;
-
     void StartListeningToInputType()
     {
-        listening = true;
     }
 
     public void Stop()
     {
-        listening = false;
     }
 }

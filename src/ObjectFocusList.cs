@@ -49,7 +49,7 @@ public class ObjectFocusList : ObjectFocusable, IFocusList{
 	#endregion
 	
 	/// <summary>
-	/// Steps by the direction's value past disabled children; with loop off an end keeps current.
+	/// Steps by the direction's value past disabled children; an end keeps current.
 	/// </summary>
 	private int FindNextEnabledChild( int current, SEARCH_DIRECTION direction ){
 		int next = current;
@@ -57,18 +57,8 @@ public class ObjectFocusList : ObjectFocusable, IFocusList{
 		do{
 			loopCount++;
 			next += (int)direction;
-			if(next == -1){
-				if(loop)
-					next = children.Count - 1;
-				else
-					next = current;
-			}
-			if(next == children.Count){
-				if(loop)
-					next = 0;
-				else
-					next = current;
-			}
+			if(next == -1 || next == children.Count)
+				next = current;
 		}while( next >= 0 && children[next].disabled && loopCount <= children.Count );
 		return next;
 	}
@@ -99,7 +89,6 @@ public class ObjectFocusList : ObjectFocusable, IFocusList{
 			FireIndexChanged();
 		}
 	}
-	public bool loop			{get; set;}
 	
 	public override void FocusGained (){
 		base.FocusGained ();

@@ -1,13 +1,9 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// What the player has bought in the store. Purchases come from the phone's billing service, which
 /// is not here, so nothing is ever bought.
 /// </summary>
 public class StoreController
 {
-	List<string> Purchased = new List<string>();
-	
 	static StoreController _instance;
 	
 	public static StoreController instance
@@ -21,10 +17,9 @@ public class StoreController
 	}
 	
 	/// <summary>
-	/// Forgets every purchase (the options' reset cheat).
+	/// The options' reset cheat; there is no purchase to forget.
 	/// </summary>
 	public void Reset ()
 	{
-		Purchased.Clear();
 	}
 }
