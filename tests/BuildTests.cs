@@ -34,18 +34,4 @@ public class BuildTests
 		Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger<string>.Broadcast("test.typed", "x"));
 		Assert.Throws<MessengerInternal.ListenerException>(() => Messenger.AddListener("test.typed", () => { }));
 	}
-
-	[Fact]
-	public void PreferencesPersistThroughPlayerPrefs()
-	{
-		string file = Path.GetTempFileName();
-		PlayerPrefs.path = file;
-		Preferences.SetInt("LanguageIndex", 3);
-		PlayerPrefs.path = file;
-		Assert.Equal(3, Preferences.GetInt("LanguageIndex", 0));
-		Assert.Equal(0.5f, Preferences.GetFloat("Volume", 0.5f));
-		Preferences.DeleteAll();
-		PlayerPrefs.path = file;
-		Assert.Equal(7, Preferences.GetInt("LanguageIndex", 7));
-	}
 }

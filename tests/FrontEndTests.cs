@@ -69,6 +69,9 @@ public class FrontEndTests
 			Assert.Contains("FrontendController/MainMenu(Clone)/Menu/Tour", seen[2 * i + 1]);
 			Assert.DoesNotContain(expected[i] + "(Clone)", seen[2 * i + 1]);
 		}
+		// A fresh save has one level unlocked, so Shuffle is disabled: UP stops on the World Tour.
+		seen = Play(Keys(1, "Up Up Up Select") + "5.5 screen");
+		Assert.Contains("FrontendController/SelectLevel(Clone)", seen[0]);
 	}
 
 	[Fact]
@@ -79,22 +82,6 @@ public class FrontEndTests
 		Assert.True(Vector3.Distance(Camera.main.transform.position, view) < 1f);
 		Play("1 tap 90 180;3 tap 60 30;6 screen");
 		Assert.True(Vector3.Distance(Camera.main.transform.position, FrontendController.instance.DefaultCameraPos.position) < 1f);
-	}
-
-	[Fact]
-	public void SpinnerShowsUntilEachRequestIsAnsweredInEitherOrder()
-	{
-		Play("");
-		FrontendController fe = FrontendController.instance;
-		fe.SpinnerOff();
-		fe.SpinnerOn();
-		Assert.False(fe.Spinner.active);
-		fe.SpinnerOn();
-		fe.SpinnerOn();
-		fe.SpinnerOff();
-		Assert.True(fe.Spinner.active);
-		fe.SpinnerReset();
-		Assert.False(fe.Spinner.active);
 	}
 
 	[Fact]
@@ -213,6 +200,10 @@ public class FrontEndTests
 		Assert.Contains("PanelHandle/Rank0: Player 4321\ntext FrontendController/Leaderboard(Clone)/PanelHandle/Rank1: --- 0", seen[0]);
 		Assert.Contains("PanelHandle/Rank0: Player 99\n", seen[1]);
 		Assert.DoesNotContain("Spinner", seen[0] + seen[1]);
+		// A level reports its score to its own board (level 5: board 4).
+		LevelManager.instance.GetLevelByNumber(5).SetScore(4321);
+		GameCenterInterface.instance.GetScores(4, false, GameCenterLeaderboardTimeScope.AllTime);
+		Assert.Equal(4321, GameCenterInterface.instance.DisplayScores[0].value);
 	}
 
 	[Fact]

@@ -93,6 +93,15 @@ static class Play
 		return beat;
 	}
 
+	/// <summary>The swipes (150 pixels) that the gesture example's arrows ask for, in their order.</summary>
+	public static List<Vector2> Arrows()
+	{
+		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
+		var arrows = new List<Vector2>();
+		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(by[arrow.name]);
+		return arrows;
+	}
+
 	public static bool Shown(string path)
 	{
 		GameObject go = GameObject.Find(path);
@@ -203,6 +212,13 @@ public class MatchTests
 		Assert.True(Play.Score.GetOpponentScore() > Play.Score.GetScore());
 		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 10, true));
 		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel4", -1)); // no win kept
+
+		Play.Level(4); // every beat tapped: the human ends ahead and wins
+		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
+		Assert.True(Play.Score.GetScore() > Play.Score.GetOpponentScore());
+		Assert.Null(GameObject.Find("Lose"));
+		Assert.Equal((int)Play.Score.score, PlayerPrefs.GetInt("BestScoreLevel4", -1));
 	}
 
 	[Fact]
@@ -236,13 +252,11 @@ public class MatchTests
 		Assert.True(Play.Until(() => tutorial.freeze, 40)); // the hype lesson: both thumbs swipe up
 		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
 		Assert.True(Play.Until(() => tutorial.freeze && GameObject.Find("GestureExample") != null, 3));
-		var arrows = new List<string>();
-		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(arrow.name);
+		List<Vector2> arrows = Play.Arrows();
 		Assert.Equal(4, arrows.Count);
-		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
-		foreach (string arrow in arrows)
+		foreach (Vector2 by in arrows)
 		{
-			Play.Swipe(by[arrow], new Vector2(240, 160));
+			Play.Swipe(by, new Vector2(240, 160));
 			Play.Until(() => false, 0.1f);
 		}
 		Assert.False(tutorial.freeze);
@@ -282,6 +296,15 @@ public class MatchTests
 		Play.Tap(Play.Yes);
 		Assert.Equal("0Frontend_old", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+
+		Play.Level(1); // the tutorial restarts from its pause menu too
+		Play.Until(() => Play.Beats.song.time > 10f, 20);
+		Play.Press("KeyboardPause");
+		Play.Press("KeyboardRight");
+		Play.Press("KeyboardSelect");
+		Play.Press("KeyboardSelect");
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Beats.song.time < 2f, 5));
 	}
 
 	[Fact]
@@ -330,37 +353,10 @@ public class MatchTests
 		float score = Play.Score.GetScore();
 		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
 		Assert.True(Play.Until(() => GameObject.Find("GestureExample") != null, 2));
-		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
-		var arrows = new List<string>();
-		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(arrow.name);
-		foreach (string arrow in arrows) Play.Swipe(by[arrow], new Vector2(240, 160));
+		foreach (Vector2 by in Play.Arrows()) Play.Swipe(by, new Vector2(240, 160));
 		Assert.True(Play.Until(() => Play.Shown("Interface/HypetrickBG"), 3));
 		Assert.NotEqual("", Play.Text("Interface/HypetrickBG/text"));
 		Assert.True(Play.Score.GetScore() >= score + 600f); // twice the trick's points
 		Assert.Equal(0f, Play.Score.getHype());
-	}
-
-	[Fact]
-	public void BattleWonWhenTheHumanEndsAhead()
-	{
-		Play.Level(4);
-		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
-		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
-		Assert.True(Play.Score.GetScore() > Play.Score.GetOpponentScore());
-		Assert.Null(GameObject.Find("Lose"));
-		Assert.Equal((int)Play.Score.score, PlayerPrefs.GetInt("BestScoreLevel4", -1));
-	}
-
-	[Fact]
-	public void TutorialRestartsFromItsPauseMenu()
-	{
-		Play.Level(1);
-		Play.Until(() => Play.Beats.song.time > 10f, 20);
-		Play.Press("KeyboardPause");
-		Play.Press("KeyboardRight");
-		Play.Press("KeyboardSelect");
-		Play.Press("KeyboardSelect");
-		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
-		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Beats.song.time < 2f, 5));
 	}
 }

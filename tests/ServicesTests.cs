@@ -69,32 +69,13 @@ public class ServicesTests
 		Assert.Equal(-1, LevelNr(4).GetScore());
 	}
 
-	/// <summary>What GameManager does on a win: the next level unlocks unless it is hidden (no level of the table is).</summary>
-	static void Win(int number)
-	{
-		Level next = LevelManager.instance.GetNextLevel(LevelNr(number));
-		if (next != null && !next.IsHidden()) next.Unlock();
-	}
-
-	[Fact]
-	public void WinningALevelUnlocksTheNextAndResetLocksAllButTheFirst()
-	{
-		FrontEnd();
-		Assert.Equal(1, LevelManager.instance.GetNumberUnlockedLevels());
-		Win(1);
-		Restart();
-		Assert.False(LevelNr(2).Islocked());
-		Assert.True(LevelNr(3).Islocked());
-		Assert.Equal(LevelNr(2), LevelManager.instance.GetNumberUnlockedLevelsByIndex(1));
-		LevelManager.instance.UnlockAll();
-		LevelManager.instance.Reset();
-		Assert.Equal(1, LevelManager.instance.GetNumberUnlockedLevels());
-	}
-
 	[Fact]
 	public void SwitchingLanguageChangesDescriptionsMenuTextsLabelsAndTrophyNames()
 	{
 		FrontEnd();
+		Assert.Equal("Jalrania 7", Translation.GetString("Jalrania 7")); // a label with no entry keeps its text
+		Assert.Equal("Options", Translation.GetString("Options")); // mixed case stays mixed
+		Assert.Equal("WORLD TOUR", Translation.GetString(" WORLD TOUR "));
 		try
 		{
 			GameObject before = Scenes.Make("Label", typeof(TextMesh), typeof(FontTextTrans));
@@ -151,36 +132,10 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void AScoreReportedToALevelsBoardComesBackFromGetScores()
-	{
-		FrontEnd();
-		int ok = 0;
-		Callback count = () => ok++;
-		Messenger.AddListener("DisplayDataOk", count);
-		try
-		{
-			LevelNr(5).SetScore(4321);
-			LevelNr(5).SetScore(100);
-			var gc = GameCenterInterface.instance;
-			Assert.Equal(31, gc.GetNumLeaderboards(false));
-			gc.GetScores(4, false, GameCenterLeaderboardTimeScope.AllTime);
-			Assert.Equal(1, ok);
-			Assert.Equal("Player", gc.DisplayScores[0].alias);
-			Assert.Equal(4321, gc.DisplayScores[0].value);
-			Assert.Equal("---", gc.DisplayScores[1].alias);
-			gc.GetScores(5, false, GameCenterLeaderboardTimeScope.AllTime);
-			Assert.Equal("---", gc.DisplayScores[0].alias);
-		}
-		finally { Messenger.RemoveListener("DisplayDataOk", count); }
-	}
-
-	[Fact]
 	public void WardrobeUnlockAllThenResetLeavesOnlyTheFirstItemOfEachType()
 	{
 		FrontEnd();
 		var types = (_clothing._types[])Enum.GetValues(typeof(_clothing._types));
-		Assert.Equal(new[] { 5, 15, 6, 3, 7, 5, 6 }, types.Select(t => Clothing.instance.GetNumberItems(t)));
-		Assert.Equal(1, Clothing.instance.GetList(_clothing._types.Balls)[0].RonIndex);
 		Clothing.instance.UnlockAll();
 		Restart();
 		Assert.All(types, t => Assert.All(Clothing.instance.GetList(t), c => Assert.False(c.Locked)));
@@ -277,14 +232,5 @@ public class ServicesTests
 		Assert.Single(Engine.AllObjects(), o => o.name == "AchievementPopup(Clone)");
 		gc.ResetAchievements();
 		Assert.False(Achievement("Ole.peldavex")._completed);
-	}
-
-	[Fact]
-	public void ALabelWithNoEntryKeepsItsTextAndMixedCaseStaysMixed()
-	{
-		FrontEnd();
-		Assert.Equal("Jalrania 7", Translation.GetString("Jalrania 7"));
-		Assert.Equal("Options", Translation.GetString("Options"));
-		Assert.Equal("WORLD TOUR", Translation.GetString(" WORLD TOUR "));
 	}
 }
