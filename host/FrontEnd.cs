@@ -23,7 +23,7 @@ public static class FrontEnd
 			"GuiController/GuiCamera@0,0,-100: Camera | orthographic=true",
 			"Lowerdots: sprite", "DotsUp: sprite", "Spinner: sprite",
 			"QuitGameMenu: QuitMenu QuitMenuFocus | yes=QuitGameMenu/Yes no=QuitGameMenu/No",
-			"QuitGameMenu/Yes@-60,-120: text button #YES", "QuitGameMenu/No@60,-120: text button #NO",
+			"QuitGameMenu/Yes@-60,-120: text button FontTextTrans #YES", "QuitGameMenu/No@60,-120: text button FontTextTrans #NO",
 			"FrontendController: FrontendController AudioSource | Spinner=Spinner LeftPanelStuff=Lowerdots,DotsUp"
 				+ " DefaultCameraPos=FrontendController/CameraPos DefaultCameraTarget=FrontendController/CameraTarget",
 			"FrontendController/CameraPos@" + (debug ? "5000" : "0") + ",0,-20", "FrontendController/CameraTarget@" + (debug ? "5000" : "0") + ",0,0");
@@ -55,7 +55,7 @@ public static class FrontEnd
 	{
 		var lines = new List<string> {
 			"SelectLevel: SelectLevel SelectLevelFocus | Mod=60 MinY=0 OffsetY=0 SlideXLimit=140 StageOnX=60 Handle=LeftGrid/Handle Stages=LeftGrid/Handle/Stage{0-7} Handles=Stage{0-7}Levels",
-			"ArrowUp@-150,120: sprite PackedSpriteIcon", "ArrowDown@-150,-100: sprite PackedSpriteIcon", "Back@-180,-130: text button #BACK", "Play@120,-130: text button #PLAY", "CameraPosition@3,2,-12", "CameraTarget@3,1,0" };
+			"ArrowUp@-150,120: sprite PackedSpriteIcon", "ArrowDown@-150,-100: sprite PackedSpriteIcon", "Back@-180,-130: text button FontTextShadow #BACK", "Play@120,-130: text button FontTextShadow #PLAY", "CameraPosition@3,2,-12", "CameraTarget@3,1,0" };
 		for (int i = 0; i < Stages.GetLength(0); i++)
 			lines.AddRange(new[] { "LeftGrid/Handle/Stage" + i + ": text #" + (i + 1), "Stage" + i + "Levels/Handle",
 				"Stage" + i + "Levels: SelectLevelStageSlide | MinY=0 OffsetY=0 LevelStartNum=" + Stages[i, 0] + " NumLevels=" + Stages[i, 1] + " Handle=Stage" + i + "Levels/Handle" });
@@ -65,17 +65,17 @@ public static class FrontEnd
 	static GameObject Shuffle()
 	{
 		return Prefab("RandomStart", "RandomStart: RandomStart ShuffleFocus | Spindles=Spindle{0-2} Locations=Country",
-			"Spindle0", "Spindle1", "Spindle2", "Country: sprite PackedSpriteIcon", "GameModeText: sprite PackedSpriteIcon", "TrackName: text #TRACK", "TrackInfo: text #INFO",
+			"Spindle0", "Spindle1", "Spindle2", "Country: sprite PackedSpriteIcon", "GameModeText: sprite PackedSpriteIcon", "TrackName: text FontTextShadow #TRACK", "TrackInfo: text FontTextShadow #INFO",
 			"SceneText: text", "Track: text", "Duration: text", "Music: text", "CameraPosition@-3,2,-12", "CameraTarget@-3,1,0",
-			"RBack@-180,-130: text button #BACK", "Random@0,-130: text button #SHUFFLE", "RPlay@120,-130: text button #PLAY");
+			"RBack@-180,-130: text button FontTextShadow #BACK", "Random@0,-130: text button FontTextShadow #SHUFFLE", "RPlay@120,-130: text button FontTextShadow #PLAY");
 	}
 
 	static GameObject Customize()
 	{
 		GameObject item = Prefab("ClothingItem", "ClothingItem: ClothingItem", "itemSprite: sprite", "lockSprite: sprite");
 		Tools.Images(item.GetComponent<ClothingItem>().itemSprite, ClothingImages());
-		var lines = new List<string> { "Customize: Customize CustomizeFocus | Items=" + string.Join(",", Slides), "Back@-180,-130: text button #BACK" };
-		foreach (string cell in Cells) lines.Add("Menu/" + cell + ": text button #" + cell.Split('@')[0].ToUpper());
+		var lines = new List<string> { "Customize: Customize CustomizeFocus | Items=" + string.Join(",", Slides), "Back@-180,-130: text button FontTextShadow #BACK" };
+		foreach (string cell in Cells) lines.Add("Menu/" + cell + ": text button FontTextTrans #" + cell.Split('@')[0].ToUpper() + " | size=56,24,10");
 		foreach (string slide in Slides) lines.Add(slide + ": CustomizeSlide | Mod=40 Type=" + slide);
 		GameObject screen = Prefab("Customize", lines.ToArray());
 		foreach (CustomizeSlide slide in screen.GetComponentsInChildren<CustomizeSlide>()) slide.ClothingPrefab = item.GetComponent<ClothingItem>();
@@ -102,7 +102,7 @@ public static class FrontEnd
 			"LeftGrid/Handle", "PanelHandle/PanelPoints@100,40: text", "PanelHandle/PanelText@100,0: text", "PanelHandle/grayOverlay: sprite",
 			"PanelHandle/PanelReward@100,-60: ClothingItem", "PanelHandle/PanelReward/itemSprite: sprite", "PanelHandle/PanelReward/lockSprite: sprite",
 			"AchievementPoints@100,120: text", "pointsText@60,120: text", "rewardText@60,-60: text", "CameraPosition@0,4,-14", "CameraTarget@0,2,0",
-			"Back@-180,-130: text button #BACK");
+			"Back@-180,-130: text button FontTextShadow #BACK");
 		screen.GetComponent<Trophy>().TextPrefab = ListText();
 		Tools.Images(screen.GetComponent<Trophy>().PanelReward.itemSprite, ClothingImages());
 		return screen;
@@ -114,7 +114,7 @@ public static class FrontEnd
 			"LeftGrid/Handle", "PanelHandle/PanelPoints: text", "PanelHandle/PanelText: text", "PanelHandle/PanelReward: ClothingItem",
 			"PanelHandle/PanelReward/itemSprite: sprite", "PanelHandle/PanelReward/lockSprite: sprite", "CameraPosition@0,4,-14", "CameraTarget@0,2,0",
 			"PanelHandle/Rank0@100,80: text", "PanelHandle/Rank1@100,50: text", "PanelHandle/Rank2@100,20: text", "PanelHandle/Rank3@100,-10: text",
-			"PanelHandle/Rank4@100,-40: text", "Back@-180,-130: text button #BACK");
+			"PanelHandle/Rank4@100,-40: text", "Back@-180,-130: text button FontTextShadow #BACK");
 		screen.GetComponent<Leaderboard>().TextPrefab = ListText();
 		return screen;
 	}
@@ -124,9 +124,9 @@ public static class FrontEnd
 		var lines = new List<string> {
 			"Options: Options OptionsFocus | ShowCheats=true creditsText=Menu/Credits languagesText=Menu/Languages graphicsText=Menu/Graphics"
 				+ " credits=Menu/Credits languages=Menu/Languages graphics=Menu/Graphics",
-			"CameraPosition@0,2,-8", "CameraTarget@0,1,0", "Back@-180,-130: text button #BACK" };
+			"CameraPosition@0,2,-8", "CameraTarget@0,1,0", "Back@-180,-130: text button FontTextShadow #BACK" };
 		foreach (string b in new[] { "Credits@-150,60", "Languages@-150,20", "Graphics@-150,-20", "Quality@-150,-60", "CheatReset@-150,-100", "CheatUnlockLevels@-60,-140", "CheatGainCredits@30,-140", "CheatScore@120,-140" })
-			lines.Add("Menu/" + b + ": text button #" + b.Split('@')[0].ToUpper());
+			lines.Add("Menu/" + b + ": text button " + (b.StartsWith("Quality") || b.StartsWith("Cheat") ? "FontTextShadow" : "FontTextTrans") + " #" + b.Split('@')[0].ToUpper());
 		GameObject screen = Prefab("Options", lines.ToArray());
 		var options = screen.GetComponent<Options>();
 		options.CreditsPrefab = Prefab("Credits", "Credits: OptionsCredits | StartY=-200 EndY=5000", "Handle/Text@100,0: text");
@@ -141,7 +141,7 @@ public static class FrontEnd
 	static GameObject Language(string name)
 	{
 		var lines = new List<string> { name + ": SelectLanguage SelectLanguageFocus InputTypeListener | MinY=0 Images=Handle/" + string.Join(",Handle/", Languages),
-			"opacity: sprite", "arrowUp@150,120: sprite", "arrowDown@150,-100: sprite", "play/Continue@120,-130: text button #CONTINUE" };
+			"opacity: sprite", "arrowUp@150,120: sprite", "arrowDown@150,-100: sprite", name == "SelectLanguage" ? "play/Continue@120,-130: text button FontTextShadow #CONTINUE" : "play" };
 		foreach (string l in Languages) lines.Add("Handle/" + l + ": sprite");
 		return Prefab(name, lines.ToArray());
 	}
@@ -155,7 +155,7 @@ public static class FrontEnd
 	/// <summary>The debug menu: a location (or a level by its number) leads to a mode, a mode to a player where the mode wants one.</summary>
 	static GameObject DebugMenu()
 	{
-		var lines = new List<string> { "DebugMenu: DebugMenu", "Logo@150,130: sprite PackedSpriteIcon", "Mode: off", "Characters: off", "Loading: text off #LOADING", "Menu/LO@200,100: text button #5" };
+		var lines = new List<string> { "DebugMenu: DebugMenu", "Logo@150,130: sprite PackedSpriteIcon", "Mode: off", "Characters: off", "Loading: text FontTextShadow off #LOADING", "Menu/LO@200,100: text button #5" };
 		for (int i = 1; i <= 13; i++) lines.Add("Menu/LO" + i + Grid(i) + ": text button #" + i);
 		for (int i = 1; i <= 6; i++)
 			foreach (string menu in new[] { "Mode/MO", "Characters/CH" })
@@ -196,6 +196,7 @@ public static class FrontEnd
 	/// hidden (sprite hidden at start), off (inactive), tag=NAME. Fields go to the first component of
 	/// the object that has them: numbers, booleans, x,y,z vectors, or paths of objects under the root
 	/// (comma lists for arrays, {0-7} for a range). Fields still empty take the object of their name.
+	/// Labels carry FontTextShadow, or FontTextTrans where a focus script colours them itself.
 	/// </summary>
 	static GameObject Objects(string root, params string[] lines)
 	{

@@ -83,6 +83,9 @@ public class FrontendController : MonoBehaviour
 			return;
 		}
 		
+		// Leaving the first-run language screen confirms its language, changed or not, so it is not asked again.
+		if(CurrentScreen != null && CurrentScreen.GetComponent<SelectLanguage>() != null)
+			Preferences.SetInt("LanguageIndex", (int)Interface.SelectedLanguage);
 		if(CurrentScreen != null)
 			CurrentScreen.SendMessage("Stop", SendMessageOptions.DontRequireReceiver);
 		

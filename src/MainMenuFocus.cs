@@ -93,6 +93,8 @@ public class MainMenuFocus : MonoFocusList
 		
 		InitBindings();
 		
+		OnIndexChanged += delegate(IFocusList list) { MenuMemory.instance.i_mainmenu = list.current; };
+		mainList.OnIndexChanged += delegate(IFocusList list) { MenuMemory.instance.i_mainlist = list.current; };
 		// Focus and list position are restored from MenuMemory so the menu reopens where it was
 		// left.
 		RequestInitialIndex(MenuMemory.instance.i_mainmenu);

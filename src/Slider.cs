@@ -19,6 +19,8 @@ public class Slider : MonoBehaviour
 	
 	void Start ()
 	{
+		// Opens on the saved quality, in the middle of its quarter of the track (OptionsSliderQuality reads the knob every frame).
+		Knob.localPosition = new Vector3(MinX + (MaxX - MinX) * ((int)Interface.Quality + 0.5f) / 4f, Knob.localPosition.y, Knob.localPosition.z);
 		Messenger<TouchInformation>.AddListener("TouchTap", TouchTap);
 		Messenger<TouchInformation>.AddListener("TouchHeld", TouchHeld);
 		Messenger<TouchInformation>.AddListener("TouchRelease", TouchRelease);

@@ -17,6 +17,7 @@ public class FrontEndTests
 		Screen.SetResolution(480, 320, true);
 		PlayerPrefs.path = Path.GetTempFileName();
 		PlayerPrefs.SetInt("LanguageIndex", 0);
+		MenuMemory.instance.i_mainmenu = MenuMemory.instance.i_mainlist = 0;
 		foreach (string p in prefs) PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
 		var seen = new StringBuilder();
 		Host.Run(Host.ReadScript(new StringReader("0 load " + scene + "\n" + script.Replace(";", "\n"))), -1f, s => seen.Append(s));
@@ -38,10 +39,10 @@ public class FrontEndTests
 	[Fact]
 	public void MainMenuReachesEachScreenAndBackByTouchAndByKeys()
 	{
-		// screen, its tap on the main menu, the keys that open it, the keys that leave it
+		// screen, its tap on the main menu, the keys that open it (the menu reopens where it was left), the keys that leave it
 		var screens = new[] {
 			new[] { "RandomStart", "90 220", "Select", "Cancel" }, new[] { "SelectLevel", "90 180", "Down Select", "Cancel" },
-			new[] { "Customize", "90 140", "Down Down Select", "Cancel" }, new[] { "Trophys", "90 100", "Down Down Down Select", "Cancel" },
+			new[] { "Customize", "90 140", "Down Select", "Cancel" }, new[] { "Trophys", "90 100", "Down Select", "Cancel" },
 			new[] { "Options", "390 100", "Left Select", "Cancel" }, new[] { "Leaderboard", "390 260", null, null } };
 		// Keys first: a screen left by touch keeps its focus on the focus stack.
 		var script = new StringBuilder();
@@ -145,11 +146,17 @@ public class FrontEndTests
 	[Fact]
 	public void OptionsCreditsScrollAndTheLanguageChangesTheTexts()
 	{
-		// Credits by touch; then Languages by keys: down to Portuguese, select (the options' texts are made again).
-		string[] seen = Play("1 tap 390 100;2 tap 90 220;3 screen;" + Keys(6, "Down Select Down Select") + "10 screen;11 tap 90 220;13 screen");
-		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/EN/Credits")).text.Split('\n')[0], seen[0]);
-		Assert.Contains("Options(Clone)/Menu/Credits: " + Translated("PT", "credits"), seen[1]);
-		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/PT/Credits")).text.Split('\n')[0], seen[2]);
+		// First run: English kept with Continue is asked no more when the front end starts again. Credits by touch;
+		// then Languages by keys: down to Portuguese, select (the options' texts are made again); the options and credits again: labels in Portuguese.
+		string[] seen = Play("0.5 screen;1 tap 360 30;2 load 0Frontend_old;3 screen;4 tap 390 100;5 tap 90 220;6 screen;" + Keys(9, "Down Select Down Select")
+			+ "13 screen;14 tap 90 220;16 screen;17 tap 60 30;20 tap 390 100;21 tap 90 220;23 screen", "0Frontend_old", "LanguageIndex=-1");
+		Assert.Contains("SelectLanguage(Clone)/play/Continue", seen[0]);
+		Assert.Contains("MainMenu(Clone)", seen[1]);
+		Assert.DoesNotContain("SelectLanguage", seen[1]);
+		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/EN/Credits")).text.Split('\n')[0], seen[2]);
+		Assert.Contains("Options(Clone)/Menu/Credits: " + Translated("PT", "credits"), seen[3]);
+		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/PT/Credits")).text.Split('\n')[0], seen[4]);
+		Assert.Contains("Options(Clone)/Back: " + Translated("PT", "back"), seen[5]);
 		Assert.True(GameObject.Find("Credits(Clone)/Handle").transform.position.y > -200f + 10f);
 	}
 
@@ -163,12 +170,16 @@ public class FrontEndTests
 	[Fact]
 	public void OptionsGraphicsChangeResolutionAndFullscreenAndQualityIsSaved()
 	{
-		// Quality by touch: the knob dragged to 0.8. Graphics by keys: right (next resolution), down, right (fullscreen off), select: the front end starts again.
-		string[] seen = Play("1 tap 390 100;2 tap 90 100;3 swipe 300 60 400 60 0.3;4 screen;5 tap 90 140;" + Keys(6, "Right Down Right") + "8 screen;" + Keys(8.5f, "Select") + "10 screen");
-		Assert.Contains("Quality(Clone)/Handle/Label: Quality: extreme", seen[0]);
+		// Quality by touch: it opens on the saved medium; the knob dragged to 0.8; opened again after the credits, it stays.
+		// Graphics by keys: right (next resolution), down, right (fullscreen off), select: the front end starts again.
+		string[] seen = Play("1 tap 390 100;2 tap 90 100;2.5 screen;3 swipe 300 60 400 60 0.3;4 screen;4.5 tap 90 220;6 tap 90 100;7.5 screen;9 tap 90 140;"
+			+ Keys(10, "Right Down Right") + "12 screen;" + Keys(12.5f, "Select") + "14 screen");
+		Assert.Contains("Quality(Clone)/Handle/Label: Quality: medium", seen[0]);
+		Assert.Contains("Quality(Clone)/Handle/Label: Quality: extreme", seen[1]);
+		Assert.Contains("Quality(Clone)/Handle/Label: Quality: extreme", seen[2]);
 		Assert.Equal((int)Interface._Quality.VeryHigh, PlayerPrefs.GetInt("Quality"));
-		Assert.Contains("Graphics(Clone)/ResoltionText: 1024x768", seen[1]);
-		Assert.Contains("MainMenu(Clone)", seen[2]);
+		Assert.Contains("Graphics(Clone)/ResoltionText: 1024x768", seen[3]);
+		Assert.Contains("MainMenu(Clone)", seen[4]);
 		Assert.Equal(1024, Screen.width);
 		Assert.False(Screen.fullScreen);
 		Assert.Equal(1, PlayerPrefs.GetInt("Fullscreen"));

@@ -97,10 +97,6 @@ public class ServicesTests
 		FrontEnd();
 		try
 		{
-			GameObject before = Scenes.Make("Label", typeof(TextMesh), typeof(FontTextTrans));
-			before.GetComponent<TextMesh>().text = "BACK";
-			Fresh.Run(0.1f);
-			Assert.Equal("BACK", before.GetComponent<TextMesh>().text);
 			Assert.Equal("Skatepark: Learn the basic moves with Lady Dye.", LevelNr(1).GetDescription());
 
 			LanguageManager.instance.ChangeLanguage(ELANGUAGE.E_L_FRENCH);
@@ -111,10 +107,9 @@ public class ServicesTests
 			Assert.Equal("NIVEAU 5", GameCenterInterface.instance.GetLeaderBoard(false, 4)._name);
 
 			Restart();
-			GameObject after = Scenes.Make("Label", typeof(TextMesh), typeof(FontTextTrans));
-			after.GetComponent<TextMesh>().text = "BACK";
+			GameObject.Find("QuitGameMenu").GetComponent<QuitMenu>().ShowConfirmQuit();
 			Fresh.Run(0.1f);
-			Assert.Equal("RETOUR", after.GetComponent<TextMesh>().text);
+			Assert.Equal("OUI", GameObject.Find("QuitGameMenu/Yes").GetComponent<TextMesh>().text);
 			Assert.Equal("Londres la nuit: Marque un maximum de points avant la fin du morceau.", LevelNr(2).GetDescription());
 		}
 		finally
