@@ -43,7 +43,7 @@ public class CharacterManager : MonoBehaviour {
 		elLobo.AddHypeFailSF(elLoboSFX);
 		
 		catioGuillory = new Character("Catio Guillory", 28, "France", EPLAYER.E_P_CATIO_GUILLORY);
-		SoundEffect catioSFX = new SoundEffect("hype/ronaldo_hype", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, gameObject, 0.5f);
+		SoundEffect catioSFX = new SoundEffect("hype/jalrania_hype", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, gameObject, 0.5f);
 		catioGuillory.AddHypeFailSF(catioSFX);
 		
 		

@@ -63,7 +63,7 @@ public class GameCenterInterface {
 			new _Achievement("Running_With_the_Wolves.peldavex", 20, "shirts10"),
 			new _Achievement("This_is_My_Hood.peldavex", 20, "shirts11"),
 			new _Achievement("All_Star.peldavex", 50, "hair4"),
-			new _Achievement("CR7.peldavex", 100, "shirts14"),
+			new _Achievement("Living_Legend.peldavex", 100, "shirts14"),
 			new _Achievement("Learning_With_the_Best.peldavex", 5, "earings4"),
 			new _Achievement("Flawless.peldavex", 30, "glasses2"),
 			new _Achievement("Tap_Dancing.peldavex", 15, "shoes5"),

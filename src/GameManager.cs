@@ -76,9 +76,11 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		
-		gameMode = Interface.GetMode();
+		// The debug scene's game-mode fairy, kept through the load, holds the pick there.
+		UnityEngine.GameObject gmf = UnityEngine.GameObject.Find("GameModeFairy");
+		gameMode = gmf != null ? gmf.GetComponent<GameModeFairy>().GetMode() : Interface.GetMode();
 		
-		opponentName = Interface.GetPlayer();
+		opponentName = gmf != null ? gmf.GetComponent<GameModeFairy>().GetPlayer() : Interface.GetPlayer();
 		songTitle = Interface.GetSongTitle();
 		
 		// Slot 0 is always the human player; slot 1 exists only in the two-character modes below

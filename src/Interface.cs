@@ -569,7 +569,7 @@ public class Interface : MonoBehaviour
         // five stages looped over above.
         if (levelMgr.HasRankInAllStages(ERANKINGS.E_R_S))
         {
-            GameCenterInterface.instance.GainAchievement("CR7.peldavex", 100.0f, silent);
+            GameCenterInterface.instance.GainAchievement("Living_Legend.peldavex", 100.0f, silent);
         }
 
         

@@ -31,8 +31,8 @@ public class SoundEffectManager : MonoBehaviour {
 		soundEffects[12] = new SoundEffect("male_hype2", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
 		soundEffects[13] = new SoundEffect("male_hype3", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
 		soundEffects[14] = new SoundEffect("male_fail", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
-		soundEffects[15] = new SoundEffect("ronaldo_hype", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
-		soundEffects[16] = new SoundEffect("ronaldo_fail", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
+		soundEffects[15] = new SoundEffect("jalrania_hype", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
+		soundEffects[16] = new SoundEffect("jalrania_fail", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.3f);
 		soundEffects[17] = new SoundEffect("menu_tap", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.7f);
 		soundEffects[18] = new SoundEffect("menu_exit", null, ESOUNDEFFECTTYPE.E_D_ONESHOT, this.gameObject, 0.5f);
 			

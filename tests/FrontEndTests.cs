@@ -223,6 +223,7 @@ public class FrontEndTests
 		Assert.Contains("sprite Players/Bakemono", seen[0]);
 		Assert.DoesNotContain("sprite Modes/", seen[0]);
 		Assert.Equal("Barcelona Battle", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("Bakemono/PlayerAI")); // the picked player is the battle's opponent
 		Assert.Null(GameObject.Find("GameModeFairy")); // the match's GameManager takes over from the fairy (GameManager.Load)
 	}
 

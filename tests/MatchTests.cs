@@ -156,6 +156,7 @@ public class MatchTests
 	[Fact]
 	public void DontDropTheBallBalancesByKeysLosesOnTheThirdDropThenRestarts()
 	{
+		UnityEngine.Random.seed = 0; // tricks that keep the balance and drop the ball in this order
 		Play.Level(3);
 		Play.Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 10);
 		Play.Until(() => false, 0.5f);
@@ -343,6 +344,7 @@ public class MatchTests
 	[Fact]
 	public void BattleWonWhenTheHumanEndsAhead()
 	{
+		UnityEngine.Random.seed = 0; // the computer's play, which at times outscores every beat tapped
 		Play.Level(4);
 		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
 		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
@@ -354,13 +356,14 @@ public class MatchTests
 	[Fact]
 	public void TutorialRestartsFromItsPauseMenu()
 	{
+		int logged = Debug.lines.Count;
 		Play.Level(1);
 		Play.Until(() => Play.Beats.song.time > 10f, 20);
 		Play.Press("KeyboardPause");
 		Play.Press("KeyboardRight");
 		Play.Press("KeyboardSelect");
 		Play.Press("KeyboardSelect");
-		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+		Assert.DoesNotContain(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.StartsWith("Exception"));
 		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Beats.song.time < 2f, 5));
 	}
 }

@@ -322,7 +322,6 @@ namespace UnityEngine
 			loadedLevelName = "";
 			quitRequested = false;
 			Time.Reset();
-			Random.seed = 0;
 			Input.Reset();
 		}
 	}

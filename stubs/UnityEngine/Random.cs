@@ -3,10 +3,11 @@ namespace UnityEngine
 {
 	public sealed class Random
 	{
-		private static int s_Seed = 0;
-		private static System.Random s_Rng = new System.Random(0);
+		// Seeded from the clock once per start of the program, as the engine does; a test that needs a
+		// fixed sequence sets the seed.
+		private static int s_Seed = System.Environment.TickCount;
+		private static System.Random s_Rng = new System.Random(s_Seed);
 
-		// Seeded with 0 by default so runs are repeatable until a seed is set.
 		public static int seed
 		{
 			get { return s_Seed; }
