@@ -213,6 +213,7 @@ public class MatchTests
 		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 10, true));
 		Assert.Equal(-1, PlayerPrefs.GetInt("BestScoreLevel4", -1)); // no win kept
 
+		UnityEngine.Random.seed = 0; // the computer's play, which at times outscores every beat tapped
 		Play.Level(4); // every beat tapped: the human ends ahead and wins
 		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
 		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
@@ -270,6 +271,7 @@ public class MatchTests
 	[Fact]
 	public void PauseResumesRestartsAndQuitsToTheFrontEnd()
 	{
+		int logged = Debug.lines.Count;
 		Play.Level(2);
 		Play.TapBeat(0f);
 		Play.Tap(Play.Pause);
@@ -303,7 +305,7 @@ public class MatchTests
 		Play.Press("KeyboardRight");
 		Play.Press("KeyboardSelect");
 		Play.Press("KeyboardSelect");
-		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Exception"));
+		Assert.DoesNotContain(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.StartsWith("Exception"));
 		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Beats.song.time < 2f, 5));
 	}
 

@@ -312,7 +312,6 @@ namespace UnityEngine
 			loadedLevelName = "";
 			quitRequested = false;
 			Time.Reset();
-			Random.seed = 0;
 			Input.Reset();
 		}
 	}
