@@ -240,6 +240,8 @@ public class MatchTests
 		foreach (Transform arrow in GameObject.Find("GestureExample").transform) arrows.Add(arrow.name);
 		Assert.Equal(4, arrows.Count);
 		var by = new Dictionary<string, Vector2> { { "left(Clone)", new Vector2(-150, 0) }, { "right(Clone)", new Vector2(150, 0) }, { "up(Clone)", new Vector2(0, 150) }, { "down(Clone)", new Vector2(0, -150) } };
+		Play.Swipe(-by[arrows[0]], new Vector2(240, 160)); // a wrong arrow: the row shows failed, then again
+		Play.Until(() => false, 2.5f);
 		foreach (string arrow in arrows)
 		{
 			Play.Swipe(by[arrow], new Vector2(240, 160));

@@ -123,7 +123,7 @@ namespace UnityEngine
 		internal string methodName;
 		internal IEnumerator routine;
 		internal bool done;
-		internal float wakeTime;
+		internal double wakeTime;
 		internal Coroutine waitingFor;
 	}
 

@@ -11,12 +11,12 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
-		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+		static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
 		static object pendingLevel;
 		static int loading;
 		static int scopeStart;
 
-		class Invocation { public MonoBehaviour owner; public string method; public float time; public float repeat; }
+		class Invocation { public MonoBehaviour owner; public string method; public double time; public float repeat; }
 
 		/// <summary>The host's scene list, in build order.</summary>
 		public static string[] levels = new string[0];
@@ -139,7 +139,7 @@ namespace UnityEngine
 			if (!more) { co.done = true; return; }
 			object y = co.routine.Current;
 			co.waitingFor = y as Coroutine;
-			co.wakeTime = y is WaitForSeconds ? Time.time + ((WaitForSeconds)y).seconds : Time.time;
+			co.wakeTime = y is WaitForSeconds ? Time.now + ((WaitForSeconds)y).seconds : Time.now;
 		}
 
 		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
@@ -154,7 +154,7 @@ namespace UnityEngine
 			{
 				if (co.done || co.owner.destroyed || co.owner.gameObject.destroyed) { co.done = true; continue; }
 				if (co.waitingFor != null && !co.waitingFor.done) continue;
-				if (co.wakeTime > Time.time + 1e-5f) continue;
+				if (co.wakeTime > Time.now + 1e-5 * Time.timeScale) continue;
 				Advance(co);
 			}
 			coroutines.RemoveAll(co => co.done);
@@ -162,7 +162,7 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
 		{
-			invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + time, repeat = repeat });
+			invocations.Add(new Invocation { owner = owner, method = method, time = Time.now + time, repeat = repeat });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
@@ -180,7 +180,7 @@ namespace UnityEngine
 			foreach (Invocation i in invocations.ToArray())
 			{
 				if (i.owner.destroyed) { invocations.Remove(i); continue; }
-				if (i.time > Time.time + 1e-5f) continue;
+				if (i.time > Time.now + 1e-5 * Time.timeScale) continue;
 				if (i.repeat > 0f) i.time += i.repeat; else invocations.Remove(i);
 				if (i.owner.gameObject.activeSelf) Messages.Call(i.owner, i.method, null);
 			}
@@ -192,7 +192,7 @@ namespace UnityEngine
 
 		internal static void QueueDestroy(Object obj, float delay)
 		{
-			pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+			pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.now + delay));
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -229,9 +229,9 @@ namespace UnityEngine
 
 		static void RunDestroys()
 		{
-			foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
+			foreach (KeyValuePair<Object, double> p in pendingDestroy.ToArray())
 			{
-				if (p.Value > Time.time + 1e-5f) continue;
+				if (p.Value > Time.now + 1e-5 * Time.timeScale) continue;
 				pendingDestroy.Remove(p);
 				DestroyNow(p.Key);
 			}

@@ -7,22 +7,24 @@ namespace UnityEngine
 	public sealed class Time
 	{
 		static float scale = 1f;
-		public static float time { get; private set; }
+		/// <summary>The clocks are kept in double, as the engine keeps them, so a near-frozen step still adds up.</summary>
+		internal static double now, realNow;
+		public static float time { get { return (float)now; } }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
+		public static float realtimeSinceStartup { get { return (float)realNow; } }
 		public static float fixedDeltaTime { get { return Engine.step; } set { Engine.step = value; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Mathf.Max(0f, value); } }
 
 		internal static void Advance(float step)
 		{
-			realtimeSinceStartup += step;
+			realNow += step;
 			deltaTime = step * scale;
-			time += deltaTime;
+			now += deltaTime;
 			frameCount++;
 		}
 
-		internal static void Reset() { scale = 1f; time = deltaTime = realtimeSinceStartup = 0f; frameCount = 0; }
+		internal static void Reset() { scale = 1f; now = realNow = 0; deltaTime = 0f; frameCount = 0; }
 	}
 
 	public sealed class Application
