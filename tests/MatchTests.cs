@@ -255,6 +255,8 @@ public class MatchTests
 		Assert.True(Play.Until(() => tutorial.freeze && GameObject.Find("GestureExample") != null, 3));
 		List<Vector2> arrows = Play.Arrows();
 		Assert.Equal(4, arrows.Count);
+		Play.Swipe(-arrows[0], new Vector2(240, 160)); // a wrong arrow: the row shows failed, then again
+		Play.Until(() => false, 2.5f);
 		foreach (Vector2 by in arrows)
 		{
 			Play.Swipe(by, new Vector2(240, 160));
