@@ -21,6 +21,7 @@ public static class Host
 		{
 			if (args[i] == "--seconds") seconds = float.Parse(args[++i], CultureInfo.InvariantCulture);
 			else if (args[i] == "--prefs") PlayerPrefs.path = args[++i];
+			else if (args[i] == "--seed") UnityEngine.Random.seed = int.Parse(args[++i], CultureInfo.InvariantCulture);
 			else script = args[i];
 		}
 		Debug.onLog = line => System.Console.WriteLine("[" + Time.realtimeSinceStartup.ToString("F2", CultureInfo.InvariantCulture) + "] " + line);

@@ -1275,6 +1275,7 @@ public class AnimManager : MonoBehaviour
 	
 	private void ExecuteTrickDrop(Trick t)
 	{
+		StopCoroutine("WaitPlayIdle");
 		animation.Play(t.GetFailClip().clip.name);
 		triggeredDrop = true;
 		triggeredTrick = false;

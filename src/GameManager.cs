@@ -76,11 +76,12 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		
-		// The debug scene's game-mode fairy, kept through the load, holds the pick there.
+		// The debug scene's game-mode fairy, kept through every load, holds the pick when it loaded the level itself.
 		UnityEngine.GameObject gmf = UnityEngine.GameObject.Find("GameModeFairy");
-		gameMode = gmf != null ? gmf.GetComponent<GameModeFairy>().GetMode() : Interface.GetMode();
+		bool fairyLoaded = gmf != null && gmf.GetComponent<GameModeFairy>().LoadedLevel();
+		gameMode = fairyLoaded ? gmf.GetComponent<GameModeFairy>().GetMode() : Interface.GetMode();
 		
-		opponentName = gmf != null ? gmf.GetComponent<GameModeFairy>().GetPlayer() : Interface.GetPlayer();
+		opponentName = fairyLoaded ? gmf.GetComponent<GameModeFairy>().GetPlayer() : Interface.GetPlayer();
 		songTitle = Interface.GetSongTitle();
 		
 		// Slot 0 is always the human player; slot 1 exists only in the two-character modes below

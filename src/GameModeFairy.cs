@@ -47,6 +47,12 @@ public class GameModeFairy : MonoBehaviour
 		return selectedMode;
 	}
 	
+	/// <summary>True once this fairy has started loading the level it picked.</summary>
+	public bool LoadedLevel()
+	{
+		return asyncOp != null;
+	}
+	
 	public string GetPlayer()
 	{
 		return player;

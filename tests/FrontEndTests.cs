@@ -241,11 +241,14 @@ public class FrontEndTests
 	[Fact]
 	public void DebugMenuLoadsTheChosenLocationModeAndPlayer()
 	{
-		// Location 5 (LX Factory), mode 1 (hype endurance) wants a player: the second.
-		string[] seen = Play("1 tap 360 260;2 tap 40 260;3 tap 120 260;3.5 screen;6 screen", "0Frontend");
+		// Location 3 (London Night), mode 4 (don't drop the ball) wants a player: the fourth. The scene's
+		// game-mode fairy, kept through the load, picked nothing, so the match plays the debug menu's pick.
+		string[] seen = Play("1 tap 200 260;2 tap 280 260;3 tap 280 260;3.5 screen;6 screen", "0Frontend");
 		Assert.Contains("DebugMenu(Clone)/Loading: LOADING", seen[0]);
-		Assert.Equal("LX Factory", Application.loadedLevelName);
-		Assert.Equal(EGAMEMODES.E_G_HYPE_ENDURANCE, Interface.GetMode());
-		Assert.Equal(1, Interface.Character);
+		Assert.Equal("London Night", Application.loadedLevelName);
+		GameManager game = GameObject.Find("GameManager").GetComponent<GameManager>();
+		Assert.Equal(EGAMEMODES.E_G_DONT_DROP_THE_BALL, game.gameMode);
+		Assert.Equal("Junior", game.opponentName);
+		Assert.Contains("sprite Interface/Balls/on(Clone)", seen[1]);
 	}
 }

@@ -349,9 +349,18 @@ public class MatchTests
 	[Fact]
 	public void HypeFromAStreakThenBothThumbsUpAndTheShownGestureMakeAHypeTrick()
 	{
+		UnityEngine.Random.seed = 0; // the juggles, so that the wrong arrow below lands while one heads for the foot
 		Play.Level(2);
 		for (int i = 0; i < 5; i++) Play.TapBeat(0f);
 		Assert.Equal(15f, Play.Score.getHype()); // hype comes from the fifth success in a row on
+		while (Play.Score.getHype() < 100f) Play.TapBeat(0f);
+		for (int i = 0; i < 5; i++) Play.TapBeat(0f);
+		Play.Until(() => false, 0.1f);
+		Play.Swipe(new Vector2(0, 150), new Vector2(50, 100), new Vector2(430, 100));
+		Assert.True(Play.Until(() => GameObject.Find("GestureExample") != null, 2));
+		Play.Until(() => false, 0.2f);
+		Play.Swipe(-Play.Arrows()[0], new Vector2(240, 160)); // a wrong arrow: the ball drops, then the juggling goes on
+		Assert.True(Play.Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 25));
 		while (Play.Score.getHype() < 100f) Play.TapBeat(0f);
 		Play.Until(() => false, 0.5f);
 		float score = Play.Score.GetScore();
