@@ -78,10 +78,11 @@ public class GameManager : MonoBehaviour {
 		
 		// The debug scene's game-mode fairy, kept through every load, holds the pick when it loaded the level itself.
 		UnityEngine.GameObject gmf = UnityEngine.GameObject.Find("GameModeFairy");
-		bool fairyLoaded = gmf != null && gmf.GetComponent<GameModeFairy>().LoadedLevel();
-		gameMode = fairyLoaded ? gmf.GetComponent<GameModeFairy>().GetMode() : Interface.GetMode();
+		GameModeFairy fairy = gmf != null ? gmf.GetComponent<GameModeFairy>() : null;
+		bool fairyLoaded = fairy != null && fairy.LoadedLevel();
+		gameMode = fairyLoaded ? fairy.GetMode() : Interface.GetMode();
 		
-		opponentName = fairyLoaded ? gmf.GetComponent<GameModeFairy>().GetPlayer() : Interface.GetPlayer();
+		opponentName = fairyLoaded ? fairy.GetPlayer() : Interface.GetPlayer();
 		songTitle = Interface.GetSongTitle();
 		
 		// Slot 0 is always the human player; slot 1 exists only in the two-character modes below

@@ -246,9 +246,8 @@ public class FrontEndTests
 		string[] seen = Play("1 tap 200 260;2 tap 280 260;3 tap 280 260;3.5 screen;6 screen", "0Frontend");
 		Assert.Contains("DebugMenu(Clone)/Loading: LOADING", seen[0]);
 		Assert.Equal("London Night", Application.loadedLevelName);
-		GameManager game = GameObject.Find("GameManager").GetComponent<GameManager>();
-		Assert.Equal(EGAMEMODES.E_G_DONT_DROP_THE_BALL, game.gameMode);
-		Assert.Equal("Junior", game.opponentName);
+		Assert.Equal(EGAMEMODES.E_G_DONT_DROP_THE_BALL, global::Play.Game.gameMode);
+		Assert.Equal("Junior", global::Play.Game.opponentName);
 		Assert.Contains("sprite Interface/Balls/on(Clone)", seen[1]);
 	}
 }
