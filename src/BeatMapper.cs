@@ -25,10 +25,14 @@ public class BeatMapper : MonoBehaviour
 		
 		this.source = base.gameObject.GetComponent<AudioSource>();
 		
-		// The writer is only created when the file does not already exist.
+		// A file from an earlier session is kept: the new beats are added after its own.
 		if (!File.Exists("beatMap.txt")) 
 		{
 			this.w = File.CreateText("beatMap.txt");
+		}
+		else
+		{
+			this.w = File.AppendText("beatMap.txt");
 		}
 		base.StartCoroutine(delayedPlay());
 	}
@@ -121,6 +125,15 @@ public class BeatMapper : MonoBehaviour
 		{
 			this.w.Close();
 			Dev.Log("Closed output");
+		}
+	}
+
+	private void OnDestroy()
+	{
+		// Quitting or leaving the scene without Escape still writes out the beats recorded so far.
+		if (this.w != null)
+		{
+			this.w.Close();
 		}
 	}
 }

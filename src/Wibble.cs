@@ -7,19 +7,20 @@ using UnityEngine;
 public class Wibble : MonoBehaviour {
 	public float LeftMult = 0.05f, ForMult = 0.02f, TimeInc = 0.05f,TimeIncB = 0.1f;
 
+	private Vector3[] baseVertices;
 
 	void Start () 
 	{
-		
+		baseVertices = GetComponent<MeshFilter>().mesh.vertices;
 	}
 	
 	void Update () 
 	{
 
-		// The mesh is read from the same vertex array every frame, so the offsets build up from
-		// frame to frame and never reset.
+		// Each frame starts again from the shape the mesh had at Start, so the offsets stay a
+		// ripple around it.
 		Mesh mesh = GetComponent<MeshFilter>().mesh;
-		Vector3[] vertices = mesh.vertices;
+		Vector3[] vertices = (Vector3[])baseVertices.Clone();
 		int i = 0;
 
 		float TimeI = Time.time, TimeB = Time.time;

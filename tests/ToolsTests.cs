@@ -107,6 +107,30 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void BeatMapperAddsToAnEarlierMapAndKeepsItsBeatsWhenLeftWithoutEscape()
+	{
+		string before = Environment.CurrentDirectory, folder = Directory.CreateTempSubdirectory().FullName;
+		Environment.CurrentDirectory = folder;
+		try
+		{
+			File.WriteAllText("beatMap.txt", "0.5,2;"); // an earlier session's map
+			Bench();
+			Fresh.Run(1f);
+			Press(KeyCode.Keypad9);
+			Engine.LoadLevelNow("0Frontend_old"); // no Escape: the scene goes with the recorder
+			string[] beats = File.ReadAllText("beatMap.txt").TrimEnd(';').Split(';');
+			Assert.Equal(2, beats.Length);
+			Assert.Equal("0.5,2", beats[0]);
+			Assert.EndsWith(",3", beats[1]);
+		}
+		finally
+		{
+			Environment.CurrentDirectory = before;
+			Directory.Delete(folder, true);
+		}
+	}
+
+	[Fact]
 	public void AudioTestLoadsTheOldFrontEndOnATouch()
 	{
 		Bench();
@@ -141,15 +165,22 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void WibbleRipplesTheMeshAndTheOffsetsBuildUp()
+	public void WibbleRipplesTheMeshAroundItsShape()
 	{
 		Bench();
 		Mesh mesh = GameObject.Find("Wibble").GetComponent<MeshFilter>().mesh;
-		Vector3 a = mesh.vertices[0], b = mesh.vertices[1];
-		Fresh.Run(0.5f);
-		Vector3 da = mesh.vertices[0] - a, db = mesh.vertices[1] - b;
-		Assert.True(da.x < -0.1f, da.ToString()); // more than one frame's most (0.05)
-		Assert.NotEqual(da, db);
+		Vector3[] shape = { new Vector3(-1f, -1f, 0f), new Vector3(1f, -1f, 0f), new Vector3(-1f, 1f, 0f), new Vector3(1f, 1f, 0f) };
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Engine.Step();
+			for (int i = 0; i < shape.Length; i++)
+			{
+				Vector3 d = mesh.vertices[i] - shape[i];
+				Assert.InRange(d.x, -0.05001f, 0.05001f); // LeftMult, frame after frame
+				Assert.InRange(d.y, -0.02001f, 0.02001f); // ForMult
+			}
+		}
+		Assert.NotEqual(mesh.vertices[0] - shape[0], mesh.vertices[1] - shape[1]); // phases staggered per vertex
 	}
 
 	[Fact]
