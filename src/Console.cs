@@ -298,10 +298,9 @@ public class Console : MonoBehaviour
 			if(s.StartsWith(_control) == true)
 			{
 				string sf1 = s.Remove(0,_control.Length);
-				// float.Parse throws when nothing follows the flag, as with "-port" alone, or when
-				// the text is not a number.
-				_outfloat = float.Parse(sf1);
-				return true;
+				// Nothing after the flag, as with "-port" alone, or text that is not a number counts
+				// as no flag.
+				return float.TryParse(sf1, out _outfloat);
 			}			
 		}
 		_outfloat = 0.0f;
@@ -316,10 +315,8 @@ public class Console : MonoBehaviour
 			if(s.StartsWith(_control) == true)
 			{
 				string sf1 = s.Remove(0,_control.Length);
-				// int.Parse throws on "-v" alone or on "-vx", and the exception leaves the command
-				// unfinished.
-				_outint = int.Parse(sf1);
-				return true;
+				// "-v" alone or "-vx" counts as no flag, so the command loads nothing.
+				return int.TryParse(sf1, out _outint);
 			}			
 		}
 		_outint = 0;

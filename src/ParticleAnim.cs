@@ -94,6 +94,8 @@ public class ParticleAnim : MonoBehaviour {
 						
 					}
 				}
+			} else {
+				pR.maxParticleSize = 0;
 			}
 		}
 	}

@@ -318,12 +318,11 @@ public class TutorialScript : MonoBehaviour {
 				GameObject go = GameObject.Find("TapExample");
 				if (go != null) {
 					
-					Quaternion current = go.transform.localRotation;
-					// Adds to a quaternion component directly, not a rotation in degrees; the
-					// result depends on the quaternion's current values and repeats every frame
-					// this window runs.
-					current.y += 180;
-					go.transform.localRotation = current;
+					Vector3 current = go.transform.localEulerAngles;
+					// Sets the angle rather than adding to it, so running every frame of this
+					// window leaves it turned 180 degrees once.
+					current.y = 180;
+					go.transform.localEulerAngles = current;
 				}
 				if (ShowRightTapExample != null)
 					ShowRightTapExample(false);

@@ -108,9 +108,9 @@ public class WalkThroughTutorial : WalkThrough
 								child.transform.localPosition = v;
 							}
 							
-                            Quaternion q = indicator.transform.FindChild("Arrow").transform.rotation; 
+                            Vector3 q = indicator.transform.FindChild("Arrow").transform.eulerAngles; 
                             q.y = 180;
-                            indicator.transform.FindChild("Arrow").transform.rotation = q; 
+                            indicator.transform.FindChild("Arrow").transform.eulerAngles = q; 
 							// Only the chosen button and its matching pk object stay visible.
 							// TutorialReachedTap depends on which pk is still active.
 							guiScript.transform.FindChild("5").GetComponent<PackedSprite>().Hide(true);
