@@ -74,8 +74,8 @@ public class MonoFocusGrid : MonoFocusable, IFocusGrid
         // Find next not null child
         do
         {
-            // When loop is off, the row stops back at current at either edge. If that cell is
-            // usable the loop ends and false is returned.
+            // When loop is off, the row stops back at current at either edge; with loop on it comes
+            // round to current. Either way the search ends there and false is returned.
             next.row += (int)direction;
 
             if (next.row == -1)
@@ -90,7 +90,7 @@ public class MonoFocusGrid : MonoFocusable, IFocusGrid
                 else
                     next.row = current.row;
 
-        } while ((grid[next.row, next.column] == null || grid[next.row, current.column].disabled));
+        } while (next.row != current.row && (grid[next.row, next.column] == null || grid[next.row, current.column].disabled));
 
         return next.row != current.row;
     }
@@ -116,7 +116,7 @@ public class MonoFocusGrid : MonoFocusable, IFocusGrid
                 else
                     next.column = current.column;
 
-        } while ((grid[next.row, next.column] == null || grid[next.row, next.column].disabled));
+        } while (next.column != current.column && (grid[next.row, next.column] == null || grid[next.row, next.column].disabled));
 
         return next.column != current.column;
     }
@@ -182,14 +182,17 @@ public class MonoFocusGrid : MonoFocusable, IFocusGrid
     public bool AddChild(IFocusable focusable, GridIndex index)
     {
         grid[index.row, index.column] = focusable;
+        // Also a child, so Init reaches the cell as it does any child.
+        children.Add(focusable);
         return true;
     }
 
     public override void ProcessInput(InputEventCode inputEventCode)
     {
-        // The grid's own bindings run first, and the input is then always forwarded to the current
-        // cell as well.
-        base.ProcessInput(inputEventCode);
+        // The grid's own bindings run first; only an input they do not bind is forwarded to the
+        // current cell.
+        if (CheckBindings(inputEventCode))
+            return;
 
         grid[current.row, current.column].ProcessInput(inputEventCode);
     }

@@ -62,7 +62,8 @@ public class ObjectFocusGrid : ObjectFocusable, IFocusGrid{
 	
 	/// <summary>
 	/// Steps the row by the direction's integer value until a non-null, enabled cell is found. With
-	/// loop off, hitting an edge falls back to the current row, so true means the focus moved.
+	/// loop off, hitting an edge falls back to the current row (with loop on the search comes round
+	/// to it) and stops there, so true means the focus moved.
 	/// </summary>
 	public bool GetNextRowChild( GridIndex current, SEARCH_DIRECTION direction, out GridIndex next ){
 		next = new GridIndex( current.row, current.column );
@@ -82,7 +83,7 @@ public class ObjectFocusGrid : ObjectFocusable, IFocusGrid{
 				else
 					next.row = current.row;
 			}
-		}while( grid[next.row, next.column] == null || grid[next.row, current.column].disabled );
+		}while( next.row != current.row && (grid[next.row, next.column] == null || grid[next.row, current.column].disabled) );
 		return next.row != current.row; // if our new row differs from our row
 	}
 	
@@ -105,7 +106,7 @@ public class ObjectFocusGrid : ObjectFocusable, IFocusGrid{
 				else
 					next.column = current.column;
 			}
-		}while( grid[next.row, next.column] == null || grid[next.row, next.column].disabled );
+		}while( next.column != current.column && (grid[next.row, next.column] == null || grid[next.row, next.column].disabled) );
 		return next.column != current.column; // if our new column differs from our column
 	}
 	
