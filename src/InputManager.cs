@@ -154,11 +154,11 @@ public class InputManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Holds do nothing during a gesture sequence or while paused.
+	/// Holds do nothing during a gesture sequence, while paused or without a GameManager.
 	/// </summary>
 	public void HandleHold(object f) {
 		Finger finger = (Finger)f;
-		if(!gameManager.gestureMode && !gameManager.IsPauzed()) {
+		if(gameManager != null && !gameManager.gestureMode && !gameManager.IsPauzed()) {
 			guiScript.Holding(finger);
 		}
 	}
@@ -171,10 +171,11 @@ public class InputManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Outside gesture mode swipes go to the GUI; inside it they go to GestureManager.
+	/// Outside gesture mode swipes go to the GUI; inside it they go to GestureManager. Without a
+	/// GameManager they are dropped.
 	/// </summary>
 	public void HandleSwipe(object f) {
-		if(canSlide) {
+		if(canSlide && gameManager != null) {
 			Finger finger = (Finger)f;
 			if(!gameManager.gestureMode) {
 				guiScript.Swiped(finger.GetSwipeInfo());

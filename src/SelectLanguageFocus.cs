@@ -101,7 +101,7 @@ public class SelectLanguageFocus : MonoFocusList
 	void SelectNormal()
 	{
 		FocusController.instance.Pop();
-		script.Fade();
+		script.Close();
 		optionsScript.Refresh();
 	}
 	

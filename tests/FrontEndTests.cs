@@ -135,6 +135,8 @@ public class FrontEndTests
 	{
 		// First run: English kept with Continue is asked no more when the front end starts again. Credits by touch;
 		// then Languages by keys: down to Portuguese, select (the options' texts are made again); the options and credits again: labels in Portuguese.
+		// Both language screens, left by touch and by keys, stop listening to the touches.
+		int listening = LanguageListeners();
 		string[] seen = Play("0.5 screen;1 tap 360 30;2 load 0Frontend_old;3 screen;4 tap 390 100;5 tap 90 220;6 screen;" + Keys(9, "Down Select Down Select")
 			+ "13 screen;14 tap 90 220;16 screen;17 tap 60 30;20 tap 390 100;21 tap 90 220;23 screen", "0Frontend_old", "LanguageIndex=-1");
 		Assert.Contains("SelectLanguage(Clone)/play/Continue", seen[0]);
@@ -145,6 +147,14 @@ public class FrontEndTests
 		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/PT/Credits")).text.Split('\n')[0], seen[4]);
 		Assert.Contains("Options(Clone)/Back: " + Translated("PT", "back"), seen[5]);
 		Assert.True(GameObject.Find("Credits(Clone)/Handle").transform.position.y > -200f + 10f);
+		Assert.Equal(listening, LanguageListeners());
+	}
+
+	static int LanguageListeners()
+	{
+		Delegate taps;
+		MessengerInternal.eventTable.TryGetValue("TouchTap", out taps);
+		return taps == null ? 0 : Array.FindAll(taps.GetInvocationList(), l => l.Target is SelectLanguage).Length;
 	}
 
 	static string Translated(string language, string key)
@@ -220,8 +230,11 @@ public class FrontEndTests
 	[Fact]
 	public void GameModeFairyPicksAModeAndAPlayerAndLoadsTheLevel()
 	{
-		// In front of the scene camera: Barcelona, then Battle, which asks for a player: Bakemono.
-		string[] seen = Play("1 tap 101 132;2 tap 101 77;2.5 screen;3 tap 101 21", "0Frontend");
+		// In front of the scene camera: Barcelona, then Battle, which asks for a player: Bakemono. A swipe and a hold
+		// before them, with no match's GameManager yet, do nothing.
+		int logged = Debug.lines.Count;
+		string[] seen = Play("0.5 swipe 100 40 400 40 0.3;1 hold 240 40 0.8;2 tap 101 132;3 tap 101 77;3.5 screen;4 tap 101 21", "0Frontend");
+		Assert.DoesNotContain(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.StartsWith("Exception"));
 		Assert.Contains("sprite Players/Bakemono", seen[0]);
 		Assert.DoesNotContain("sprite Modes/", seen[0]);
 		Assert.Equal("Barcelona Battle", Application.loadedLevelName);
