@@ -91,8 +91,9 @@ public class InGameFocus : MonoFocusable
 	private void Update(){
 		if(bLeft.hold){
 			// Under slow motion, below timeScale 0.5, the delta is scaled back up, so the hold
-			// counts in near real seconds; at 0.25 a 0.01 delta adds 0.04.
-			if(UnityEngine.Time.timeScale < 0.5f)
+			// counts in near real seconds; at 0.25 a 0.01 delta adds 0.04. Paused (timeScale 0)
+			// the delta is 0 and is added as it is.
+			if(UnityEngine.Time.timeScale > 0 && UnityEngine.Time.timeScale < 0.5f)
 				timeHoldedLeft += UnityEngine.Time.deltaTime/UnityEngine.Time.timeScale;
 			else
 				timeHoldedLeft += UnityEngine.Time.deltaTime;
@@ -101,7 +102,7 @@ public class InGameFocus : MonoFocusable
 		}
 		
 		if(bRight.hold){
-			if(UnityEngine.Time.timeScale < 0.5f)
+			if(UnityEngine.Time.timeScale > 0 && UnityEngine.Time.timeScale < 0.5f)
 				timeHoldedRight += UnityEngine.Time.deltaTime/UnityEngine.Time.timeScale;
 			else
 				timeHoldedRight += UnityEngine.Time.deltaTime;
