@@ -207,15 +207,12 @@ public class EndResults : MonoBehaviour
 				}
 				else if (Interface.isWorldTour)
 				{	
-					// A hidden next level loads the menu, but execution does not return here, so
-					// the slide below can still start during that frame.
+					// A hidden next level loads the menu, and the slide below does not start.
 					if (levelManager.GetNextLevel(Interface.selectedLevel).IsHidden())
 					{
 						Application.LoadLevel("0Frontend_old");
 					}
-					
-					
-					if (Interface.selectedLevel.GetNumber() != levelManager.GetLevelCount())
+					else if (Interface.selectedLevel.GetNumber() != levelManager.GetLevelCount())
 					{
 						 Hashtable args = new Hashtable();
 						 Vector3 posx = centerPos;

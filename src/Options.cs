@@ -113,7 +113,8 @@ public class Options : MonoBehaviour
 	
 	public void Refresh()
 	{
-		// Refresh re-runs Start, which also re-adds the TouchTap listener.
+		// Refresh re-runs Start, which adds the TouchTap listener again, so the current one goes first.
+		Messenger<TouchInformation>.RemoveListener("TouchTap", TouchTap);
 		Start();
 	}
 	
@@ -128,7 +129,7 @@ public class Options : MonoBehaviour
 	/// </summary>
 	void ChangeOptionsScreen(GameObject _prefab)
 	{
-		if(CurrentScreen != _prefab)
+		if(CurrentScreen == null || CurrentScreen.name != _prefab.name + "(Clone)")
 		{
 			if(CurrentScreen != null)
 				CurrentScreen.SendMessage("Close");

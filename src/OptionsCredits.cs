@@ -50,6 +50,8 @@ public class OptionsCredits : MonoBehaviour
 	
 	void Close()
 	{
+		// Update would put the handle back every frame and undo the slide.
+		enabled = false;
 		iTween.MoveTo(Handle,new Vector3(1000,CurrentY,0),2.1f);
 		
 		StartCoroutine("WaitAndFade");

@@ -66,8 +66,8 @@ public class PauzeMenu : MonoBehaviour
 		color.a = 0;
 		background.renderer.material.SetColor("_Color", color);
 	
-		// The parking spot is 17.5 units right of the resting spot. SlideMenuOut and
-		// HideConfirmStop send panels back there.
+		// The parking spot is 17.5 units right of the resting spot. SlideMenuOut,
+		// HideConfirmStop and HideConfirmRestart send panels back there.
 		var originalx = originalPos.x + 17.5f;
 		
 		var t = originalPos;
@@ -261,7 +261,7 @@ public class PauzeMenu : MonoBehaviour
 	public void HideConfirmRestart(bool slideMenuInAfter)
 	{
 		var newPos = originalPos;
-		newPos.x = newPos.x + 7.5f;
+		newPos.x = newPos.x + 17.5f;
 				
 		var hash = new Hashtable();
 		hash.Add("ignoretimescale", true);

@@ -63,9 +63,9 @@ public class RandomStart : MonoBehaviour {
 		Song s = RandomLevel.GetSong();
 		Track.text = s.GetFormattedTitle();
 		float d = s.GetDuration();
-		// For example, d = 125.4 gives minutes 2 and seconds 5.4, shown as "2:05".
+		// For example, d = 125.4 gives minutes 2 and seconds 5, shown as "2:05".
 		int minutes = (int)d / 60;
-        float seconds = d % 60;
+        int seconds = (int)d % 60;
 
 		Duration.text = string.Format(LanguageManager.instance.GetTranslatedString("MenuTexts","duration").ToUpper() + ": {0:0}:{1:00}",minutes,seconds);
 		Music.text = LanguageManager.instance.GetTranslatedString("MenuTexts","music").ToUpper();

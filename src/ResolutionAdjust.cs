@@ -60,7 +60,9 @@ public class ResolutionAdjust : MonoBehaviour {
 			if (!ignoreLocalX) {
 				pos.x *= scale;
 			}
-			pos.y *= yscale;
+			if (!ignoreLocalY) {
+				pos.y *= yscale;
+			}
 			thisTransform.localPosition = pos;
 		}
 		if (AdjustScale) {

@@ -412,10 +412,10 @@ public class SelectLevel : MonoBehaviour
 
 	public void TapPlay()
 	{
-        wiggleArrows = false;
         // Interface.selectedLevel is set by the level slide. Locked levels do nothing.
         if (!Interface.selectedLevel.Islocked())
         {
+            wiggleArrows = false;
             SelectLevelStageSlide.disableLevelSelect = true;
 
             for (int i = 0; i < Handles.Length; i++)

@@ -32,7 +32,7 @@ public class SelectLevelName : MonoBehaviour
 		}
 		else
 		{
-			CurrentColorWant = new Color(10,1f,1f,0.1f);
+			CurrentColorWant = new Color(1,1f,1f,0.1f);
 		}
 	}
 	

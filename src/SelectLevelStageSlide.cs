@@ -86,7 +86,7 @@ public class SelectLevelStageSlide : MonoBehaviour
 
 	public void SetIndex()
 	{
-		SelectedIndex = Preferences.GetInt("StageIndex", 0);
+		SelectedIndex = Mathf.Clamp(Preferences.GetInt("StageIndex", 0), 0, NumLevels-1);
 		CurrentY = WantY = MinY + (SelectedIndex * ModY);
 	}
 	
@@ -133,6 +133,7 @@ public class SelectLevelStageSlide : MonoBehaviour
 		NumLevels = newNumLevels;
 		
 		float pos = 0;
+		int number = LevelStartNum;
 		
 		for (int i=0; i<NumLevels; i++)
 		{
@@ -140,9 +141,10 @@ public class SelectLevelStageSlide : MonoBehaviour
 			Images[i] = (SelectLevelFader)Instantiate(FrontendController.instance.LoactionPrefab);
 			Images[i].transform.parent = Handle;
 			Images[i].transform.localPosition = new Vector3(0,pos,0);
-			// Levels are numbered consecutively from LevelStartNum, even when hidden levels were
-			// skipped in the count.
-			Images[i].LevelNumber = LevelStartNum+i;
+			// Hidden levels were skipped in the count, so each image takes the next visible level.
+			while (FrontendController.instance.LevelMgr.GetLevelByNumber(number).IsHidden())
+				number++;
+			Images[i].LevelNumber = number++;
 			pos -= cYMod * YRatio;
 		}
 		

@@ -101,6 +101,16 @@ public class FrontEndTests
 		Assert.Contains("Loading(Clone)/LoadingText: LOADING", seen[3]);
 		Assert.Equal("Skatepark Tutorial", Application.loadedLevelName);
 		Assert.Equal(1, Interface.selectedLevel.GetNumber());
+		// The fourth level, remembered on the first stage, is past the end of the sixth stage's two: the list stops on
+		// its last, Venice. Play on it (locked) starts nothing, and the arrows go on wiggling.
+		int logged = Debug.lines.Count;
+		Play("1 tap 90 180;3 tap 360 30", "0Frontend_old", "StageNumber=5", "StageIndex=3");
+		Assert.Equal(22, Interface.selectedLevel.GetNumber());
+		Assert.DoesNotContain(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.Contains("Exception"));
+		Transform arrow = GameObject.Find("SelectLevel(Clone)/ArrowDown").transform;
+		float y = arrow.position.y;
+		Fresh.Run(0.5f);
+		Assert.NotEqual(y, arrow.position.y);
 	}
 
 	[Fact]
@@ -134,9 +144,11 @@ public class FrontEndTests
 	public void OptionsCreditsScrollAndTheLanguageChangesTheTexts()
 	{
 		// First run: English kept with Continue is asked no more when the front end starts again. Credits by touch;
-		// then Languages by keys: down to Portuguese, select (the options' texts are made again); the options and credits again: labels in Portuguese.
+		// then Languages by keys: down to Portuguese, select (the options' texts are made again), a tap reports one score; the options and credits again: labels in Portuguese.
+		int logged = Debug.lines.Count;
 		string[] seen = Play("0.5 screen;1 tap 360 30;2 load 0Frontend_old;3 screen;4 tap 390 100;5 tap 90 220;6 screen;" + Keys(9, "Down Select Down Select")
-			+ "13 screen;14 tap 90 220;16 screen;17 tap 60 30;20 tap 390 100;21 tap 90 220;23 screen", "0Frontend_old", "LanguageIndex=-1");
+			+ "13 screen;13.5 tap 360 20;14 tap 90 220;16 screen;17 tap 60 30;20 tap 390 100;21 tap 90 220;23 screen", "0Frontend_old", "LanguageIndex=-1");
+		Assert.Single(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.Contains("reportScore"));
 		Assert.Contains("SelectLanguage(Clone)/play/Continue", seen[0]);
 		Assert.Contains("MainMenu(Clone)", seen[1]);
 		Assert.DoesNotContain("SelectLanguage", seen[1]);
@@ -145,6 +157,9 @@ public class FrontEndTests
 		Assert.Contains("Credits(Clone)/Handle/Text: " + ((TextAsset)Resources.Load("strings/PT/Credits")).text.Split('\n')[0], seen[4]);
 		Assert.Contains("Options(Clone)/Back: " + Translated("PT", "back"), seen[5]);
 		Assert.True(GameObject.Find("Credits(Clone)/Handle").transform.position.y > -200f + 10f);
+		// Languages tapped again while open: it stays, one screen.
+		seen = Play("1 tap 390 100;2 tap 90 180;2.5 tap 90 180;3 screen");
+		Assert.Single(seen[0].Split('\n'), l => l.EndsWith("OptionsLanguage(Clone)/Handle/English"));
 	}
 
 	static string Translated(string language, string key)

@@ -293,6 +293,8 @@ public class MatchTests
 		Assert.False(Play.Game.IsPauzed());
 		Assert.Equal(0f, Play.Score.GetScore());
 		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Shown("Interface/Pauze"), 10));
+		// The restart question is parked off screen again, where the stop question waits.
+		Assert.Equal(GameObject.Find("Interface/PauzeMenu/ConfirmStop").transform.position.x, GameObject.Find("Interface/PauzeMenu/ConfirmRestart").transform.position.x, 3);
 		Play.Tap(Play.Pause);
 		Play.Until(() => false, 1);
 		Play.Tap(Play.Stop);
