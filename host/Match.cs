@@ -187,7 +187,7 @@ TutorialFocus|TutorialFocus";
 		+ "donkey_kick_fail=5.5,orbital_360_fail,rainbow_fail=2.8,the_matrix_fail=7.8,high_roller_fail=4.1,around_the_universe_fail=3.4,knee_fest_fail=3.6,air_jester_fail=3.4,"
 		+ "stall_R_knee_start,stall_R_knee_loop,stall_R_knee_end,stall_R_knee_loop_L,stall_R_knee_loop_R,stall_L_knee_start,stall_L_knee_loop,stall_L_knee_end,"
 		+ "stall_L_knee_loop_L,stall_L_knee_loop_R,stall_R_foot_start,stall_R_foot_loop,stall_R_foot_end,stall_R_foot_loop_L,stall_R_foot_loop_R,"
-		+ "stall_L_foot_start,stall_L_foot_loop,stall_L_foot_end,stall_L_foot_loop_L,stall_neck_start,stall_neck_loop,stall_neck_end=1.4,stall_neck_loop_L,"
+		+ "stall_L_foot_start,stall_L_foot_loop,stall_L_foot_end,stall_L_foot_loop_L,stall_L_foot_loop_R,stall_neck_start,stall_neck_loop,stall_neck_end=1.4,stall_neck_loop_L,"
 		+ "stall_neck_loop_R,stall_heel_start,stall_heel_loop,stall_heel_end=3.1,stall_heel_loop_L,stall_heel_loop_R,stall_head_start,stall_head_loop,"
 		+ "stall_head_end,stall_head_loop_L,stall_head_loop_R";
 

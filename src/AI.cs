@@ -149,9 +149,7 @@ public class AI : MonoBehaviour
 			}
 		}
 
-		// Balance timing is checked against timeSinceLastHype, not timeSinceLastBalance, so it
-		// depends on the hype timer.
-		if (this.timeSinceLastHype > (float)this.requiredTimePassedForBalance)
+		if (this.timeSinceLastBalance > (float)this.requiredTimePassedForBalance)
 		{
 			
 			number = UnityEngine.Random.Range(0, 100);
@@ -159,6 +157,7 @@ public class AI : MonoBehaviour
 			if (number <= this.balancePossibility * 100f && beatManager.song.clip.length - beatManager.song.time > 15f)
 			{
 					this.animManager.TriggerBalance(this.trickManager.SelectBalanceTrick(this.animManager.GetJuggleArea(), this.thisCharacter));
+					this.timeSinceLastBalance = 0f;
 			}
 		}
 

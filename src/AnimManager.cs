@@ -1562,8 +1562,7 @@ public class AnimManager : MonoBehaviour
 			wings = (GameObject) Instantiate(Resources.Load("anim_wings"));
 			wings.transform.parent = transform;
 			wings.transform.localPosition = Vector3.zero;
-			// This all-zero quaternion is passed as it stands. It is not the identity rotation.
-			wings.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			wings.transform.localRotation = Quaternion.identity;
 			wings.SetActiveRecursively(false);
 
 			wings.transform.FindChild ("ground_wave").gameObject.GetComponent<SkinnedMeshRenderer>().enabled = false;

@@ -113,6 +113,8 @@ public class BalanceManager : MonoBehaviour {
 		challengeCompleted = false;
 		
 		SetRandomForce();
+		// A chain left waiting from an earlier balance is stopped, so one chain reports.
+		StopCoroutine("ReportBalancePoints");
 		StartCoroutine("ReportBalancePoints");
 	}
 	

@@ -59,8 +59,8 @@ public class BeatManager : MonoBehaviour
 
 		this.currentSong = this.songManager.GetSongByTitle(Interface.GetSongTitle());
 
-		// Map format is "time,key;time,key;..."; a trailing ';' leaves an empty entry that fails
-		// parsing.
+		// Map format is "time,key;time,key;..."; the mapper ends every entry with ';', and the
+		// empty entry after it is dropped by the split.
 		this.beatMapString = this.currentSong.GetMapByDifficulty(this.gameManager.difficultyLevel).GetMap();
 
 		// The clip is reloaded from Resources only when its name differs from the song title.
@@ -71,7 +71,7 @@ public class BeatManager : MonoBehaviour
 
 		this.song.audio.time = 0;
 		
-		string[] beats = this.beatMapString.Split(';');
+		string[] beats = this.beatMapString.Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries);
 		string[] splitBeat;
 		int i = 0;
 		foreach (string beat in beats)

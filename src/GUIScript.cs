@@ -238,7 +238,7 @@ public class GUIScript : MonoBehaviour {
 	
 	public void ShowHoldButton(bool val) {
 		PackedSprite ps = holdButton.GetComponent<PackedSprite>();
-		ps.Hide(true);
+		ps.Hide(!val);
 	}
 	
 	public void SetLastTapped(ETRICKTYPE type) {

@@ -419,20 +419,21 @@ public class GameManager : MonoBehaviour {
 		StartCoroutine("ShowEndResults");
 		
 		
-		Dictionary<string, string> flurryVars = new Dictionary<string, string>();
-		// selectedLevel is read here without the null check used above, so winning with no
-		// selected level throws.
-		flurryVars.Add("Level number", Interface.selectedLevel.GetNumber().ToString());
-		flurryVars.Add("Level stage", Interface.selectedLevel.GetStage().ToString());
-		flurryVars.Add("Level scene", Interface.selectedLevel.GetSceneString());
-		flurryVars.Add("Score", scoreManager.GetScore().ToString());
+		// A match that the debug menu loaded has no selected level: nothing to log or keep for it.
+		if (Interface.selectedLevel != null) {
+			Dictionary<string, string> flurryVars = new Dictionary<string, string>();
+			flurryVars.Add("Level number", Interface.selectedLevel.GetNumber().ToString());
+			flurryVars.Add("Level stage", Interface.selectedLevel.GetStage().ToString());
+			flurryVars.Add("Level scene", Interface.selectedLevel.GetSceneString());
+			flurryVars.Add("Score", scoreManager.GetScore().ToString());
 		
-		FlurryBinding.logEventWithParameters("Won level", flurryVars, false);
+			FlurryBinding.logEventWithParameters("Won level", flurryVars, false);
 		
-		// SetScore keeps only a higher best and reports to the leaderboard every time; SetRank
-		// also keeps only a higher best.
-		Interface.selectedLevel.SetScore((int) scoreManager.GetScore());
-		Interface.selectedLevel.SetRank((int) scoreManager.GetRanking());
+			// SetScore keeps only a higher best and reports to the leaderboard every time; SetRank
+			// also keeps only a higher best.
+			Interface.selectedLevel.SetScore((int) scoreManager.GetScore());
+			Interface.selectedLevel.SetRank((int) scoreManager.GetRanking());
+		}
 		
 		SetAchievements();
 	}
@@ -503,13 +504,15 @@ public class GameManager : MonoBehaviour {
 				break;
 		}
 		
-		Dictionary<string, string> flurryVars = new Dictionary<string, string>();
-		flurryVars.Add("Level number", Interface.selectedLevel.GetNumber().ToString());
-		flurryVars.Add("Level stage", Interface.selectedLevel.GetStage().ToString());
-		flurryVars.Add("Level scene", Interface.selectedLevel.GetSceneString());
-		flurryVars.Add("Score", scoreManager.GetScore().ToString());
+		if (Interface.selectedLevel != null) {
+			Dictionary<string, string> flurryVars = new Dictionary<string, string>();
+			flurryVars.Add("Level number", Interface.selectedLevel.GetNumber().ToString());
+			flurryVars.Add("Level stage", Interface.selectedLevel.GetStage().ToString());
+			flurryVars.Add("Level scene", Interface.selectedLevel.GetSceneString());
+			flurryVars.Add("Score", scoreManager.GetScore().ToString());
 		
-		FlurryBinding.logEventWithParameters("Lost level", flurryVars, false);
+			FlurryBinding.logEventWithParameters("Lost level", flurryVars, false);
+		}
 		GameCenterInterface.instance.ShowQueuedAchievements();
 		
 		StartCoroutine("ShowRestartQuit");

@@ -465,9 +465,8 @@ public class GestureManager : MonoBehaviour {
 		if(currentGesture == null) {
 			currentGesture = new Gesture();
 		}
-		// Swipes are still taken at length 4, so a fifth swipe can be added and will not equal the
-		// target.
-		if(currentGesture.GetLength() <= 4) {
+		// Swipes are taken up to the target's four, so a fifth swipe within the second is not added.
+		if(currentGesture.GetLength() < 4) {
 			currentGesture.AddDirection(s.getSwipeDirection());	
 			// A correct swipe either extends a correct prefix or completes the sequence; anything
 			// else only plays the fail sound.
@@ -502,6 +501,9 @@ public class GestureManager : MonoBehaviour {
 	private IEnumerator GestureIntervalTime(int lastLength) {
 		yield return new WaitForSeconds(1f);
 		if(currentGesture.GetLength() == lastLength) {
+			// The example row goes before the result row that shares its name is shown.
+			HideGestureExample();
+			HideSprites();
 			if(IsValidGesture(currentGesture)) {
 				animManager.Gestured(currentGesture);
 				scoreManager.ResetHype();
@@ -517,9 +519,6 @@ public class GestureManager : MonoBehaviour {
 			currentGesture = null;
 			// Leaving gesture mode sends later swipes back to the GUI in InputManager.
 			gameManager.gestureMode = false;
-			
-			HideGestureExample();
-			HideSprites();
 		}
 	}
 	

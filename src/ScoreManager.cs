@@ -185,9 +185,11 @@ public class ScoreManager : MonoBehaviour {
 		}
 		else //didn't get a combo
 		{
-			comboMultiply = 1.0f;
 			ballScript.EnableTrail(false);
 		}
+		// The doubled multiplier holds from the 50-tap combo until the streak breaks.
+		if (numTaps < 50)
+			comboMultiply = 1.0f;
 	}
 	
 	
@@ -245,17 +247,23 @@ public class ScoreManager : MonoBehaviour {
 	public float GetOpponentScore() { return opponentScore; }
 	
 	/// <summary>
-	/// Results at or below E_R_GOOD in the enum's order extend the rival's streak; from 50 on the
-	/// rival's combo multiplier is 2.
+	/// Results at or below E_R_GOOD in the enum's order extend the rival's streak and a miss ends
+	/// it; from 50 on the rival's combo multiplier is 2.
 	/// </summary>
 	public void AdjustOpponentScore(ERESULT tapResult)
 	{
 		AddOpponentScore(GetPointsForResult(tapResult));
 		if(tapResult <= ERESULT.E_R_GOOD)
 			consecutiveAISuccesses++;
+		else if(tapResult == ERESULT.E_R_MISSED)
+			consecutiveAISuccesses = 0;
 		if (consecutiveAISuccesses >= 50)
 		{
 			comboMultiplyAI = 2.0f;
+		}
+		else
+		{
+			comboMultiplyAI = 1.0f;
 		}
 	}
 	
@@ -330,6 +338,7 @@ public class ScoreManager : MonoBehaviour {
 		numTooEarly = 0;
 		numTooLate = 0;
 		score = 0;
+		longestStreak = 0;
 		comboMultiply = 1.0f;
 		rewardMultiply = 1.0f;
 		text.text = "0";
@@ -703,7 +712,7 @@ public class ScoreManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The final grade is the worst of the three partial grades. This relies on a better grade
-	/// having a lower enum value.
+	/// having a higher enum value (E_R_D is 0, E_R_S is 4).
 	/// </summary>
 	public ERANKINGS GetRanking()
 	{

@@ -58,7 +58,7 @@ public class SoundEffectManager : MonoBehaviour {
 	public void SuccessfulHype(EPLAYER player) {
 		foreach (string sound in maleHypeSounds) {
 			if (GetSoundEffect(sound).HasPlayer(player)) {
-				GetSoundEffect(sound).Play();
+				Play(GetSoundEffect(sound));
 			}
 		}
 	}

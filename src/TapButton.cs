@@ -345,8 +345,9 @@ public class TapButton : MonoBehaviour
 			{
 				tapSprite.Hide(false);
 	
-				// A beat already clicked is not graded again, but the tap still flashes.
-				if(!tapBeat.isClicked())
+				// A beat already clicked is not graded again, nor a key with no beat yet, but the tap
+				// still flashes.
+				if(tapBeat != null && !tapBeat.isClicked())
 				{
 					var timeToBeat = beatManager.timeToBeat(tapBeat);
 					
@@ -394,7 +395,9 @@ public class TapButton : MonoBehaviour
 				// Even an early or late tap consumes the beat, so WaitTapDelay will not also
 				// report it as missed.
 				tapBeat.setClicked();
-				playBeat.setClicked();
+				// playBeat is set once the first slide starts falling.
+				if(playBeat != null)
+					playBeat.setClicked();
 				
 				if(key==2) guiScript.SetLastTapped(ETRICKTYPE.E_TT_RIGHTSIDE);
 				else guiScript.SetLastTapped(ETRICKTYPE.E_TT_LEFTSIDE);

@@ -168,7 +168,8 @@ public class TrickManager : MonoBehaviour
 			foreach (DictionaryEntry l in levelTricks)
 			{
 				int levelUnlock = (int)l.Key;	
-				if (unlockedLevels >= levelUnlock){
+				// A trick the human character lacks is null in the table and is not added.
+				if (unlockedLevels >= levelUnlock && l.Value != null){
 					GestureTrick t = (GestureTrick)l.Value;
 					availableHypetricks.Add(t);
 					Debug.Log("added trick " + t.getClipName());
@@ -261,14 +262,15 @@ public class TrickManager : MonoBehaviour
 	/// <summary>
 	/// With less than 0.6 seconds to the chosen beat, it skips chaining and returns a quick juggle.
 	/// Range(1, 4) gives 1, 2 or 3, which are juggle_head, juggle_shoulder_R and juggle_shoulder_L
-	/// in the array built by InitializeTricks. That result is not stored in currentTrick.
+	/// in the human character's list, in the order InitializeTricks builds. That result is not
+	/// stored in currentTrick.
 	/// </summary>
 	public Trick ChooseNextTrick(float timeToSelectedBeat)
 	{
 		if ( timeToSelectedBeat < 0.6f)
 		{
 			
-			return this.tricks[(int)UnityEngine.Random.Range(1, 4)];
+			return characterManager.GetCharacterByName(gameManager.humanPlayerName).tricks[(int)UnityEngine.Random.Range(1, 4)];
 		}
 		currentTrick = currentTrick.SelectNextTrick(timeToSelectedBeat);
 		
@@ -473,12 +475,12 @@ public class TrickManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Range(0, Length - 1) with three slots gives index 0 or 1. A null slot, as left for the
+	/// Range(0, Length) with three slots gives index 0, 1 or 2. A null slot, as left for the
 	/// opponent, falls back to idle1.
 	/// </summary>
 	public AnimationState SelectRandomIdle()
 	{
-		AnimationState a = idleAnimations[(int)UnityEngine.Random.Range(0, idleAnimations.Length - 1)];
+		AnimationState a = idleAnimations[(int)UnityEngine.Random.Range(0, idleAnimations.Length)];
 		if (a == null){
 			a = idleAnimations[0];
 		}
@@ -1207,12 +1209,11 @@ public class TrickManager : MonoBehaviour
 		balanceTricks[2] = b_r_knee;
 		
 		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		// Both side-loop arguments here are stall_L_foot_loop_L.
 		b_r_knee.Instantiate(player.animation["stall_L_foot_start"],
                      player.animation["stall_L_foot_loop"],
                      player.animation["stall_L_foot_end"],
                      player.animation["stall_L_foot_loop_L"],
-                     player.animation["stall_L_foot_loop_L"],
+                     player.animation["stall_L_foot_loop_R"],
                      0.4F ,0.64F, 100, 20f);
 		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
 		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);

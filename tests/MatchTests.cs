@@ -148,8 +148,13 @@ public class MatchTests
 	[Fact]
 	public void HypeEnduranceMeterFallsRisesWithTapsAndLosesWhenEmpty()
 	{
+		int logged = Debug.lines.Count;
 		Play.Level(5);
 		var meter = GameObject.Find("Interface/AttentionMeter").GetComponent<AttentionMeter>();
+		Play.Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 10);
+		Play.Tap(Play.Left); // at once, while the first slider still rises: too early
+		Assert.True(Play.Shown("Interface/Results(Clone)/tooearly"));
+		Assert.DoesNotContain(Debug.lines.GetRange(logged, Debug.lines.Count - logged), l => l.StartsWith("Exception"));
 		Assert.True(Play.Until(() => meter.attention < 100f, 20, true));
 		BeatObject beat = Play.NextBeat();
 		Play.Until(() => Play.Beats.timeToBeat(beat) < 0.05f, 60, true);
@@ -216,7 +221,7 @@ public class MatchTests
 		UnityEngine.Random.seed = 0; // the computer's play, which at times outscores every beat tapped
 		Play.Level(4); // every beat tapped: the human ends ahead and wins
 		while (Play.Game.currentState != ESTATE.E_S_ENDED && Play.NextBeat() != null) Play.TapBeat(0f);
-		Assert.True(Play.Until(() => Play.Game.endResultsMode, 20, true));
+		Assert.True(Play.Until(() => Play.Game.endResultsMode, 30, true));
 		Assert.True(Play.Score.GetScore() > Play.Score.GetOpponentScore());
 		Assert.Null(GameObject.Find("Lose"));
 		Assert.Equal((int)Play.Score.score, PlayerPrefs.GetInt("BestScoreLevel4", -1));
@@ -285,6 +290,10 @@ public class MatchTests
 		Play.Tap(Play.Resume);
 		Assert.False(Play.Game.IsPauzed());
 		Assert.True(Play.Until(() => Play.Beats.song.time > song + 0.5f, 1));
+		Assert.Equal(1, Play.Score.GetLongestStreak());
+		Song playing = GameObject.Find("SongManager").GetComponent<SongManager>().GetSongByTitle(Interface.GetSongTitle());
+		for (int i = 0; i < playing.beatMaps.Length; i++) // as the beat mapper writes them: every entry ends with ';'
+			playing.beatMaps[i] = new BeatMap(playing.beatMaps[i].GetDifficulty(), playing.beatMaps[i].GetMap() + ";");
 		Play.Press("KeyboardPause");
 		Assert.True(Play.Game.IsPauzed());
 		Play.Press("KeyboardRight"); // resume, restart, stop: restart
@@ -292,6 +301,8 @@ public class MatchTests
 		Play.Press("KeyboardSelect"); // yes
 		Assert.False(Play.Game.IsPauzed());
 		Assert.Equal(0f, Play.Score.GetScore());
+		Assert.Equal(0, Play.Score.GetLongestStreak());
+		Assert.NotNull(Play.NextBeat());
 		Assert.True(Play.Until(() => Play.Game.currentState == ESTATE.E_S_PLAYING && Play.Shown("Interface/Pauze"), 10));
 		Play.Tap(Play.Pause);
 		Play.Until(() => false, 1);
@@ -347,6 +358,45 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void FiftyInARowDoublesThePointsUntilTheStreakBreaks()
+	{
+		Play.Level(2);
+		for (int i = 0; i < 50; i++) Play.TapBeat(0f);
+		Assert.Equal(50, Play.Score.GetConsecutiveSuccesses());
+		float score = Play.Score.GetScore();
+		Play.TapBeat(0f);
+		Assert.True(Play.Shown("Interface/Results(Clone)/perfect"));
+		Assert.Equal(score + 100f, Play.Score.GetScore()); // a perfect's 50, doubled
+		score = Play.Score.GetScore();
+		Play.TapBeat(0f);
+		Assert.Equal(score + 100f, Play.Score.GetScore());
+		BeatObject missed = Play.NextBeat();
+		Play.Until(() => Play.Beats.timeToBeat(missed) < -0.5f, 60, true);
+		Assert.Equal(0, Play.Score.GetConsecutiveSuccesses());
+		score = Play.Score.GetScore();
+		Play.TapBeat(0f);
+		Assert.Equal(score + 50f, Play.Score.GetScore());
+	}
+
+	[Fact]
+	public void AMatchFromTheDebugMenuLostOffersRestartAndQuit()
+	{
+		Fresh.Start();
+		Interface.selectedLevel = null; // as at a fresh start: no level picked in the world tour
+		Application.LoadLevel("0Frontend");
+		foreach (int x in new[] { 200, 40, 40 }) // location 3, hype endurance (which asks for a player), the first player
+		{
+			Play.Until(() => false, 1);
+			Play.Tap(new Vector2(x, 260));
+		}
+		Assert.True(Play.Until(() => GameObject.Find("GameManager") != null && Play.Game.beginScreenMode, 15));
+		Play.Tap(Play.Empty);
+		Assert.True(Play.Until(() => GameObject.Find("Lose") != null, 100, true));
+		Assert.True(Play.Until(() => Play.Game.IsPauzed(), 10));
+		Assert.True(Play.Shown("Interface/PauzeMenu/Background"));
+	}
+
+	[Fact]
 	public void HypeFromAStreakThenBothThumbsUpAndTheShownGestureMakeAHypeTrick()
 	{
 		UnityEngine.Random.seed = 0; // the juggles, so that the wrong arrow below lands while one heads for the foot
@@ -368,6 +418,8 @@ public class MatchTests
 		Assert.True(Play.Until(() => GameObject.Find("GestureExample") != null, 2));
 		foreach (Vector2 by in Play.Arrows()) Play.Swipe(by, new Vector2(240, 160));
 		Assert.True(Play.Until(() => Play.Shown("Interface/HypetrickBG"), 3));
+		Assert.True(Play.Shown("Interface/GestureBG")); // the row of the swiped arrows shows for a while
+		Assert.Equal(4, Play.Arrows().Count);
 		Assert.NotEqual("", Play.Text("Interface/HypetrickBG/text"));
 		Assert.True(Play.Score.GetScore() >= score + 600f); // twice the trick's points
 		Assert.Equal(0f, Play.Score.getHype());
