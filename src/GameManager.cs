@@ -540,7 +540,7 @@ public class GameManager : MonoBehaviour {
 		Interface.instance.CheckStageAchievements(false);
 		
 		// Stage 5 completion grants one achievement per opponent, chosen by the level's player.
-		if (Interface.selectedLevel.GetStage() == 5) {
+		if (Interface.selectedLevel != null && Interface.selectedLevel.GetStage() == 5) {
 			if (Interface.selectedLevel.GetPlayer() == EPLAYER.E_P_LADY_DYE) {
 				GameCenterInterface.instance.GainAchievement("Dye_Hard.peldavex", 100);
 			}
@@ -558,7 +558,7 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		
-		if (Interface.selectedLevel.GetScene() == ESCENES.E_S_SKATEPARK_TUTORIAL) {
+		if (Interface.selectedLevel != null && Interface.selectedLevel.GetScene() == ESCENES.E_S_SKATEPARK_TUTORIAL) {
 			GameCenterInterface.instance.GainAchievement("Learning_With_the_Best.peldavex", 100);
 		}
 		
