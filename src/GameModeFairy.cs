@@ -30,8 +30,8 @@ public class GameModeFairy : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// asyncOp stays set after completion, so manager.Load() is called on every frame after
-		// isDone, not once.
+		// asyncOp stays set after completion; manager.Load() destroys the fairy's object, so the
+		// call is not repeated.
 		if(asyncOp != null)
 		{
 			if(asyncOp.isDone)

@@ -393,8 +393,9 @@ public class TapButton : MonoBehaviour
 				StartCoroutine("BackToNormal");	
 
 				// Even an early or late tap consumes the beat, so WaitTapDelay will not also
-				// report it as missed.
-				tapBeat.setClicked();
+				// report it as missed. A key with no beats has no tapBeat.
+				if(tapBeat != null)
+					tapBeat.setClicked();
 				// playBeat is set once the first slide starts falling.
 				if(playBeat != null)
 					playBeat.setClicked();
