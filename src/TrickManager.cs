@@ -1268,6 +1268,8 @@ public class TrickManager : MonoBehaviour
 			GameObject endLocator = GameObject.Find(player.name + "/locators/" + b.GetEndLocatorName());
 			
 			b.SetReceiveLocators(startLocator, loopLocator, endLocator);
+			// A drop at the end of a stall plays the juggles' fail clip.
+			b.SetAnimFail(player.animation["idle2"]);
 			
 			Character character = characterManager.GetCharacterByName(player.transform.parent.gameObject.name);
 			character.AddTrick(b);

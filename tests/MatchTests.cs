@@ -170,6 +170,7 @@ public class MatchTests
 	[Fact]
 	public void DontDropTheBallBalancesByKeysLosesOnTheThirdDropThenRestarts()
 	{
+		UnityEngine.Random.seed = 5; // a heel stall: the first drop falls due while its end plays, and drops the ball from the stall
 		Play.Level(3);
 		Play.Until(() => !GameObject.Find("GUI").GetComponent<GUIScript>().IsHidden(), 10);
 		Play.Until(() => false, 0.5f);
