@@ -67,9 +67,9 @@ public class BallScript : MonoBehaviour
 			// 80% of its vertical speed.
 			if (this.thisTransform.localPosition.y < this.radius)
 			{
-				Vector3 vector = this.thisTransform.localPosition;
-				vector.y = this.radius;
-				this.thisTransform.localPosition = vector;
+				Vector3 position = this.thisTransform.localPosition;
+				position.y = this.radius;
+				this.thisTransform.localPosition = position;
 				this.velocity.y = -0.8f * this.velocity.y;
 			}
 			this.UpdateRotation();
@@ -78,15 +78,15 @@ public class BallScript : MonoBehaviour
 	
 	private void UpdateRotation()
 	{
-		float num = Mathf.Sqrt(this.velocity.x * this.velocity.x + this.velocity.z * this.velocity.z);
-		float num2 = num * Time.deltaTime;
+		float speed = Mathf.Sqrt(this.velocity.x * this.velocity.x + this.velocity.z * this.velocity.z);
+		float distance = speed * Time.deltaTime;
 		// Rolling angle in degrees is distance over radius times 180/pi, e.g. 1 unit/s for 0.02 s
 		// at radius 0.1 gives about 11.5 degrees.
-		float num3 = num2 / this.radius * 57.29578f;
+		float angle = distance / this.radius * 57.29578f;
 		// Axis is perpendicular to horizontal velocity so the ball rolls in its direction of
 		// travel.
 		Vector3 axis = new Vector3(this.velocity.z, 0f, -this.velocity.x);
-		this.thisTransform.Rotate(axis, num3);
+		this.thisTransform.Rotate(axis, angle);
 	}
 	
 	private Vector3 CalculateInitialVelocity(Vector3 target, float time)
@@ -95,10 +95,10 @@ public class BallScript : MonoBehaviour
 		if (time < 0.1f)
 			time = 0.1f;
 
-		Vector3 result = target - this.thisTransform.localPosition;
+		Vector3 displacement = target - this.thisTransform.localPosition;
 		// Ballistic launch: v = d/t + (g/2)·t upward, with g/2 = 4.9 scaled by the Y scale as in
 		// the integration, e.g. d=(0,0,0), t=1 and scale 1 give v.y = 4.9.
-		Vector3 result2 = result / time + new Vector3(0f, 4.9f * base.transform.localScale.y, 0f) * time;
+		Vector3 result2 = displacement / time + new Vector3(0f, 4.9f * base.transform.localScale.y, 0f) * time;
 		return result2;
 	}
 }
