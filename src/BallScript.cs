@@ -82,7 +82,7 @@ public class BallScript : MonoBehaviour
 		float distance = speed * Time.deltaTime;
 		// Rolling angle in degrees is distance over radius times 180/pi, e.g. 1 unit/s for 0.02 s
 		// at radius 0.1 gives about 11.5 degrees.
-		float angle = distance / this.radius * 57.29578f;
+		float angle = distance / this.radius * Mathf.Rad2Deg;
 		// Axis is perpendicular to horizontal velocity so the ball rolls in its direction of
 		// travel.
 		Vector3 axis = new Vector3(this.velocity.z, 0f, -this.velocity.x);
