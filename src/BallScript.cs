@@ -98,7 +98,6 @@ public class BallScript : MonoBehaviour
 		Vector3 displacement = target - this.thisTransform.localPosition;
 		// Ballistic launch: v = d/t + (g/2)·t upward, with g/2 = 4.9 scaled by the Y scale as in
 		// the integration, e.g. d=(0,0,0), t=1 and scale 1 give v.y = 4.9.
-		Vector3 result2 = displacement / time + new Vector3(0f, 4.9f * base.transform.localScale.y, 0f) * time;
-		return result2;
+		return displacement / time + new Vector3(0f, 4.9f * base.transform.localScale.y, 0f) * time;
 	}
 }
