@@ -223,10 +223,10 @@ public class TrickManager : MonoBehaviour
 	/// </summary>
 	public Gesture GetRandomGestureTrick(Gesture previous){
 		
-		GestureTrick t = (GestureTrick)(availableHypetricks[(int)UnityEngine.Random.Range(0, availableHypetricks.Count)]);
+		GestureTrick t = (GestureTrick)(availableHypetricks[UnityEngine.Random.Range(0, availableHypetricks.Count)]);
 		if (availableHypetricks.Count > 1){
 			while (t.GetGesture() == previous){
-				t = (GestureTrick)(availableHypetricks[(int)UnityEngine.Random.Range(0, availableHypetricks.Count)]);
+				t = (GestureTrick)(availableHypetricks[UnityEngine.Random.Range(0, availableHypetricks.Count)]);
 			}
 		}
 		return t.GetGesture();
@@ -270,7 +270,7 @@ public class TrickManager : MonoBehaviour
 		if ( timeToSelectedBeat < 0.6f)
 		{
 			
-			return characterManager.GetCharacterByName(gameManager.humanPlayerName).tricks[(int)UnityEngine.Random.Range(1, 4)];
+			return characterManager.GetCharacterByName(gameManager.humanPlayerName).tricks[UnityEngine.Random.Range(1, 4)];
 		}
 		currentTrick = currentTrick.SelectNextTrick(timeToSelectedBeat);
 		
@@ -339,7 +339,7 @@ public class TrickManager : MonoBehaviour
 			}
 		}
 		
-		return (Trick)(arr2[(int)UnityEngine.Random.Range(0, arr2.Count)]);
+		return (Trick)(arr2[UnityEngine.Random.Range(0, arr2.Count)]);
 	}
 	
 	/// <summary>
@@ -357,10 +357,10 @@ public class TrickManager : MonoBehaviour
 			}
 		}
 		
-		BalanceTrick b = (BalanceTrick)arr1[(int)UnityEngine.Random.Range(0, arr1.Count)];
+		BalanceTrick b = (BalanceTrick)arr1[UnityEngine.Random.Range(0, arr1.Count)];
 		while(!b.HasTrickType(trickType))
 		{
-			b = (BalanceTrick)arr1[(int)UnityEngine.Random.Range(0, arr1.Count)];
+			b = (BalanceTrick)arr1[UnityEngine.Random.Range(0, arr1.Count)];
 		}
 		
 		return b;
@@ -402,7 +402,7 @@ public class TrickManager : MonoBehaviour
 			}
 		}
 		
-		return (Trick)(arr2[(int)UnityEngine.Random.Range(0, arr2.Count)]);
+		return (Trick)(arr2[UnityEngine.Random.Range(0, arr2.Count)]);
 	}
 	
 	/// <summary>
@@ -420,7 +420,7 @@ public class TrickManager : MonoBehaviour
 			}
 		}
 	
-		return (Trick)(arr1[(int)UnityEngine.Random.Range(0, arr1.Count)]);
+		return (Trick)(arr1[UnityEngine.Random.Range(0, arr1.Count)]);
 	}
 	
 	/// <summary>
@@ -458,12 +458,12 @@ public class TrickManager : MonoBehaviour
 		// The redraw continues only while the trick lacks the type and its clip exists on the
 		// model. A trick whose clip is missing therefore ends the loop even if it has the wrong
 		// type.
-		Trick t = caller.tricks[(int)UnityEngine.Random.Range(0, caller.tricks.Length - 1)];
+		Trick t = caller.tricks[UnityEngine.Random.Range(0, caller.tricks.Length - 1)];
 		if (TrickTypeExistsInCollection(trickType))
 		{
 			while (!t.HasTrickType(trickType) && 
 			       caller.playerPrefab.transform.GetChild(0).gameObject.animation[t.getClipName()] != null){
-				t = caller.tricks[(int)UnityEngine.Random.Range(0, caller.tricks.Length - 1)];
+				t = caller.tricks[UnityEngine.Random.Range(0, caller.tricks.Length - 1)];
 			}		
 
 		}else
@@ -480,7 +480,7 @@ public class TrickManager : MonoBehaviour
 	/// </summary>
 	public AnimationState SelectRandomIdle()
 	{
-		AnimationState a = idleAnimations[(int)UnityEngine.Random.Range(0, idleAnimations.Length)];
+		AnimationState a = idleAnimations[UnityEngine.Random.Range(0, idleAnimations.Length)];
 		if (a == null){
 			a = idleAnimations[0];
 		}
@@ -490,7 +490,7 @@ public class TrickManager : MonoBehaviour
 	public AnimationState SelectRandomIdleBall()
 	{
 		// The ball idle array has one slot, so Range(0, 0) always returns index 0.
-		return idleBallAnimations[(int)UnityEngine.Random.Range(0, idleBallAnimations.Length - 1)];
+		return idleBallAnimations[UnityEngine.Random.Range(0, idleBallAnimations.Length - 1)];
 	}
 
 	private void InitializeIdles(GameObject player){
