@@ -64,7 +64,7 @@ public class AnimManager : MonoBehaviour
 	private GameObject wingL;
 	private GameObject wingR;
 	private float timeBalancing;
-	private bool isBalancing, dummy;
+	private bool isBalancing, forceHypeTrick;
 	private GameObject bounceBackTarget;
     private bool egoBoosting;
 	
@@ -781,10 +781,10 @@ public class AnimManager : MonoBehaviour
 							tO = trickManager.SelectRandomTrick(juggleArea, t, thisCharacter);
 							tO = aiScript.SelectTrick ();
 		
-							if (dummy)
+							if (forceHypeTrick)
 							{
 								tO = trickManager.SelectRandomHypeTrick(thisCharacter);
-								dummy = false;
+								forceHypeTrick = false;
 							}
 							
 							if (tO.GetType() == typeof(GestureTrick))
