@@ -1069,8 +1069,8 @@ public class AnimManager : MonoBehaviour
 		
 		else
 		{
-			GameObject frisbee = GameObject.Find("back_roll_fail_target");
-			ballScript.SetTarget(frisbee, 0.6f);
+			GameObject failTarget = GameObject.Find("back_roll_fail_target");
+			ballScript.SetTarget(failTarget, 0.6f);
 		}
 		
 		StartCoroutine("WaitStartAgain", t);
