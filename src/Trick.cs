@@ -138,11 +138,11 @@ public class Trick : ScriptableObject, System.ICloneable
 		if(kickPoint != receivePoint)
 		{
 			//Create an animation event for the receiving time
-			AnimationEvent eventKick = new AnimationEvent();
-	        eventKick.functionName = "Receive";
-			eventKick.objectReferenceParameter = receiveLocator;
-	        eventKick.time = receivePoint;
-	        animState.clip.AddEvent(eventKick);
+			AnimationEvent eventReceive = new AnimationEvent();
+	        eventReceive.functionName = "Receive";
+			eventReceive.objectReferenceParameter = receiveLocator;
+	        eventReceive.time = receivePoint;
+	        animState.clip.AddEvent(eventReceive);
 		}
 	}
 	
