@@ -12,12 +12,12 @@ public class GestureTrick : Trick
 	/// </summary>
 	public Gesture GetGesture()
 	{
-		Gesture test = new Gesture();
+		Gesture gesture = new Gesture();
 		for(int i = 0; i < 4; ++i)
 		{
-			test.AddDirection((EDIRECTION)UnityEngine.Random.Range(0, 4));
+			gesture.AddDirection((EDIRECTION)UnityEngine.Random.Range(0, 4));
 		}
-		return test;
+		return gesture;
 	}
 	
 	public void Instantiate(string trickName, float receivePoint, float kickPoint, AnimationState animState, EDIFFICULTYLEVEL difficultyLevel, AnimationState animFail, Gesture trickGesture, float points)
