@@ -1173,90 +1173,90 @@ public class TrickManager : MonoBehaviour
 	{
 		balanceTricks = new BalanceTrick[7];
 		
-		BalanceTrick b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		BalanceTrick stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
 		// The arguments are start, loop, end, loop-left and loop-right clips, then two timings and
 		// two further values passed to BalanceTrick.
-		b_r_knee.Instantiate(player.animation["stall_R_knee_start"],
+		stall.Instantiate(player.animation["stall_R_knee_start"],
 	                         player.animation["stall_R_knee_loop"],
 	                         player.animation["stall_R_knee_end"],
 	                         player.animation["stall_R_knee_loop_L"],
 	                         player.animation["stall_R_knee_loop_R"],
 	                         0.32F ,0.48F, 100, 20F);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[0] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[0] = stall;
 		
-		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		b_r_knee.Instantiate(player.animation["stall_L_knee_start"],
+		stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		stall.Instantiate(player.animation["stall_L_knee_start"],
 	                         player.animation["stall_L_knee_loop"],
 	                         player.animation["stall_L_knee_end"],
 	                         player.animation["stall_L_knee_loop_L"],
 	                         player.animation["stall_L_knee_loop_R"],
 	                         0.32F ,0.48F, 100, 20f);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[1] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[1] = stall;
 		
-		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		b_r_knee.Instantiate(player.animation["stall_R_foot_start"],
+		stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		stall.Instantiate(player.animation["stall_R_foot_start"],
                      player.animation["stall_R_foot_loop"],
                      player.animation["stall_R_foot_end"],
                      player.animation["stall_R_foot_loop_L"],
                      player.animation["stall_R_foot_loop_R"],
                      0.4F ,0.64F, 100, 20f);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[2] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[2] = stall;
 		
-		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		b_r_knee.Instantiate(player.animation["stall_L_foot_start"],
+		stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		stall.Instantiate(player.animation["stall_L_foot_start"],
                      player.animation["stall_L_foot_loop"],
                      player.animation["stall_L_foot_end"],
                      player.animation["stall_L_foot_loop_L"],
                      player.animation["stall_L_foot_loop_R"],
                      0.4F ,0.64F, 100, 20f);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[3] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[3] = stall;
 		
 		// Without a neck stall clip, slot 4 reuses the left-foot stall from slot 3. That same
 		// instance is then added to the character twice.
 		if (player.animation["stall_neck_start"] != null){
-			b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-			b_r_knee.Instantiate(player.animation["stall_neck_start"],
+			stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+			stall.Instantiate(player.animation["stall_neck_start"],
 	                     player.animation["stall_neck_loop"],
 	                     player.animation["stall_neck_end"],
 	                     player.animation["stall_neck_loop_L"],
 	                     player.animation["stall_neck_loop_R"],
 	                     0.6F ,1.08F, 100, 20f);
-			b_r_knee.AddTrickType(ETRICKTYPE.E_TT_UPPERBODY);
-			b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-			balanceTricks[4] = b_r_knee;
+			stall.AddTrickType(ETRICKTYPE.E_TT_UPPERBODY);
+			stall.AddPlayer(EPLAYER.E_P_ALL);
+			balanceTricks[4] = stall;
 		}else{
-			balanceTricks[4] = b_r_knee;
+			balanceTricks[4] = stall;
 		}
 		
-		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		b_r_knee.Instantiate(player.animation["stall_heel_start"],
+		stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		stall.Instantiate(player.animation["stall_heel_start"],
                      player.animation["stall_heel_loop"],
                      player.animation["stall_heel_end"],
                      player.animation["stall_heel_loop_L"],
                      player.animation["stall_heel_loop_R"],
                      0.28F ,2.80F, 100, 20f);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[5] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_LOWERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[5] = stall;
 		
-		b_r_knee = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
-		b_r_knee.Instantiate(player.animation["stall_head_start"],
+		stall = (BalanceTrick)ScriptableObject.CreateInstance(typeof(BalanceTrick));
+		stall.Instantiate(player.animation["stall_head_start"],
 	                     player.animation["stall_head_loop"],
 	                     player.animation["stall_head_end"],
 	                     player.animation["stall_head_loop_L"],
 	                     player.animation["stall_head_loop_R"],
 	                     0.6F ,0.40F, 100, 20f);
-		b_r_knee.AddTrickType(ETRICKTYPE.E_TT_UPPERBODY);
-		b_r_knee.AddPlayer(EPLAYER.E_P_ALL);
-		balanceTricks[6] = b_r_knee;
+		stall.AddTrickType(ETRICKTYPE.E_TT_UPPERBODY);
+		stall.AddPlayer(EPLAYER.E_P_ALL);
+		balanceTricks[6] = stall;
 		
 		
 		// Each stall gets its start, loop and end locators under "<model>/locators" by the names
