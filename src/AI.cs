@@ -91,7 +91,7 @@ public class AI : MonoBehaviour
 	
 	public Trick SelectTrick()
 	{
-		int number;
+		int roll;
 		bool fail = false;
 
 		// Range(6, 8) with ints returns 6 or 7, so a special comes every 6–7 s of activity.
@@ -111,17 +111,17 @@ public class AI : MonoBehaviour
 			// Integer Range excludes the upper bound, so results 0–3 are drawn.
 			ERESULT result = (ERESULT)UnityEngine.Random.Range(0, 4);
 			
-			int number3 = UnityEngine.Random.Range(0, 100);
+			int scoreRoll = UnityEngine.Random.Range(0, 100);
 			
 			// Values 0–40 of 0–99 give 41% odds of scoring the juggle.
-			if (number3 <= 40)
+			if (scoreRoll <= 40)
 			{
 				this.scoreManager.AddOpponentScore(this.scoreManager.GetPointsForResult(result));
 			}
 			
-			number = UnityEngine.Random.Range(0, 100);
+			roll = UnityEngine.Random.Range(0, 100);
 			// failPossibility 0.015 gives 1.5, so rolls 0 and 1 fail, about 2%.
-			if (number <= this.failPossibility * 100f)
+			if (roll <= this.failPossibility * 100f)
 			{
 				fail = true;
 				this.animManager.DropBallNextMove();
@@ -133,9 +133,9 @@ public class AI : MonoBehaviour
 		{
 			GestureTrick gestureTrick = null;
 			
-			number = UnityEngine.Random.Range(0, 100);
+			roll = UnityEngine.Random.Range(0, 100);
 			
-			if (number <= this.hypePossibiltyPerTrick * 100f)
+			if (roll <= this.hypePossibiltyPerTrick * 100f)
 			{
 				this.selected = this.trickManager.SelectRandomHypeTrick(this.thisCharacter);
 				
@@ -152,9 +152,9 @@ public class AI : MonoBehaviour
 		if (this.timeSinceLastBalance > (float)this.requiredTimePassedForBalance)
 		{
 			
-			number = UnityEngine.Random.Range(0, 100);
+			roll = UnityEngine.Random.Range(0, 100);
 			// Balances are only triggered with more than 15 s of song left.
-			if (number <= this.balancePossibility * 100f && beatManager.song.clip.length - beatManager.song.time > 15f)
+			if (roll <= this.balancePossibility * 100f && beatManager.song.clip.length - beatManager.song.time > 15f)
 			{
 					this.animManager.TriggerBalance(this.trickManager.SelectBalanceTrick(this.animManager.GetJuggleArea(), this.thisCharacter));
 					this.timeSinceLastBalance = 0f;
@@ -170,15 +170,15 @@ public class AI : MonoBehaviour
 
 		if (!fail)
 		{
-			number = UnityEngine.Random.Range(0, 100);
+			roll = UnityEngine.Random.Range(0, 100);
 			
 			// Rolls 0–70 (71%) give result 0 or 1; 1 on rolls 0–40 of a second roll.
-			if (number <= this.goodPerfectTapPossibility * 100f)
+			if (roll <= this.goodPerfectTapPossibility * 100f)
 			{
 				int index = 0;
-				number = UnityEngine.Random.Range(0, 100);
+				roll = UnityEngine.Random.Range(0, 100);
 				
-				if (number <= 40)
+				if (roll <= 40)
 				{
 					index = 1;
 				}
@@ -188,8 +188,8 @@ public class AI : MonoBehaviour
 			else
 			{
 				// Range(2, 3) always returns 2.
-				number = UnityEngine.Random.Range(2, 3);
-				this.scoreManager.AdjustOpponentScore((ERESULT)number);
+				roll = UnityEngine.Random.Range(2, 3);
+				this.scoreManager.AdjustOpponentScore((ERESULT)roll);
 			}
 
 		}

@@ -112,8 +112,8 @@ public class AttentionMeter : MonoBehaviour
 	{
 		int number = (int)attention;
 		// E.g. attention 56 gives 5, minus 1 is 4: segments 0–4 stay filled and 5–9 show empty.
-		int number2 = number / 10;
-		number2--;
+		int lastFilled = number / 10;
+		lastFilled--;
 		
 		for (int i = 9; i >= 0 ; i--)
 		{
@@ -121,7 +121,7 @@ public class AttentionMeter : MonoBehaviour
 			bar[i].Hide(false);
 		}
 		
-		for (int i = 9; i > number2; i--)
+		for (int i = 9; i > lastFilled; i--)
 		{
 			emptyBar[i].Hide(false);
 			bar[i].Hide(true);

@@ -205,8 +205,8 @@ public class BeatManager : MonoBehaviour
 
 		if (isPlaying()) {
 
-			PackedSprite timeLeftQ = GameObject.Find("TimeBG").GetComponent<PackedSprite>();
-			timeLeftQ.Hide(false);
+			PackedSprite timeBG = GameObject.Find("TimeBG").GetComponent<PackedSprite>();
+			timeBG.Hide(false);
 
 			if (this.gameManager.gameMode == EGAMEMODES.E_G_TIME_ATTACK || this.showTimeLeft) {
 
@@ -234,12 +234,12 @@ public class BeatManager : MonoBehaviour
 				this.timeLeft.text = min + ":" + zero + sec;
 			}else {
 
-				timeLeftQ.Hide(true);
+				timeBG.Hide(true);
 			}
 
 			if (this.gameManager.gameMode == EGAMEMODES.E_G_TUTORIAL && !this.showTimeLeft)
 			{
-				timeLeftQ.Hide(true);
+				timeBG.Hide(true);
 				this.timeLeft.text = string.Empty;
 			}
 		}
@@ -247,8 +247,8 @@ public class BeatManager : MonoBehaviour
 
 	public void WalkthroughShowTimer(bool val) 
 	{
-		PackedSprite timeLeftQ = GameObject.Find("TimeBG").GetComponent<PackedSprite>();
-		timeLeftQ.Hide(!val);
+		PackedSprite timeBG = GameObject.Find("TimeBG").GetComponent<PackedSprite>();
+		timeBG.Hide(!val);
 		
 		int min;
 		int sec;

@@ -87,13 +87,13 @@ public class GameModeFairy : MonoBehaviour
 					player.transform.position = tempPos;
 				}
 				GameObject modes = GameObject.Find("Modes");
-				foreach(Transform mode2 in modes.transform)
+				foreach(Transform modeButton in modes.transform)
 				{
-					PackedSprite sprite = mode2.gameObject.GetComponent<PackedSprite>();
+					PackedSprite sprite = modeButton.gameObject.GetComponent<PackedSprite>();
 					sprite.Hide(true);
-					Vector3 tempPos = mode2.position;
+					Vector3 tempPos = modeButton.position;
 					tempPos.z += 0.1f;	
-					mode2.transform.position = tempPos;
+					modeButton.transform.position = tempPos;
 				}
 				return;
 			}
@@ -189,13 +189,13 @@ public class GameModeFairy : MonoBehaviour
 					}
 					
 					GameObject modes = GameObject.Find("Modes");
-					foreach(Transform mode2 in modes.transform)
+					foreach(Transform modeButton in modes.transform)
 					{
-						sprite = mode2.gameObject.GetComponent<PackedSprite>();
+						sprite = modeButton.gameObject.GetComponent<PackedSprite>();
 						sprite.Hide(false);
-						Vector3 tempPos = mode2.position;
+						Vector3 tempPos = modeButton.position;
 						tempPos.z -= 0.1f;	
-						mode2.transform.position = tempPos;
+						modeButton.transform.position = tempPos;
 					}
 				}
 			}

@@ -68,10 +68,10 @@ public class PauzeMenu : MonoBehaviour
 	
 		// The parking spot is 17.5 units right of the resting spot. SlideMenuOut,
 		// HideConfirmStop and HideConfirmRestart send panels back there.
-		var originalx = originalPos.x + 17.5f;
+		var parkedX = originalPos.x + 17.5f;
 		
 		var t = originalPos;
-		t.x = originalx;
+		t.x = parkedX;
 		menu.transform.position = t;
 		confirmStop.transform.position = t;
 		confirmRestart.transform.position = t;

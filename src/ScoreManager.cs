@@ -143,8 +143,8 @@ public class ScoreManager : MonoBehaviour {
 	
 	public void ResetCombos()
 	{
-		foreach (Combo List in combos)
-				List.gainedCombo = false;
+		foreach (Combo combo in combos)
+				combo.gainedCombo = false;
 		guiScript.ResetCombo();
 	}
 	

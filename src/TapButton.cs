@@ -158,10 +158,10 @@ public class TapButton : MonoBehaviour
 
 		glow.Hide(false);
 		
-		var hasha = new Hashtable();
-		hasha.Add("alpha", finalAlpha);
-		hasha.Add("time", 0.1f);
-		iTween.FadeTo(glow.gameObject, hasha);		
+		var hash = new Hashtable();
+		hash.Add("alpha", finalAlpha);
+		hash.Add("time", 0.1f);
+		iTween.FadeTo(glow.gameObject, hash);		
 	}
 	
 	public void GlowColor(Color c)
