@@ -95,10 +95,10 @@ public class AI : MonoBehaviour
 		bool fail = false;
 
 		// Range(6, 8) with ints returns 6 or 7, so a special comes every 6–7 s of activity.
-		if (this.timeSinceLastSpecial > (float)UnityEngine.Random.Range(6, 8))
+		if (this.timeSinceLastSpecial > UnityEngine.Random.Range(6, 8))
 		{
 			
-			this.selected = this.trickManager.SelectRandomTrick(global::ETRICKTYPE.E_TT_SPECIAL_JUGGLE, this.prev, this.thisCharacter);
+			this.selected = this.trickManager.SelectRandomTrick(ETRICKTYPE.E_TT_SPECIAL_JUGGLE, this.prev, this.thisCharacter);
 			
 
 			this.scoreManager.AddOpponentScore(this.selected.GetPoints());
@@ -129,7 +129,7 @@ public class AI : MonoBehaviour
 			}
 		}
 		
-		if (this.timeSinceLastHype > (float)this.requiredTimePassedForHypeTrick)
+		if (this.timeSinceLastHype > this.requiredTimePassedForHypeTrick)
 		{
 			GestureTrick gestureTrick = null;
 			
@@ -149,7 +149,7 @@ public class AI : MonoBehaviour
 			}
 		}
 
-		if (this.timeSinceLastBalance > (float)this.requiredTimePassedForBalance)
+		if (this.timeSinceLastBalance > this.requiredTimePassedForBalance)
 		{
 			
 			roll = UnityEngine.Random.Range(0, 100);
