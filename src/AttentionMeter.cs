@@ -110,9 +110,8 @@ public class AttentionMeter : MonoBehaviour
 	
 	private void UpdateBar(float attention)
 	{
-		int number = (int)attention;
 		// E.g. attention 56 gives 5, minus 1 is 4: segments 0–4 stay filled and 5–9 show empty.
-		int lastFilled = number / 10;
+		int lastFilled = (int)attention / 10;
 		lastFilled--;
 		
 		for (int i = 9; i >= 0 ; i--)

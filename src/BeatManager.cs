@@ -97,8 +97,7 @@ public class BeatManager : MonoBehaviour
 	{
 		this.animManager = this.gameManager.currentPlayer.GetComponent<AnimManager>();
 		
-		GameObject timeLeftTM = GameObject.Find("TimeLeft");
-		this.timeLeft = timeLeftTM.GetComponent<TextMesh>();
+		this.timeLeft = GameObject.Find("TimeLeft").GetComponent<TextMesh>();
 
 		if (this.gameManager.gameMode != EGAMEMODES.E_G_TUTORIAL) { ShowTimeLeft(true); }
 
