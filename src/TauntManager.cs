@@ -74,9 +74,9 @@ public class TauntManager : MonoBehaviour {
 			// Exact equality makes the taunt fire only on the fifth tap and the drop only on the
 			// fifteenth.
 			if (numTapped == numTapsRequiredForTaunt) {
-				AnimManager opponentAnimManager = GameObject.Find ("Player").GetComponent<AnimManager>();
+				AnimManager playerAnimManager = GameObject.Find ("Player").GetComponent<AnimManager>();
 				doneTaunt = true;
-				opponentAnimManager.DoTaunt();
+				playerAnimManager.DoTaunt();
 			}
 			if (numTapped == numTapsRequiredForDrop) {
 				scoreManager.ResetOpponentMultipliers();
