@@ -76,15 +76,15 @@ public class GameModeFairy : MonoBehaviour
 			if(player == string.Empty)
 			{
 				GameObject players = GameObject.Find("Players");
-				foreach(Transform player in players.transform)
+				foreach(Transform playerButton in players.transform)
 				{
-					PackedSprite sprite = player.gameObject.GetComponent<PackedSprite>();
+					PackedSprite sprite = playerButton.gameObject.GetComponent<PackedSprite>();
 					sprite.Hide(false);
-					Vector3 tempPos = player.position;
+					Vector3 tempPos = playerButton.position;
 					// Hidden menus are pushed back 0.1 in z and shown ones pulled forward, so the
 					// visible set wins the raycast in Tap.
 					tempPos.z -= 0.1f;	
-					player.transform.position = tempPos;
+					playerButton.transform.position = tempPos;
 				}
 				GameObject modes = GameObject.Find("Modes");
 				foreach(Transform modeButton in modes.transform)
