@@ -76,24 +76,24 @@ public class GameModeFairy : MonoBehaviour
 			if(player == string.Empty)
 			{
 				GameObject players = GameObject.Find("Players");
-				foreach(Transform player in players.transform)
+				foreach(Transform playerButton in players.transform)
 				{
-					PackedSprite sprite = player.gameObject.GetComponent<PackedSprite>();
+					PackedSprite sprite = playerButton.gameObject.GetComponent<PackedSprite>();
 					sprite.Hide(false);
-					Vector3 tempPos = player.position;
+					Vector3 tempPos = playerButton.position;
 					// Hidden menus are pushed back 0.1 in z and shown ones pulled forward, so the
 					// visible set wins the raycast in Tap.
 					tempPos.z -= 0.1f;	
-					player.transform.position = tempPos;
+					playerButton.transform.position = tempPos;
 				}
 				GameObject modes = GameObject.Find("Modes");
-				foreach(Transform mode2 in modes.transform)
+				foreach(Transform modeButton in modes.transform)
 				{
-					PackedSprite sprite = mode2.gameObject.GetComponent<PackedSprite>();
+					PackedSprite sprite = modeButton.gameObject.GetComponent<PackedSprite>();
 					sprite.Hide(true);
-					Vector3 tempPos = mode2.position;
+					Vector3 tempPos = modeButton.position;
 					tempPos.z += 0.1f;	
-					mode2.transform.position = tempPos;
+					modeButton.transform.position = tempPos;
 				}
 				return;
 			}
@@ -189,13 +189,13 @@ public class GameModeFairy : MonoBehaviour
 					}
 					
 					GameObject modes = GameObject.Find("Modes");
-					foreach(Transform mode2 in modes.transform)
+					foreach(Transform modeButton in modes.transform)
 					{
-						sprite = mode2.gameObject.GetComponent<PackedSprite>();
+						sprite = modeButton.gameObject.GetComponent<PackedSprite>();
 						sprite.Hide(false);
-						Vector3 tempPos = mode2.position;
+						Vector3 tempPos = modeButton.position;
 						tempPos.z -= 0.1f;	
-						mode2.transform.position = tempPos;
+						modeButton.transform.position = tempPos;
 					}
 				}
 			}
