@@ -59,7 +59,7 @@ public class GuiObject : MonoBehaviour
     void Awake()
     {
         GameObject check = GameObject.FindWithTag("GuiController");
-        GC = (GuiController)check.GetComponent<GuiController>();
+        GC = check.GetComponent<GuiController>();
 
         SetCamera = true;
 
