@@ -475,12 +475,9 @@ public class Interface : MonoBehaviour
         // through to each one.
         for (int i = 0; i<5; i++) {
 
-            // j is a plain copy of i and is used only inside this loop iteration.
-            var j = i;
+            int ranksAchieved = levelMgr.CountRankByStage(ERANKINGS.E_R_S, i);
 
-            int ranksAchieved = levelMgr.CountRankByStage(ERANKINGS.E_R_S, j);
-
-            switch (j)
+            switch (i)
             {
 
                 case 0:
