@@ -115,7 +115,7 @@ public class Interface : MonoBehaviour
         var data = new Dictionary<string, string>();
         var version = "1.0";
         var model = "Unknown";
-        var hacked = "Unknown"; ;
+        var iosVersion = "Unknown"; ;
         var hackedStatus = "No";
 
         // The model stays "Unknown" everywhere except in the editor.
@@ -123,7 +123,7 @@ public class Interface : MonoBehaviour
             model = "Unity Editor"; 
         
         // Add the key/value pairs to be sent when a session starts
-        data.Add("iOS version", hacked);
+        data.Add("iOS version", iosVersion);
         data.Add("Model", model);
         data.Add("Game version", version);
         data.Add("Hacked", hackedStatus);
