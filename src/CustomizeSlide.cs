@@ -50,8 +50,8 @@ public class CustomizeSlide : MonoBehaviour {
 	void Start () {
 		MyTransform = this.gameObject.transform;
 		
-		YRatio = (float)Screen.height / (float)320;
-		XRatio = (float)Screen.width / (float)480;
+		YRatio = (float)Screen.height / 320;
+		XRatio = (float)Screen.width / 480;
 		
 			
 	}
@@ -76,8 +76,8 @@ public class CustomizeSlide : MonoBehaviour {
 		
 		MyTransform = this.gameObject.transform;
 		
-		YRatio = (float)Screen.height / (float)320;
-		XRatio = (float)Screen.width / (float)480;
+		YRatio = (float)Screen.height / 320;
+		XRatio = (float)Screen.width / 480;
 		
 		
 		BestRatio = XRatio;
@@ -99,7 +99,7 @@ public class CustomizeSlide : MonoBehaviour {
 		
 		Mod *= YRatio;
 		
-		MaxY = (float)Mod*(float)(NumberItems-1);
+		MaxY = Mod*(NumberItems-1);
 		
 		this.ClothingList = Clothing.instance.GetList(Type);
 			

@@ -260,7 +260,7 @@ public class LevelManager : MonoBehaviour {
         foreach (Level l in levels)
         {
             // for NOT brazil version, unlock until level 26
-            if ((int)Interface.GameVersion == (int)Interface._GameVersions.Iphone && l.GetNumber() < 26)
+            if (Interface.GameVersion == Interface._GameVersions.Iphone && l.GetNumber() < 26)
             {
                 l.Unlock();
             }

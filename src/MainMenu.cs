@@ -90,9 +90,9 @@ public class MainMenu : MonoBehaviour
 		// With only one level unlocked, Shuffle is dimmed every frame and TapShuffle ignores it.
 		if(LevelManager.instance.GetNumberUnlockedLevels()==1)
 		{
-			Color color = ((Transform)shuffleButton.transform).renderer.material.GetColor("_Color");
+			Color color = shuffleButton.transform.renderer.material.GetColor("_Color");
 		    color.a = 0.3f;
-		    ((Transform)shuffleButton.transform).renderer.material.SetColor("_Color", color);					   
+		    shuffleButton.transform.renderer.material.SetColor("_Color", color);					   
 		}
 	}
 	

@@ -52,7 +52,7 @@ public class RandomStart : MonoBehaviour {
 		/* -1 removes Tutorial level from possible random levels,
 		 * +1 offset removes separator from possible random levels
 		 */
-		int r = (int) Random.Range(1, numLevels-1);
+		int r = Random.Range(1, numLevels-1);
 		RandomLevel = LevelManager.instance.GetNumberUnlockedLevelsByIndex(r);
 		Interface.selectedLevel = RandomLevel; /* assign random selected here so all random code is here */
 		

@@ -83,7 +83,7 @@ public class SelectLevelFader : MonoBehaviour
 		BallText.text = BallText.text.ToUpper();
 		
 		// An active object named DotsUp must exist, or Find returns null.
-		dotsUp = GameObject.Find("DotsUp").GetComponent<PackedSprite>() as PackedSprite;
+		dotsUp = GameObject.Find("DotsUp").GetComponent<PackedSprite>();
 		dotsUp.renderer.enabled = false;
 	}
 	
