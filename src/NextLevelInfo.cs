@@ -53,13 +53,13 @@ public class NextLevelInfo : MonoBehaviour {
         float songDurationSeconds = nextLevel.GetSong().GetDuration();
         // 125.5 seconds gives min 2 and a remainder of 5.5, shown as 02:05.5.
         int min = (int)(songDurationSeconds / 60);
-        string sec = string.Empty;
-        string mils = string.Empty;
+        string minPad = string.Empty;
+        string secPad = string.Empty;
         
-        // The prefix named sec pads minutes, and mils pads seconds, to two digits.
+        // The prefixes pad minutes and seconds to two digits.
         if (min < 10)
         {
-            sec += "0";
+            minPad += "0";
         }
         
         // The fractional part is kept, so seconds may print with decimals.
@@ -67,9 +67,9 @@ public class NextLevelInfo : MonoBehaviour {
         
         if (songDurationSeconds < 10)
         {
-            mils += "0";
+            secPad += "0";
         }
-        durationL.text = sec + min + ":" + mils + songDurationSeconds;
+        durationL.text = minPad + min + ":" + secPad + songDurationSeconds;
 
         background.Hide(false);
         gameModes.Hide(false);
