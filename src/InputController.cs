@@ -228,18 +228,18 @@ public class InputController : MonoBehaviour
 	float CalculateDifferenceBetweenAngles (float a0, float a1)
 	{
 		
-		float num = a1 - a0;
-		while(num < -180)
+		float difference = a1 - a0;
+		while(difference < -180)
 		{
-			num += 360;
+			difference += 360;
 		}
 		
-		while(num > 180)
+		while(difference > 180)
 		{
-			num -= 360;
+			difference -= 360;
 		}
 		
-		return num;
+		return difference;
 	}
 	
 	void TouchTap(int num, Vector3 pos)
