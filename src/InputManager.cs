@@ -148,8 +148,7 @@ public class InputManager : MonoBehaviour {
 				guiScript.Tap(f);
 			}
 		} else {
-			GameModeFairy g = GameObject.Find("GameModeFairy").GetComponent<GameModeFairy>();
-			g.Tap(f);
+			GameObject.Find("GameModeFairy").GetComponent<GameModeFairy>().Tap(f);
 		}
 	}
 	
