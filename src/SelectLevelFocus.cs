@@ -96,7 +96,6 @@ public class SelectLevelFocus : MonoFocusList
 	
 	void ListItemIndexChanged(IFocusList list)
 	{
-		ObjectFocusList l = list as ObjectFocusList;
 		// current is this list's stage index, so the handle of the active stage gets the new level
 		// index.
 		script.Handles[current].ChangeSelectedIndex(list.current);
