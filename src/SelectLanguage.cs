@@ -211,10 +211,10 @@ public class SelectLanguage : MonoBehaviour {
 		Messenger<float>.Broadcast("SendPosition",160.0f);
 		// Adding half a row rounds to the nearest row. For example, with ModY 400, MinY 0 and
 		// CurrentY 650, (650+200)/400 = 2.125 gives index 2.
-		float test = CurrentY+(ModY/2)-MinY;
-		test = test / ModY;
+		float dist = CurrentY+(ModY/2)-MinY;
+		dist = dist / ModY;
 		OldSelectedIndex = SelectedIndex;
-		SelectedIndex = (int)test;
+		SelectedIndex = (int)dist;
 		// The language switches only when the row changes and the index is within Images.
 		if (SelectedIndex != OldSelectedIndex && SelectedIndex >= 0 && SelectedIndex <= (Images.Length-1))
 		{
